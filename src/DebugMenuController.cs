@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; attaching it adds no behaviour.
+/// </summary>
+public class DebugMenuController : MonoBehaviour
+{
+
+}

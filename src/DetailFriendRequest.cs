@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class DetailFriendRequest : AbstractRequest {
+
+    private int userId;
+
+    public DetailFriendRequest(int userId, OnRequestComplete onRequestComplete) : base(onRequestComplete)
+    {
+        this.userId = userId;
+    }
+
+    public override WWW getWWW()
+    {
+        DataManager dataManager = DataManager.Instance;
+        WWWForm form = new WWWForm();
+        form.AddField("auth_key", dataManager.auth_key);
+        form.AddField("user_id", this.userId);
+        return new WWW(DataManager.Instance.api_url + API_FRIEND_DETAIL, form);
+    }
+
+    public override void OnResponse (Response response)
+    {
+        if (response.IsOk)
+        {
+            var json = response.json["data"];
+            DataManager.Instance.friendDetail = DataUtils.GetFriendDetailFromJSON(json);
+        }
+        CallOnRequestComplete (response);
+    }
+}

@@ -1,0 +1,17 @@
+/// <summary>
+/// 
+/// 岩がはまる穴の状態管理
+/// 
+/// </summary>
+public enum HoleStatus
+{	
+	/// <summary>
+	/// 塞がっている
+	/// </summary>
+	FILLED,
+	
+	/// <summary>
+	/// 空いている
+	/// </summary>
+	EMPTY
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to AbstractListAdapter.
+/// </summary>
+public class NewsListAdapter : AbstractListAdapter 
+{
+
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// シーンのシャットダウンを処理するデリゲート
+/// </summary>
+public delegate void OnHideTransitionComplete();

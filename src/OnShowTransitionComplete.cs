@@ -1,0 +1,4 @@
+/// <summary>
+/// シーンのスタートアップを処理するデリゲート
+/// </summary>
+public delegate void OnShowTransitionComplete( bool success);

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+// 友達選択リスト
+public class SelectMonsListController : AbstractListController {
+
+	public SelectFriendMonsterWindowSceneController controller;
+
+	/// <summary>
+	/// Selection toggles the monster in the shared list via the window controller.
+	/// </summary>
+	public override void OnSelectedData(object data)
+	{
+		User des = (User)data;
+		controller.OnSelectedFriend (des);
+	}
+
+}

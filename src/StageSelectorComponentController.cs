@@ -1,0 +1,123 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class StageSelectorComponentController : MonoBehaviour {
+    public SelectStageSceneController sceneController;
+    public StageSelectorHolderController[] listHolders;
+    public UIScrollView scrollView;
+    public UISprite content;
+    public StageSelectorIndicator stageIndicator;
+
+    /// <summary>
+    /// Static, so the scroll jumps to the current stage only the first time in a run; later visits
+    /// keep the user's scroll.
+    /// </summary>
+    private static bool positionInitialized;
+
+    public void Init() {
+        for (int i = 0; i < listHolders.Length; i++) {
+            listHolders[i].Init(this, i);
+        }
+    }
+
+    public void SetDataStatus(List<UserMission> missions) {
+        if (missions == null) {
+            return;
+        }
+        // Each holder covers ten missions; 25 missions give 3 unlocked holders and the rest are
+        // locked.
+        int num = (int)Mathf.Ceil((float)missions.Count / 10f);
+        for (int i = 0; i < listHolders.Length; i++) {
+            StageSelectorHolderController stageSelectorHolderController = listHolders[i];
+            if (i < num) {
+                stageSelectorHolderController.SetUp(missions);
+            }
+            else {
+                stageSelectorHolderController.SetLock();
+            }
+        }
+        if (!StageSelectorComponentController.positionInitialized) {
+            StageSelectorComponentController.positionInitialized = true;
+            SetScrollPosition();
+        }
+        this.SetStageFlashObjectPosition(GameSceneDataManager.Instance.selectedStageIndex);
+    }
+    
+    public void onClickBtn()
+    {
+        this.sceneController.OnClickSelectStageBtn();
+    }
+
+    private void SetScrollPosition() {
+        int mostMissionStageId = GetMostMissionStageId();
+        StageSelectorController stageSelectorController = StageSelectorComponentController.FindStageSelectorControllerByStageId(listHolders, mostMissionStageId);
+        if (stageSelectorController != null) {
+            // Scrolls the target stage to the view's origin, never past zero, then moves it up by
+            // half the view height, limited by the current offset.
+            float num = stageSelectorController.transform.position.y - scrollView.transform.position.y;
+            float num2 = -num;
+            if (num2 > 0f) {
+                num2 = 0f;
+            }
+            scrollView.MoveAbsolute(new Vector3(0f, num2, 0f));
+            Vector2 viewSize = scrollView.GetComponent<UIPanel>().GetViewSize();
+            Vector3 localPosition = scrollView.transform.localPosition;
+            float num3 = viewSize.y / 2f;
+            if (num3 > -localPosition.y) {
+                num3 = -localPosition.y;
+            }
+            scrollView.MoveRelative(new Vector3(0f, num3, 0f));
+        }
+        else {
+            Debug.Log("stage object not found... " + mostMissionStageId);
+        }
+    }
+
+    public void SetStageFlashObjectPosition(int stageId) {
+        StageSelectorController stageSelectorController = StageSelectorComponentController.FindStageSelectorControllerByStageId(listHolders, stageId);
+        this.stageIndicator.gameObject.SetActive(stageSelectorController != null);
+        if (stageSelectorController != null) {
+            this.stageIndicator.transform.position = stageSelectorController.transform.position;
+        }
+    }
+
+    public GameObject GetStageObject(int stageId)
+    {
+        StageSelectorController obj = StageSelectorComponentController.FindStageSelectorControllerByStageId(this.listHolders, stageId);
+        if (obj == null)
+        {
+            return null;
+        }
+        return obj.gameObject;
+    }
+
+    /// <summary>
+    /// Returns the first mission not yet cleared (result 0 or less), else the last one, else -1
+    /// when there are none.
+    /// </summary>
+    private static int GetMostMissionStageId() {
+        int num = -1;
+        if (DataManager.Instance.userMissions != null) {
+            foreach (var userMission in DataManager.Instance.userMissions) {
+                num = userMission.stage_id;
+                if (userMission.result <= 0) {
+                    return userMission.stage_id;
+                }
+            }
+        }
+        return num;
+    }
+
+    /// <summary>
+    /// The first holder holding the stage wins; null when none holds it.
+    /// </summary>
+    private static StageSelectorController FindStageSelectorControllerByStageId(StageSelectorHolderController[] listHolders, int stageIndex) {
+        foreach (var stageSelectorHolderController in listHolders) {
+            StageSelectorController stageSelectorController = stageSelectorHolderController.FindByStageId(stageIndex);
+            if (stageSelectorController != null) {
+                return stageSelectorController;
+            }
+        }
+        return null;
+    }
+}
