@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+
+/// <summary>
+/// Plays Unity's part: registers the scene table, loads the first scene and runs frames at 30 a
+/// second, taking commands on standard input for the touch screen and the display.
+/// </summary>
+public static class Program
+{
+    const float FrameSeconds = 1f / 30f;
+
+    public static void Main(string[] args)
+    {
+        SceneTable.Register();
+        Application.LoadLevel(args.Length > 0 ? args[0] : Const.BOOT_SCENE_NAME);
+
+        BlockingCollection<string> commands = new BlockingCollection<string>();
+        Thread reader = new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null) commands.Add(line);
+            commands.CompleteAdding();
+        });
+        reader.IsBackground = true;
+        reader.Start();
+
+        Stopwatch clock = Stopwatch.StartNew();
+        float waitUntil = 0f;
+        long frames = 0;
+        while (!Engine.QuitRequested)
+        {
+            string line;
+            if (Time.time >= waitUntil && commands.TryTake(out line))
+            {
+                if (line.Trim() == "quit") break;
+                waitUntil = Execute(line);
+            }
+            else if (Time.time >= waitUntil && commands.IsCompleted)
+            {
+                break;
+            }
+            Engine.Frame(FrameSeconds);
+            frames++;
+            int ahead = (int)(frames * FrameSeconds * 1000 - clock.ElapsedMilliseconds);
+            if (ahead > 0) Thread.Sleep(ahead);
+        }
+    }
+
+    /// <summary>Runs one command; answers the game time until which the next one waits.</summary>
+    public static float Execute(string line)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return Time.time;
+        Console.WriteLine("> " + line.Trim());
+        try
+        {
+            switch (words[0])
+            {
+                case "tap":
+                    GameObject target = Find(words, 2);
+                    if (target != null) target.SendMessage(words.Length > 2 ? words[2] : "OnClick");
+                    break;
+                case "type":
+                    GameObject field = Find(words, 3);
+                    if (field != null) field.GetComponent<UIInput>().value = words[2];
+                    break;
+                case "back":
+                    Input.PressKey(KeyCode.Escape);
+                    break;
+                case "screen":
+                    PrintScreen();
+                    break;
+                case "wait":
+                    return Time.time + float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
+                default:
+                    Console.WriteLine("unknown command: " + words[0]);
+                    break;
+            }
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("command failed: " + e);
+        }
+        return Time.time;
+    }
+
+    static GameObject Find(string[] words, int needed)
+    {
+        if (words.Length < needed)
+        {
+            Console.WriteLine("usage: tap OBJECT [HANDLER] | type OBJECT TEXT");
+            return null;
+        }
+        GameObject go = GameObject.Find(words[1]);
+        if (go == null) Console.WriteLine("no active object " + words[1]);
+        return go;
+    }
+
+    /// <summary>The active scene roots and the text of every active label under them.</summary>
+    public static void PrintScreen()
+    {
+        foreach (GameObject root in Engine.Roots)
+        {
+            Console.WriteLine("[" + root.name + "]");
+            foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
+                if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.text);
+        }
+    }
+}

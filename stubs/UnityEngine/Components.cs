@@ -1,0 +1,85 @@
+// Stand-in for Unity's engine: the built-in components that the scripts touch. Nothing is drawn,
+// simulated or heard: each keeps the state that the scripts set and read.
+namespace UnityEngine
+{
+    public class Collider : Component
+    {
+        public bool enabled = true;
+    }
+
+    public class BoxCollider : Collider { }
+
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger;
+    }
+
+    public class BoxCollider2D : Collider2D { }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public string sortingLayerName = "Default";
+        public int sortingOrder;
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class Rigidbody2D : Component
+    {
+        public Vector2 velocity;
+        public bool isKinematic;
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    /// <summary>Playback is a state: a clip plays for its length of game time.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public bool loop;
+        public bool mute;
+        float endsAt = -1f;
+
+        public bool isPlaying { get { return endsAt >= 0f && (loop || Time.time < endsAt); } }
+
+        public void Play() { endsAt = Time.time + (clip != null ? clip.length : 0f); }
+
+        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) { }
+
+        public void Stop() { endsAt = -1f; }
+    }
+
+    public static class AudioListener
+    {
+        public static float volume = 1f;
+    }
+
+    public class Camera : Behaviour
+    {
+        public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
+
+        /// <summary>There is no projection: screen, viewport and world points are the same.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
+        public Vector3 ViewportToWorldPoint(Vector3 position) { return position; }
+        public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
+    }
+
+    public static class Screen
+    {
+        public static int width = 640;
+        public static int height = 1136;
+        public static ScreenOrientation orientation = ScreenOrientation.AutoRotation;
+    }
+
+    public class RenderTexture : Texture
+    {
+        public static RenderTexture active;
+    }
+}

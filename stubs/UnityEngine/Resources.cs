@@ -1,0 +1,15 @@
+// Stand-in for Unity's engine: Resources. The game's art is not here: every load gives a blank
+// placeholder of the asked type (a prefab is a GameObject that carries what GetComponent asks for).
+using System;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        public static Object Load(string path) { return Engine.Placeholder(path, typeof(GameObject)); }
+
+        public static Object Load(string path, Type systemTypeInstance) { return Engine.Placeholder(path, systemTypeInstance); }
+
+        public static T Load<T>(string path) where T : Object { return (T)Engine.Placeholder(path, typeof(T)); }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the game as the host does: a fresh engine and data folder, the host's scene
+/// table, then frames of 1/30 s until a condition holds.</summary>
+public static class GameRunner
+{
+    public const float FrameSeconds = 1f / 30f;
+
+    public static void Start(string scene)
+    {
+        Engine.Reset();
+        Engine.DataRoot = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        SceneTable.Register();
+        Application.LoadLevel(scene);
+        Engine.Frame(FrameSeconds);
+    }
+
+    /// <summary>Runs frames until the condition holds; false when it has not within the game time given.</summary>
+    public static bool RunUntil(Func<bool> condition, float maxSeconds = 10f)
+    {
+        float end = Time.time + maxSeconds;
+        while (!condition())
+        {
+            if (Time.time > end) return false;
+            Engine.Frame(FrameSeconds);
+            Thread.Sleep(1);
+        }
+        return true;
+    }
+
+    public static void Run(float seconds)
+    {
+        float end = Time.time + seconds;
+        while (Time.time < end) Engine.Frame(FrameSeconds);
+    }
+
+    public static void Tap(string objectName, string handler)
+    {
+        GameObject go = GameObject.Find(objectName);
+        Assert.NotNull(go);
+        go.SendMessage(handler);
+    }
+
+    public static bool Shown(string name)
+    {
+        return GameObject.Find(name) != null;
+    }
+}
