@@ -105,6 +105,7 @@ public static class Program
     {
         foreach (GameObject root in Engine.Roots)
         {
+            if (!Engine.HasScene(root.name)) continue;
             Console.WriteLine("[" + root.name + "]");
             foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
                 if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.text);

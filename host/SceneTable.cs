@@ -13,5 +13,6 @@ public static class SceneTable
         Engine.RegisterScene("0003_TestWindowScene", typeof(TestWindowSceneController));
         // The dev scene that 0002_Test2Scene pushes: the same controller, whose back button pops.
         Engine.RegisterScene("0004_Test4Scene", typeof(Test2SceneController));
+        Engine.RegisterScene("LoadingIndicatorController", typeof(LoadingIndicatorController));
     }
 }

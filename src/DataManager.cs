@@ -29,6 +29,7 @@ public class DataManager : MonoBehaviour {
 	public UserData myUserData;
 	public NewFlg newFlg;
 	public Game game;
+	public GameScore gameScore;
 	public List<Item> item;
 	public List<UserMission> userMissions;
 	public FriendDetail friendDetail;
@@ -65,6 +66,16 @@ public class DataManager : MonoBehaviour {
 			}
 			return PlayerPrefs.GetString(AbstractRequest.PRF_KEY_DEVICE_ID);
 		}
+	}
+
+	/// <summary>
+	/// The player's own monster or one offered by the current game, or null.
+	/// </summary>
+	public User GetMonsterByUserAndMonsterId(int userId, MonsterSpecies monsterId) {
+		List<User> users = new List<User>();
+		if(myUserData != null) users.Add(myUserData.user);
+		if(game != null && game.monster != null) users.AddRange(game.monster);
+		return users.Find(user => user.user_id == userId && user.monster_id == monsterId);
 	}
 
 	//-------------------------------------------------------------------------

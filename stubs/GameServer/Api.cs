@@ -30,11 +30,11 @@ namespace GameServer
             int v;
             return int.TryParse(Str(name), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : def;
         }
-        /// <summary>A ":"-joined list of ints, as the game sends use_item and gained_item.</summary>
+        /// <summary>A ":"- or ","-joined list of ints, as the game sends use_item and gained_item.</summary>
         public List<int> Ints(string name)
         {
             var list = new List<int>();
-            foreach (var part in (Str(name) ?? "").Split(':', StringSplitOptions.RemoveEmptyEntries)) {
+            foreach (var part in (Str(name) ?? "").Split(new[] { ':', ',' }, StringSplitOptions.RemoveEmptyEntries)) {
                 int v;
                 if (int.TryParse(part, out v)) list.Add(v);
             }
@@ -310,7 +310,7 @@ namespace GameServer
         {
             GameRecord g;
             string key = c.Str("game_key");
-            return key != null && s.Games.TryGetValue(key, out g) && g.UserId == c.Me.UserId && !g.Scored ? g : null;
+            return key != null && s.Games.TryGetValue(key, out g) && g.UserId == c.Me.UserId ? g : null;
         }
 
         /// <summary>api_game_start/stage/ID/ (depart: spends a point and the items) and api_game_start/json/ID/ (preview).</summary>
@@ -339,7 +339,8 @@ namespace GameServer
                     h.HeartsGiven[me.UserId] = h.Hearts(me.UserId) + 1;
                     AddRecent(me, uid);
                 }
-                game.StageId = stage;
+                game.StageId = stage;   // departing again with the same key plays it again
+                game.Scored = false;
                 game.Helpers = helpers;
                 Mission m;
                 if (!me.Missions.TryGetValue(stage, out m)) me.Missions[stage] = m = new Mission();
@@ -367,8 +368,10 @@ namespace GameServer
         {
             var me = c.Me;
             var game = MyGame(c);
-            if (game == null || game.StageId == 0) return Fail(Status.NG);
-            bool clear = c.Int("result") != 0, boost = c.Int("use_boost") != 0;
+            if (game == null || game.StageId == 0 || game.Scored) return Fail(Status.NG);
+            // The boost flag and the gained items are also read under the names "open_battle_detail" and "item".
+            bool clear = c.Int("result") != 0, boost = c.Int("use_boost", c.Int("open_battle_detail")) != 0;
+            var gainedIds = c.Ints(c.Str("gained_item") != null ? "gained_item" : "item");
             int score = Math.Max(0, c.Int("score"));
             if (boost && me.Count(Items.MIRACLE_CLEAR) <= 0) return Fail(Status.NO_ITEM);
             if (boost) me.Add(Items.MIRACLE_CLEAR, -1);
@@ -385,7 +388,7 @@ namespace GameServer
                 m.BestRank = Math.Max(m.BestRank, rank);
                 m.PieceFlg |= c.Int("piece_flg");
                 me.Coins += Math.Max(0, c.Int("gained_coin"));
-                foreach (var g in c.Ints("gained_item").Where(i => i > 0 && i <= Items.LAST).GroupBy(i => i)) {
+                foreach (var g in gainedIds.Where(i => i > 0 && i <= Items.LAST).GroupBy(i => i)) {
                     me.Add(g.Key, g.Count());
                     gained.Add(new JsonObject { ["item_id"] = g.Key, ["count"] = g.Count() });
                 }
