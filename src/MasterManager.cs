@@ -1,9 +1,15 @@
 using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
 
 /// <summary>
-/// The master data loaded from the files that MasterDataLoader unpacked. Empty until Init.
+/// The master data, read by Init from the files that MasterDataLoader unpacked into the persistent
+/// data folder. Empty until then.
 /// </summary>
 public class MasterManager {
+	private const string STRING_MASTER_FILE = "string.json";
+	private const string ITEM_MASTER_FILE = "item.json";
+
 	private static MasterManager instance;
 
 	public static MasterManager Instance {
@@ -16,4 +22,29 @@ public class MasterManager {
 	}
 
 	public StringMaster stringMaster = new StringMaster(new Dictionary<string, string>());
+	public ItemMaster itemMaster = new ItemMaster(new List<Item>());
+
+	public void Init() {
+		Dictionary<string, string> strings = new Dictionary<string, string>();
+		JsonNode stringJSON = Read(STRING_MASTER_FILE);
+		if(stringJSON != null) {
+			foreach(JsonNode entry in stringJSON) {
+				System.Collections.DictionaryEntry pair = entry.Get<System.Collections.DictionaryEntry>();
+				strings[(string)pair.Key] = pair.Value.ToString();
+			}
+		}
+		stringMaster = new StringMaster(strings);
+
+		JsonNode itemJSON = Read(ITEM_MASTER_FILE);
+		itemMaster = new ItemMaster(itemJSON != null ? DataUtils.GetItemsFromJSON(itemJSON) : new List<Item>());
+	}
+
+	private static JsonNode Read(string fileName) {
+		string path = Application.persistentDataPath + "/" + fileName;
+		if(!File.Exists(path)) {
+			Debug.LogWarning("No master file: " + path);
+			return null;
+		}
+		return JsonNode.Parse(File.ReadAllText(path));
+	}
 }

@@ -5,6 +5,10 @@
 public enum  MonsterSpecies : int
 {
     /// <summary>
+    /// No monster.
+    /// </summary>
+    EMPTY = 0,
+    /// <summary>
     /// Members are listed out of numeric order, so go by the values, never by position. WORM, FROG,
     /// KAIJU, DEBU and NATIVE use 97 to 156: FROG, KAIJU, DEBU, WORM and NATIVE run 97 to 101, each
     /// variant adds 5, and females add 30, for example FROG_M 97, FROG_M_HANE 102 and FROG_F_HANE

@@ -12,8 +12,10 @@ public static class GameRunner
 {
     public const float FrameSeconds = 1f / 30f;
 
-    public static void Start(string scene)
+    /// <summary>Starts the game on the scene; its requests go to serverUrl when one is given.</summary>
+    public static void Start(string scene, string serverUrl = null)
     {
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", serverUrl);
         Engine.Reset();
         Engine.DataRoot = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         SceneTable.Register();
@@ -21,13 +23,15 @@ public static class GameRunner
         Engine.Frame(FrameSeconds);
     }
 
-    /// <summary>Runs frames until the condition holds; false when it has not within the game time given.</summary>
+    /// <summary>Runs frames until the condition holds; false when it has not once that much game
+    /// time and that much real time (for answers over the network) have passed.</summary>
     public static bool RunUntil(Func<bool> condition, float maxSeconds = 10f)
     {
         float end = Time.time + maxSeconds;
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         while (!condition())
         {
-            if (Time.time > end) return false;
+            if (Time.time > end && clock.Elapsed.TotalSeconds > maxSeconds) return false;
             Engine.Frame(FrameSeconds);
             Thread.Sleep(1);
         }

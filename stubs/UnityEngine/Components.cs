@@ -46,14 +46,26 @@ namespace UnityEngine
         public bool loop;
         public bool mute;
         float endsAt = -1f;
+        float pausedLeft = -1f;
 
         public bool isPlaying { get { return endsAt >= 0f && (loop || Time.time < endsAt); } }
 
-        public void Play() { endsAt = Time.time + (clip != null ? clip.length : 0f); }
+        /// <summary>Starts again from the beginning, or goes on after Pause.</summary>
+        public void Play()
+        {
+            endsAt = Time.time + (pausedLeft >= 0f ? pausedLeft : clip != null ? clip.length : 0f);
+            pausedLeft = -1f;
+        }
+
+        public void Pause()
+        {
+            if (isPlaying) pausedLeft = endsAt - Time.time;
+            endsAt = -1f;
+        }
 
         public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) { }
 
-        public void Stop() { endsAt = -1f; }
+        public void Stop() { endsAt = -1f; pausedLeft = -1f; }
     }
 
     public static class AudioListener

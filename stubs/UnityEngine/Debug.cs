@@ -10,7 +10,13 @@ namespace UnityEngine
         public static void Log(object message) { Write("Log", message); }
         public static void LogWarning(object message) { Write("Warning", message); }
         public static void LogError(object message) { Write("Error", message); }
-        public static void LogException(Exception exception) { Write("Exception", exception); }
+        /// <summary>One line: the exception and where it was thrown.</summary>
+        public static void LogException(Exception exception)
+        {
+            string trace = exception.StackTrace ?? "";
+            int end = trace.IndexOf('\n');
+            Write("Exception", exception.GetType().Name + ": " + exception.Message + " " + (end < 0 ? trace : trace.Substring(0, end)).Trim());
+        }
 
         private static void Write(string level, object message)
         {

@@ -227,6 +227,7 @@ namespace UnityEngine
                 if (ft == typeof(GameObject))
                 {
                     GameObject child = new GameObject(f.Name, false);
+                    child.placeholder = true;
                     child.transform.SetParent(c.transform, false);
                     f.SetValue(c, child);
                     child.SetActive(true);
@@ -236,6 +237,7 @@ namespace UnityEngine
                 Type concrete = ConcreteType(ft);
                 if (concrete == null || path.Contains(concrete)) continue;
                 GameObject holder = new GameObject(f.Name, false);
+                holder.placeholder = true;
                 holder.transform.SetParent(c.transform, false);
                 Component comp = AttachQuietly(holder, concrete);
                 f.SetValue(c, comp);
