@@ -15,6 +15,10 @@ public static class SceneTable
         Engine.RegisterScene("0004_Test4Scene", typeof(Test2SceneController));
         Engine.RegisterScene("0102_ConfirmWindowScene", typeof(ConfirmWindowController));
         Engine.RegisterScene("0103_BGScene", typeof(BGSceneController));
+        Engine.RegisterScene("0106_ConfirmQuitWindowScene", typeof(ConfirmQuitWindowSceneController));
+        Engine.RegisterScene("1201_OpeningScene", typeof(OpeningSceneController));
+        Engine.RegisterScene("1301_0_OpeningAnimationScene", typeof(OpeningAnimationSceneController));
+        Engine.RegisterScene("1309_ChooseContinueScene", typeof(ChooseContinueController));
         Engine.RegisterScene("1501_1_NewsDetailWindowScene", typeof(NewsDetailWindowSceneController));
         Engine.RegisterScene("1601_1_SelectStageConfirmWindowScene", typeof(SelectStageConfirmWindowSceneController));
         Engine.RegisterScene("1601_2_2_LackPointBuyWindowScene", typeof(LackPointBuyWindowSceneController));

@@ -21,5 +21,7 @@ public enum ErrorCode
     ERROR_OVER_LIMIT = 16,   //モンスター数が上限を超えている
     ERROR_MYSELF = 17,   //自分に対する操作
 
+    OTHER_ERROR = 99, //その他のエラー
+
     NETWORK_ERROR = 9999 //ネットワークエラー
 }

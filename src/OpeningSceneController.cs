@@ -66,9 +66,10 @@ public class OpeningSceneController : AbstractController, MasterDataLoader.Event
 		// Textures are requested before base.Start so they are assigned before the controller's
 		// shared start logic runs.
 		base.Start();
+		BGManager.Create();
 
-		IGAWorks.IGAWorksManager igaWorksManager;
-		igaWorksManager = IGAWorks.IGAWorksManager.Instance;
+		IGAWorksManager igaWorksManager;
+		igaWorksManager = IGAWorksManager.Instance;
 		
 		BackKeyManager.Push(backKeyHandler);
 	}
@@ -334,7 +335,7 @@ public class OpeningSceneController : AbstractController, MasterDataLoader.Event
 					if (response.IsOk)
 					{
 						// トラッキング済み
-						IGAWorks.IGAWorksManager.Instance.trackStatus = IGAWorks.IGATrackStatus.ALREADY;
+						IGAWorksManager.Instance.trackStatus = IGATrackStatus.ALREADY;
 
 						// フェードアウトして遷移
 						var transition = NoEffectTransition.Create(0.1f, 0.1f);

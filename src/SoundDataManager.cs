@@ -430,8 +430,8 @@ public class SoundDataManager : MonoBehaviour
 
 
 	private void playSound (AudioSource source, AudioClip clip, bool isloop = true) {
-		// Outside NORMAL status nothing plays and the source is not recorded.
-		if (PlayDataManager.Instance.gameStatus != PlayDataManager.GAMESTATUS.NORMAL)
+		// Outside play status nothing plays and the source is not recorded.
+		if (PlayDataManager.Instance.gameStatus != GameSceneStatus.STATUS_PLAY)
 			return;
 
 		source.clip = clip;

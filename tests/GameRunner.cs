@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -12,12 +13,22 @@ public static class GameRunner
 {
     public const float FrameSeconds = 1f / 30f;
 
-    /// <summary>Starts the game on the scene; its requests go to serverUrl when one is given.</summary>
+    /// <summary>Starts the game on the scene with a fresh data folder; its requests go to
+    /// serverUrl when one is given.</summary>
     public static void Start(string scene, string serverUrl = null)
     {
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", serverUrl);
-        Engine.Reset();
         Engine.DataRoot = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        Restart(scene);
+    }
+
+    /// <summary>Starts the app again, keeping its data folder: nothing is loaded in this process.</summary>
+    public static void Restart(string scene)
+    {
+        Engine.Reset();
+        typeof(OpeningSceneController).GetField("isAlreadyLoadedZipData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        typeof(MasterManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        OpeningAnimationSceneController.IsGoToInitial = false;
         SceneTable.Register();
         Application.LoadLevel(scene);
         Engine.Frame(FrameSeconds);

@@ -180,7 +180,10 @@ namespace GameServer
         {
             var list = new JsonArray();
             foreach (var z in master.Zips) {
-                list.Add(new JsonObject { ["version"] = z.Version, ["zip_url"] = c.BaseUrl + "master/" + z.Version + ".zip", ["file_size"] = z.Bytes.Length });
+                list.Add(new JsonObject {
+                    ["version"] = s.AnnouncedVersion ?? z.Version,
+                    ["zip_url"] = c.BaseUrl + "master/" + z.Version + ".zip",
+                    ["file_size"] = s.AnnouncedFileSize ?? z.Bytes.Length });
             }
             return Ok(new JsonObject {
                 ["api_url"] = c.BaseUrl + API_VER,

@@ -93,6 +93,10 @@ namespace GameServer
     public class State
     {
         public bool Maintenance;
+        /// <summary>When set, the master list announces this version name or file size instead of
+        /// the zip's own (a server whose list is wrong).</summary>
+        public string AnnouncedVersion;
+        public long? AnnouncedFileSize;
         public int RequiredAppliVersion = 1;
         public int EnableStage = 240;
         public int InterstitialRatio = 0, MessageInterstitialRatio = 0;

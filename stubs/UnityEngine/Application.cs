@@ -11,7 +11,8 @@ namespace UnityEngine
 
         public static string persistentDataPath { get { return Folder("persistent"); } }
         public static string temporaryCachePath { get { return Folder("cache"); } }
-        public static string streamingAssetsPath { get { return Folder("streaming"); } }
+        /// <summary>As on Android, the assets inside the app's package, read through WWW.</summary>
+        public static string streamingAssetsPath { get { return "jar:file://" + Folder("app.apk") + "!/assets"; } }
 
         static string Folder(string name)
         {

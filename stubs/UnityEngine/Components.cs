@@ -76,6 +76,8 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
+        public float orthographicSize = 1f;
+        public float aspect = (float)Screen.width / Screen.height;
 
         /// <summary>There is no projection: screen, viewport and world points are the same.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }

@@ -18,6 +18,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<string, AsyncOperation>> pendingAdditive = new List<KeyValuePair<string, AsyncOperation>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static readonly Dictionary<Type, Type> concreteTypes = new Dictionary<Type, Type>();
+        static readonly HashSet<string> reported = new HashSet<string>();
         static string pendingLoad;
         static string dataRoot;
 
@@ -67,6 +68,7 @@ namespace UnityEngine
             pendingLoad = null;
             QuitRequested = false;
             frameCount = 0;
+            reported.Clear();
             Time.Reset();
             PlayerPrefs.Unload();
         }
@@ -318,7 +320,10 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogException(e.InnerException);
+                // A message method that throws every frame (as one whose scene data is missing
+                // does) is reported once.
+                string key = mb.GetType().FullName + "." + name + ":" + e.InnerException.GetType().FullName + e.InnerException.Message;
+                if (reported.Add(key)) Debug.LogException(e.InnerException);
             }
         }
 

@@ -22,7 +22,7 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
-        readonly Task task;
+
         volatile bool done;
         byte[] body = new byte[0];
         string errorText;
@@ -34,14 +34,21 @@ namespace UnityEngine
         public WWW(string url, WWWForm form)
         {
             this.url = url;
-            task = Task.Run(() => Fetch(url, form, null));
+            Task.Run(() => Fetch(url, form, null));
         }
 
         /// <summary>A GET with the given headers (posting raw data is not used by the game).</summary>
         public WWW(string url, byte[] postData, Dictionary<string, string> requestHeaders)
         {
             this.url = url;
-            task = Task.Run(() => Fetch(url, null, requestHeaders));
+            if (url.StartsWith("jar:"))
+            {
+                // The app package's assets are not here: a blank 2x2 image stands for any of them.
+                body = new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 0, 2, 0, 0, 0, 2 };
+                done = true;
+                return;
+            }
+            Task.Run(() => Fetch(url, null, requestHeaders));
         }
 
         async Task Fetch(string url, WWWForm form, Dictionary<string, string> requestHeaders)

@@ -1,0 +1,142 @@
+using System;
+using System.IO;
+using System.Reflection;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The boot: the opening scene, the master data and the way on.</summary>
+public class BootTests : IDisposable
+{
+    const string Opening = "1201_OpeningScene";
+    readonly Server server = GameServerHost.Start(0);
+    readonly StringWriter log = new StringWriter();
+    readonly TextWriter console = Console.Out;
+
+    public BootTests()
+    {
+        Console.SetOut(log);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        server.Stop();
+    }
+
+    static OpeningSceneController OpeningController()
+    {
+        GameObject go = GameObject.Find(Opening);
+        return go == null ? null : go.GetComponent<OpeningSceneController>();
+    }
+
+    static readonly FieldInfo loaded = typeof(OpeningSceneController).GetField("isAlreadyLoadedZipData", BindingFlags.NonPublic | BindingFlags.Static);
+
+    /// <summary>The master data is loaded and the start button waits for a tap.</summary>
+    static bool StartEnabled()
+    {
+        OpeningSceneController opening = OpeningController();
+        return (bool)loaded.GetValue(null) && opening != null && opening.startBtn.enabled;
+    }
+
+    static ConfirmWindowController ConfirmWindow()
+    {
+        GameObject go = GameObject.Find("0102_ConfirmWindowScene");
+        return go == null ? null : go.GetComponent<ConfirmWindowController>();
+    }
+
+    void Boot(string authKey = null)
+    {
+        GameRunner.Start(Opening, server.BaseUrl);
+        if (authKey != null) DataManager.Instance.SetAuthKey(authKey);
+        Assert.True(GameRunner.RunUntil(StartEnabled, 20f));
+    }
+
+    [Fact]
+    public void NewPlayerLoadsTheMasterDataAndGoesToChooseContinue()
+    {
+        Boot();
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "string.json")));
+        Assert.Equal("Network error", MasterManager.Instance.stringMaster.GetStringByStringKey("Network error"));
+        Assert.Equal(5, MasterManager.Instance.itemMaster.GetItemById(ItemId.LARGE_SNACK).jewel);
+        Assert.True(GameRunner.Shown("0103_BGScene"));
+
+        GameRunner.Tap(Opening, "OnClickStartBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1309_ChooseContinueScene")));
+        Assert.False(GameRunner.Shown(Opening));
+        Assert.True(OpeningAnimationSceneController.IsGoToInitial);
+    }
+
+    [Fact]
+    public void KnownPlayerGetsUserDataAndGoesToTop()
+    {
+        Account account = server.State.CreateAccount("device-2");
+        Boot(account.AuthKey);
+
+        GameRunner.Tap(Opening, "OnClickStartBtn");
+        Assert.True(GameRunner.RunUntil(() => log.ToString().Contains("'1500_TopScene'")));
+        Assert.Equal(account.UserId, DataManager.Instance.myUserData.user.user_id);
+        Assert.False(OpeningAnimationSceneController.IsGoToInitial);
+        Assert.True(GameRunner.RunUntil(() => account.DeviceToken == NCMBExtention.deviceToken()));
+    }
+
+    [Fact]
+    public void MaintenanceShowsItsDialogThenLoadsTheOpeningAgain()
+    {
+        server.State.Maintenance = true;
+        GameRunner.Start(Opening, server.BaseUrl);
+        Assert.True(GameRunner.RunUntil(() => ConfirmWindow() != null, 20f));
+        Assert.Equal(LocalError.GetErrorTitle(LocalError.ErrorType.MAINTENANCE), ConfirmWindow().titleLabel.text);
+        OpeningSceneController first = OpeningController();
+
+        GameRunner.Run(0.5f);
+        ConfirmWindow().OnClickOkBtn();
+        Assert.True(GameRunner.RunUntil(() => OpeningController() != null && OpeningController() != first));
+        Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "string.json")));
+    }
+
+    [Fact]
+    public void AnUnchangedMasterZipIsNotDownloadedAgain()
+    {
+        Boot();
+        string strings = Path.Combine(Application.persistentDataPath, "string.json");
+        File.Delete(strings);
+
+        // The app starts again with the same data folder: the server answers 304 for the zip.
+        GameRunner.Restart(Opening);
+        Assert.True(GameRunner.RunUntil(StartEnabled, 20f));
+        Assert.False(File.Exists(strings));
+    }
+
+    [Fact]
+    public void NotEnoughStorageShowsItsDialog()
+    {
+        server.State.AnnouncedFileSize = long.MaxValue / 4;
+        GameRunner.Start(Opening, server.BaseUrl);
+        Assert.True(GameRunner.RunUntil(() => ConfirmWindow() != null, 20f));
+        Assert.Equal(LocalError.GetErrorTitle(LocalError.ErrorType.NOT_ENOUGH_STORAGE), ConfirmWindow().titleLabel.text);
+        Assert.False(StartEnabled());
+    }
+
+    [Fact]
+    public void ABadVersionNameIsNotWrittenAnywhere()
+    {
+        server.State.AnnouncedVersion = "../escape";
+        GameRunner.Start(Opening, server.BaseUrl);
+        Assert.True(GameRunner.RunUntil(() => ConfirmWindow() != null, 20f));
+        Assert.Equal(LocalError.GetErrorMessage(LocalError.ErrorType.IO_ERROR), ConfirmWindow().messageLabel.text);
+        Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "string.json")));
+    }
+
+    [Fact]
+    public void LeftIdleTheDemoPlaysThenReturnsToTheOpening()
+    {
+        Boot();
+        GameRunner.Run(15.5f);
+        Assert.True(GameRunner.Shown("1301_0_OpeningAnimationScene"));
+        Assert.False(GameRunner.Shown(Opening));
+
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(Opening), 60f));
+        Assert.False(GameRunner.Shown("1301_0_OpeningAnimationScene"));
+    }
+}
