@@ -20,6 +20,8 @@ public static class SceneTable
         Engine.RegisterScene("1301_0_OpeningAnimationScene", typeof(OpeningAnimationSceneController));
         Engine.RegisterScene("1309_ChooseContinueScene", typeof(ChooseContinueController));
         Engine.RegisterScene("1501_1_NewsDetailWindowScene", typeof(NewsDetailWindowSceneController));
+        Engine.RegisterScene("1501_2_LoginBonusWindowScene", typeof(LoginBonusWindowSceneController));
+        Engine.RegisterScene("1501_7_SatogoGetWindowScene", typeof(SatogoGetWindowSceneController));
         Engine.RegisterScene("1601_1_SelectStageConfirmWindowScene", typeof(SelectStageConfirmWindowSceneController));
         Engine.RegisterScene("1601_2_2_LackPointBuyWindowScene", typeof(LackPointBuyWindowSceneController));
         Engine.RegisterScene("1602_2_1_1_ReloadConfirmWindowScene", typeof(ReloadConfirmWindowSceneController));
@@ -31,6 +33,7 @@ public static class SceneTable
         Engine.RegisterScene("1605_0_1_GamePauseWindowScene", typeof(GamePauseWindowSceneController));
         Engine.RegisterScene("1605_0_2_GameGiveUpConfirmWindowScene", typeof(GameGiveUpConfirmWindowSceneController));
         Engine.RegisterScene("1605_0_4_FinishGameOverWindowScene", typeof(FinishGameOverWindowSceneController));
+        Engine.RegisterScene("1605_1_5_ConfirmNextStageWindowScene", typeof(ConfirmNextStageWindowSceneController));
         // Screens whose scene the code never names.
         Engine.RegisterScene("LoadingIndicatorController", typeof(LoadingIndicatorController));
         Engine.RegisterScene("TestSceneController", typeof(TestSceneController));
