@@ -55,8 +55,10 @@ public class SceneCacheManager {
 		switch(type) {
 		case CommonSceneType.ERROR_WINDOW:
 			return "0102_ConfirmWindowScene";
-		default:
+		case CommonSceneType.LOADING_INDICATOR:
 			return "LoadingIndicatorController";
+		default:
+			return null;
 		}
 	}
 }

@@ -208,7 +208,9 @@ namespace UnityEngine
         }
 
         /// <summary>Gives each empty GameObject or Component field a new child named after the field,
-        /// carrying that component, and fills its fields the same way (a type once on each path).</summary>
+        /// carrying that component, and fills its fields the same way (a type once on each path).
+        /// The child stands for scene data that is not here: like a placeholder prefab, it carries
+        /// whatever component GetComponent asks of it. Empty arrays and lists are made empty.</summary>
         internal static void FillFields(Component c, HashSet<Type> path)
         {
             foreach (FieldInfo f in SerializedFields(c.GetType()))
