@@ -1,13 +1,8 @@
-// Stand-in for the MiniJSON plug-in: JSON text to and from plain objects, handed on to
+// Stand-in for the MiniJSON plug-in: JSON text to plain objects, handed on to
 // System.Text.Json. Objects become Dictionary<string, object>, arrays List<object>, and the
 // values string, long (whole numbers that fit), double (other numbers), bool or null.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
-using System.Text;
-using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace MiniJSON
@@ -52,60 +47,6 @@ namespace MiniJSON
                 default:
                     return null;
             }
-        }
-
-        /// <summary>
-        /// JSON text of a value: dictionaries as objects (keys by ToString), other collections as
-        /// arrays; strings, bools and numbers as such (enums as their numbers), null as null, and
-        /// anything else as the string of its ToString.
-        /// </summary>
-        public static string Serialize(object obj)
-        {
-            using (var stream = new MemoryStream())
-            {
-                var options = new JsonWriterOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
-                using (var writer = new Utf8JsonWriter(stream, options))
-                {
-                    Write(writer, obj);
-                }
-                return Encoding.UTF8.GetString(stream.ToArray());
-            }
-        }
-
-        private static void Write(Utf8JsonWriter w, object value)
-        {
-            if (value == null) { w.WriteNullValue(); return; }
-            if (value is string) { w.WriteStringValue((string)value); return; }
-            if (value is bool) { w.WriteBooleanValue((bool)value); return; }
-            if (value is float) { w.WriteNumberValue((float)value); return; }
-            if (value is double) { w.WriteNumberValue((double)value); return; }
-            if (value is int || value is long || value is short || value is byte || value is sbyte
-                || value is ushort || value is uint || value is Enum)
-            {
-                w.WriteNumberValue(System.Convert.ToInt64(value, CultureInfo.InvariantCulture));
-                return;
-            }
-            var dict = value as IDictionary;
-            if (dict != null)
-            {
-                w.WriteStartObject();
-                foreach (DictionaryEntry entry in dict)
-                {
-                    w.WritePropertyName(entry.Key.ToString());
-                    Write(w, entry.Value);
-                }
-                w.WriteEndObject();
-                return;
-            }
-            var list = value as IEnumerable;
-            if (list != null)
-            {
-                w.WriteStartArray();
-                foreach (object item in list) Write(w, item);
-                w.WriteEndArray();
-                return;
-            }
-            w.WriteStringValue(value.ToString());
         }
     }
 }

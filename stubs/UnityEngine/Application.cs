@@ -24,8 +24,6 @@ namespace UnityEngine
         /// <summary>Destroys what is not kept by DontDestroyOnLoad and builds the scene, at the end of the frame.</summary>
         public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 
-        public static void LoadLevelAdditive(string name) { Engine.LoadLevelAdditive(name); }
-
         /// <summary>Builds the scene beside what is there on the next frame.</summary>
         public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Engine.LoadLevelAdditiveAsync(name); }
 

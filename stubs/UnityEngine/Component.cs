@@ -56,8 +56,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -86,21 +84,9 @@ namespace UnityEngine
             return StartCoroutine(routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.done = true;
-        }
-
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (Coroutine co in Engine.coroutines) if (co.owner == this && co.Runs(routine)) co.done = true;
         }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in Engine.coroutines) if (co.owner == this) co.done = true;
-        }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

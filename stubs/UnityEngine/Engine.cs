@@ -149,11 +149,6 @@ namespace UnityEngine
             pendingLoad = name;
         }
 
-        internal static void LoadLevelAdditive(string name)
-        {
-            if (CheckScene(name)) BuildScene(name);
-        }
-
         internal static AsyncOperation LoadLevelAdditiveAsync(string name)
         {
             AsyncOperation op = new AsyncOperation();

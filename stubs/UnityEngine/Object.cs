@@ -93,10 +93,5 @@ namespace UnityEngine
                         if (c is T) return (T)(Object)c;
             return null;
         }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Engine.Clone(original);
-        }
     }
 }

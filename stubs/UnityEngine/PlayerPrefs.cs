@@ -45,14 +45,6 @@ namespace UnityEngine
             return int.TryParse(GetString(key, null), out v) ? v : defaultValue;
         }
 
-        public static void SetFloat(string key, float value) { SetString(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            float v;
-            return float.TryParse(GetString(key, null), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v) ? v : defaultValue;
-        }
-
         public static void Save()
         {
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));

@@ -9,7 +9,5 @@ namespace UnityEngine
         public static Object Load(string path) { return Engine.Placeholder(path, typeof(GameObject)); }
 
         public static Object Load(string path, Type systemTypeInstance) { return Engine.Placeholder(path, systemTypeInstance); }
-
-        public static T Load<T>(string path) where T : Object { return (T)Engine.Placeholder(path, typeof(T)); }
     }
 }

@@ -52,20 +52,12 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
         public Transform root
         {
             get { return parentValue == null ? this : parentValue.root; }
         }
 
         public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
 
         /// <summary>A child by name, or by a path of names under this one.</summary>
         public Transform Find(string path)
