@@ -74,6 +74,11 @@ public static class Program
                 case "screen":
                     PrintScreen();
                     break;
+                case "pick":
+                    if (words.Length < 2) Console.WriteLine("usage: pick VALUE|cancel");
+                    else if (words[1] == "cancel") AndroidPlugins.OKUIPlugin.Cancel();
+                    else AndroidPlugins.OKUIPlugin.Pick(words[1]);
+                    break;
                 case "wait":
                     return Time.time + float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
                 default:
@@ -100,7 +105,8 @@ public static class Program
         return go;
     }
 
-    /// <summary>The active scene roots and the text of every active label under them.</summary>
+    /// <summary>The active scene roots, the text of every active label under them and the open
+    /// native picker.</summary>
     public static void PrintScreen()
     {
         foreach (GameObject root in Engine.Roots)
@@ -110,5 +116,11 @@ public static class Program
             foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
                 if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.text);
         }
+        AndroidPlugins.OKUIPlugin.Picker picker = AndroidPlugins.OKUIPlugin.Open;
+        if (picker == null) return;
+        if (picker.Items == null)
+            Console.WriteLine("[date picker] " + picker.MinYear + "/01/01 to " + picker.MaxYear + "/12/31, default " + picker.Default);
+        else
+            Console.WriteLine("[drum picker] " + string.Join(" | ", picker.Items.Select((item, i) => i + ": " + item)) + ", default " + picker.Default);
     }
 }

@@ -18,6 +18,9 @@ public static class SceneTable
         Engine.RegisterScene("0106_ConfirmQuitWindowScene", typeof(ConfirmQuitWindowSceneController));
         Engine.RegisterScene("1201_OpeningScene", typeof(OpeningSceneController));
         Engine.RegisterScene("1301_0_OpeningAnimationScene", typeof(OpeningAnimationSceneController));
+        Engine.RegisterScene("1301_SubmitUserScene", typeof(SubmitUserSceneController));
+        Engine.RegisterScene("1302_SelectMonsterWindowScene", typeof(SelectMonsterWindowController));
+        Engine.RegisterScene("1308_SubmitContinueScene", typeof(SubmitContinueSceneController));
         Engine.RegisterScene("1309_ChooseContinueScene", typeof(ChooseContinueController));
         Engine.RegisterScene("1501_1_NewsDetailWindowScene", typeof(NewsDetailWindowSceneController));
         Engine.RegisterScene("1501_2_LoginBonusWindowScene", typeof(LoginBonusWindowSceneController));
@@ -36,6 +39,25 @@ public static class SceneTable
         Engine.RegisterScene("1605_1_5_ConfirmNextStageWindowScene", typeof(ConfirmNextStageWindowSceneController));
         // Screens whose scene the code never names.
         Engine.RegisterScene("LoadingIndicatorController", typeof(LoadingIndicatorController));
+        Engine.RegisterScene("ShowPasswordController", typeof(ShowPasswordController));
         Engine.RegisterScene("TestSceneController", typeof(TestSceneController));
+
+        // The art that the scene files hold and the scripts index, as blank placeholders.
+        Engine.RegisterSceneData("0103_BGScene", root => root.GetComponent<BGSceneController>().eye_prefab = new[] {
+            Engine.Prefab("eye_0", typeof(BGEye)).transform, Engine.Prefab("eye_1", typeof(BGEye)).transform });
+        Engine.RegisterSceneData("LoadingIndicatorController", root =>
+        {
+            Transform ballCenter = root.GetComponent<LoadingIndicatorController>().ballCenter;
+            for (int i = 0; i < 8; i++) new GameObject("ball_" + i).transform.parent = ballCenter;
+        });
+        Engine.RegisterSceneData("1301_SubmitUserScene", root =>
+        {
+            SubmitUserSceneController controller = root.GetComponent<SubmitUserSceneController>();
+            UIInput nickname = controller.nicknameLabel.GetComponent<UIInput>();
+            nickname.onChange.Add(new EventDelegate(() => controller.OnNameChange(nickname.gameObject)));
+        });
+        Engine.RegisterSceneData("1302_SelectMonsterWindowScene", root =>
+            root.GetComponent<SelectMonsterWindowController>().listController.cellPrefab =
+                Engine.Prefab("SelectMonsterListCell", typeof(SelectMonsterListCell)));
     }
 }

@@ -25,6 +25,7 @@ public class DataManager : MonoBehaviour {
 	/// </summary>
 	public string api_url = AbstractRequest.GetApiUrl(Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://127.0.0.1:8080/");
 
+	public LanguageSelector.LanguageType langType = LanguageSelector.ChooseLanguage();
 	public MasterData masterData;
 	public UserData myUserData;
 	public NewFlg newFlg;

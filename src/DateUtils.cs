@@ -14,6 +14,11 @@ public class DateUtils {
 	private const string DATE_FORMAT = "yyyyMMdd";
 
 	/// <summary>
+	/// The date picker's first year; its last is this year.
+	/// </summary>
+	private const int MIN_YEAR = 1900;
+
+	/// <summary>
 	/// 日付文字列を変換する. Null, empty or anything that is not a real date in DATE_FORMAT gives
 	/// null, which stands for "no birthday".
 	/// </summary>
@@ -42,12 +47,11 @@ public class DateUtils {
 	}
 
 	/// <summary>
-	/// デートピッカーを開く. On the device a native picker opens with defaultDate ("yyyy/MM/dd",
-	/// or null for none) and answers by message to the object named callbackObjectName:
-	/// onMMDatePicked("yyyy/MM/dd") or onMMDateCanceled. There is no native picker here, so this
-	/// only logs; no answer comes and the birthday stays as it was.
+	/// デートピッカーを開く. A native picker opens with defaultDate ("yyyy/MM/dd") and answers by
+	/// message to the object named callbackObjectName: onMMDatePicked("yyyy/MM/dd") or
+	/// onMMDateCanceled.
 	/// </summary>
 	public static void CallDatePickerPlugin(string defaultDate, string callbackObjectName) {
-		Debug.Log("Date picker is not available: default=" + defaultDate + ", callback=" + callbackObjectName);
+		MMOKUIPlugin.showDatePicker("Done", "Cancel", MIN_YEAR, DateTime.Today.Year, defaultDate, callbackObjectName);
 	}
 }

@@ -9,6 +9,7 @@ using UnityEngine;
 public class MasterManager {
 	private const string STRING_MASTER_FILE = "string.json";
 	private const string ITEM_MASTER_FILE = "item.json";
+	private const string AREA_MASTER_FILE = "area.json";
 
 	private static MasterManager instance;
 
@@ -23,6 +24,7 @@ public class MasterManager {
 
 	public StringMaster stringMaster = new StringMaster(new Dictionary<string, string>());
 	public ItemMaster itemMaster = new ItemMaster(new List<Item>());
+	public AreaMaster areaMaster = new AreaMaster(new AreaMap { areas = new List<Area>() });
 
 	public void Init() {
 		Dictionary<string, string> strings = new Dictionary<string, string>();
@@ -37,6 +39,9 @@ public class MasterManager {
 
 		JsonNode itemJSON = Read(ITEM_MASTER_FILE);
 		itemMaster = new ItemMaster(itemJSON != null ? DataUtils.GetItemsFromJSON(itemJSON) : new List<Item>());
+
+		JsonNode areaJSON = Read(AREA_MASTER_FILE);
+		areaMaster = new AreaMaster(areaJSON != null ? DataUtils.GetMasterAreaMapFromJSON(areaJSON) : new AreaMap { areas = new List<Area>() });
 	}
 
 	private static JsonNode Read(string fileName) {

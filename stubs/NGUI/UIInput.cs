@@ -1,5 +1,7 @@
 // Stand-in for NGUI: UIInput, a text field. Its label shows the value, or the default text while
-// the value is empty. The host's `type` command sets the value, as typing would.
+// the value is empty. The host's `type` command sets the value, as typing would, and a change of
+// the value runs onChange.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -7,6 +9,9 @@ public class UIInput : MonoBehaviour
     private UILabel labelValue;
     private string valueText = "";
     private string defaultTextValue = "";
+
+    /// <summary>Run each time that the value changes.</summary>
+    public List<EventDelegate> onChange = new List<EventDelegate>();
 
     /// <summary>The label that shows the text: the one set, else the UILabel on this object or
     /// under it; a field always has one, so one is added to this object if there is none.</summary>
@@ -34,8 +39,10 @@ public class UIInput : MonoBehaviour
         get { return valueText; }
         set
         {
+            string old = valueText;
             valueText = value ?? "";
             UpdateLabel();
+            if (valueText != old) EventDelegate.Execute(onChange);
         }
     }
 

@@ -15,6 +15,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
+        static readonly Dictionary<string, Action<GameObject>> sceneData = new Dictionary<string, Action<GameObject>>();
         static readonly List<KeyValuePair<string, AsyncOperation>> pendingAdditive = new List<KeyValuePair<string, AsyncOperation>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static readonly Dictionary<Type, Type> concreteTypes = new Dictionary<Type, Type>();
@@ -47,6 +48,22 @@ namespace UnityEngine
         public static void RegisterScene(string name, params Type[] rootClasses)
         {
             scenes[name] = rootClasses;
+        }
+
+        /// <summary>Joins a scene's name to the art that its file holds and its scripts index (prefabs,
+        /// child objects): fill gets the scene's root, built but not yet awake.</summary>
+        public static void RegisterSceneData(string name, Action<GameObject> fill)
+        {
+            sceneData[name] = fill;
+        }
+
+        /// <summary>A blank prefab asset carrying the given components, their fields filled as a
+        /// scene's are.</summary>
+        public static GameObject Prefab(string name, params Type[] components)
+        {
+            GameObject go = (GameObject)Placeholder(name, typeof(GameObject));
+            foreach (Type t in components) FillFields(AttachQuietly(go, t), new HashSet<Type> { t });
+            return go;
         }
 
         public static bool HasScene(string name) { return scenes.ContainsKey(name); }
@@ -171,6 +188,8 @@ namespace UnityEngine
             List<Component> added = new List<Component>();
             foreach (Type t in scenes[name]) added.Add(AttachQuietly(root, t));
             foreach (Component c in added) FillFields(c, new HashSet<Type> { c.GetType() });
+            Action<GameObject> fill;
+            if (sceneData.TryGetValue(name, out fill)) fill(root);
             root.SetActive(true);
             return root;
         }
