@@ -30,6 +30,7 @@ public static class SceneTable
         Engine.RegisterScene("1602_2_1_1_ReloadConfirmWindowScene", typeof(ReloadConfirmWindowSceneController));
         Engine.RegisterScene("1602_2_1_2_ReloadIdontHaveWindowScene", typeof(ReloadIdontHaveWindowSceneController));
         Engine.RegisterScene("1602_2_1_3_ReloadCompletedWindowScene", typeof(ReloadCompletedWindowSceneController));
+        Engine.RegisterScene("1603_SelectFriendMonsterWindowScene", typeof(SelectFriendMonsterWindowSceneController));
         Engine.RegisterScene("1604_1_GameItemConfirmWindowScene", typeof(GameItemConfirmWindowSceneController));
         Engine.RegisterScene("1604_9_LackItemBuyWindowScene", typeof(LackItemBuyWindowSceneController));
         Engine.RegisterScene("1604_GameItemSelectWindowScene", typeof(GameItemSelectWindowSceneController));

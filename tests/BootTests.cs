@@ -6,24 +6,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The boot: the opening scene, the master data and the way on.</summary>
-public class BootTests : IDisposable
+public class BootTests : ServerTest
 {
     const string Opening = "1201_OpeningScene";
-    readonly Server server = GameServerHost.Start(0);
-    readonly StringWriter log = new StringWriter();
-    readonly TextWriter console = Console.Out;
-
-    public BootTests()
-    {
-        Console.SetOut(log);
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(console);
-        server.Stop();
-    }
-
     static OpeningSceneController OpeningController()
     {
         GameObject go = GameObject.Find(Opening);

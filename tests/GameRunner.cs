@@ -67,3 +67,23 @@ public static class GameRunner
         return GameObject.Find(name) != null;
     }
 }
+
+/// <summary>A test class whose tests talk to the server stand-in, started on a free port, and
+/// read the game's log.</summary>
+public abstract class ServerTest : IDisposable
+{
+    protected readonly GameServer.Server server = GameServer.GameServerHost.Start(0);
+    protected readonly StringWriter log = new StringWriter();
+    readonly TextWriter console = Console.Out;
+
+    protected ServerTest()
+    {
+        Console.SetOut(log);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        server.Stop();
+    }
+}
