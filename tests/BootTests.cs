@@ -9,6 +9,7 @@ using Xunit;
 public class BootTests : ServerTest
 {
     const string Opening = "1201_OpeningScene";
+
     static OpeningSceneController OpeningController()
     {
         GameObject go = GameObject.Find(Opening);
