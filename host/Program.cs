@@ -105,8 +105,8 @@ public static class Program
         return go;
     }
 
-    /// <summary>The active scene roots, the text of every active label under them and the open
-    /// native picker.</summary>
+    /// <summary>The active scene roots, the text of every active label and web view under them, and
+    /// the open native picker.</summary>
     public static void PrintScreen()
     {
         foreach (GameObject root in Engine.Roots)
@@ -115,6 +115,8 @@ public static class Program
             Console.WriteLine("[" + root.name + "]");
             foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
                 if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.text);
+            foreach (UniWebView view in root.GetComponentsInChildren<UniWebView>())
+                if (view.isShown) Console.WriteLine("  [web view] " + view.url + ": " + (view.text ?? "(loading)"));
         }
         AndroidPlugins.OKUIPlugin.Picker picker = AndroidPlugins.OKUIPlugin.Open;
         if (picker == null) return;

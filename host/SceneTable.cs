@@ -22,10 +22,14 @@ public static class SceneTable
         Engine.RegisterScene("1302_SelectMonsterWindowScene", typeof(SelectMonsterWindowController));
         Engine.RegisterScene("1308_SubmitContinueScene", typeof(SubmitContinueSceneController));
         Engine.RegisterScene("1309_ChooseContinueScene", typeof(ChooseContinueController));
+        Engine.RegisterScene("1500_TopScene", typeof(TopSceneController));
+        Engine.RegisterScene("1501_NewsScene", typeof(NewsSceneController));
         Engine.RegisterScene("1501_1_NewsDetailWindowScene", typeof(NewsDetailWindowSceneController));
         Engine.RegisterScene("1501_2_LoginBonusWindowScene", typeof(LoginBonusWindowSceneController));
         Engine.RegisterScene("1501_7_SatogoGetWindowScene", typeof(SatogoGetWindowSceneController));
+        Engine.RegisterScene("1502_EquipmentAcquireScene", typeof(EquipmentAcquireSceneController));
         Engine.RegisterScene("1601_1_SelectStageConfirmWindowScene", typeof(SelectStageConfirmWindowSceneController));
+        Engine.RegisterScene("1601_2_1_LackPointUseWindowScene", typeof(LackPointUseWindowSceneController));
         Engine.RegisterScene("1601_2_2_LackPointBuyWindowScene", typeof(LackPointBuyWindowSceneController));
         Engine.RegisterScene("1602_2_1_1_ReloadConfirmWindowScene", typeof(ReloadConfirmWindowSceneController));
         Engine.RegisterScene("1602_2_1_2_ReloadIdontHaveWindowScene", typeof(ReloadIdontHaveWindowSceneController));
@@ -38,9 +42,19 @@ public static class SceneTable
         Engine.RegisterScene("1605_0_2_GameGiveUpConfirmWindowScene", typeof(GameGiveUpConfirmWindowSceneController));
         Engine.RegisterScene("1605_0_4_FinishGameOverWindowScene", typeof(FinishGameOverWindowSceneController));
         Engine.RegisterScene("1605_1_5_ConfirmNextStageWindowScene", typeof(ConfirmNextStageWindowSceneController));
+        Engine.RegisterScene("1701_FriendScene", typeof(FriendSceneController));
+        Engine.RegisterScene("1702_1_FriendProfileWindowScene", typeof(FriendProfileWindowSceneController));
+        Engine.RegisterScene("1702_1_1_FriendFamiliarityWindowScene", typeof(FriendFamiliarityWindowSceneController));
+        Engine.RegisterScene("1702_1_2_ChooseReportReasonWindowScene", typeof(ChooseReportReasonWindowController));
+        Engine.RegisterScene("1702_9_FriendMessageWindowScene", typeof(FriendMessageWindowSceneController));
+        Engine.RegisterScene("1703_3_FriendSearchWindowScene", typeof(FriendSearchWindowController));
+        Engine.RegisterScene("2001_SettingScene", typeof(SettingSceneController));
+        Engine.RegisterScene("2001_1_CouponInputScene", typeof(CouponInputSceneController));
+        Engine.RegisterScene("2001_2_ShowPasswordWindowScene", typeof(ShowPasswordController));
+        Engine.RegisterScene("2001_3_WebViewWindowScene", typeof(WebViewWindowSceneController));
         // Screens whose scene the code never names.
         Engine.RegisterScene("LoadingIndicatorController", typeof(LoadingIndicatorController));
-        Engine.RegisterScene("ShowPasswordController", typeof(ShowPasswordController));
+        Engine.RegisterScene("NewsDetailSceneController", typeof(NewsDetailSceneController));
         Engine.RegisterScene("TestSceneController", typeof(TestSceneController));
 
         // The art that the scene files hold and the scripts index, as blank placeholders.
@@ -49,7 +63,25 @@ public static class SceneTable
         Engine.RegisterSceneData("LoadingIndicatorController", root =>
         {
             Transform ballCenter = root.GetComponent<LoadingIndicatorController>().ballCenter;
-            for (int i = 0; i < 8; i++) new GameObject("ball_" + i).transform.parent = ballCenter;
+            for (int i = 0; i < 8; i++) Engine.Child(ballCenter, "ball_" + i);
+        });
+        Engine.RegisterSceneData("1500_TopScene", root =>
+        {
+            TopSceneController top = root.GetComponent<TopSceneController>();
+            top.equipmentButtons = new EquipmentButton[Enum.GetNames(typeof(Equipment.Type)).Length];
+            for (int i = 0; i < top.equipmentButtons.Length; i++)
+                top.equipmentButtons[i] = Engine.Child(root.transform, "equipmentButton_" + i, typeof(EquipmentButton)).GetComponent<EquipmentButton>();
+        });
+        Engine.RegisterSceneData("1502_EquipmentAcquireScene", root =>
+        {
+            EquipmentAcquireSceneController acquire = root.GetComponent<EquipmentAcquireSceneController>();
+            acquire.pages = new[] { Engine.Child(root.transform, "page_1"), Engine.Child(root.transform, "page_2"), Engine.Child(root.transform, "page_3") };
+        });
+        Engine.RegisterSceneData("1501_NewsScene", root =>
+        {
+            NewsSceneController news = root.GetComponent<NewsSceneController>();
+            news.listController.controller = news;
+            news.listController.cellPrefab = Engine.Prefab("NewsListCell", typeof(NewsListCell));
         });
         Engine.RegisterSceneData("1301_SubmitUserScene", root =>
         {

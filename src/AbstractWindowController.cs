@@ -11,4 +11,12 @@ public abstract class AbstractWindowController : AbstractController {
 
 	public override void Start() {
 	}
+
+	/// <summary>
+	/// Puts the window at its own place in the world before anything else runs, so that windows
+	/// open at the same time do not overlap.
+	/// </summary>
+	protected void StartWithPosition(Vector3 position) {
+		transform.position = position;
+	}
 }

@@ -22,6 +22,13 @@ public class AreaMaster {
 	}
 
 	/// <summary>
+	/// The country's name from the string master.
+	/// </summary>
+	public string GetCountryNameById(int countryId) {
+		return MasterManager.Instance.stringMaster.GetStringByStringKey(Const.STR_KEY_COUNTRY_NAME_ + countryId);
+	}
+
+	/// <summary>
 	/// How many countries the area holds; 0 for an unknown area.
 	/// </summary>
 	public int GetCountryMaxByAreaID(int areaId) {

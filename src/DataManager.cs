@@ -70,6 +70,13 @@ public class DataManager : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Whether the user is the signed-in player.
+	/// </summary>
+	public bool IsSelfUserId(int userId) {
+		return myUserData != null && myUserData.user.user_id == userId;
+	}
+
+	/// <summary>
 	/// The player's own monster or one offered by the current game, or null.
 	/// </summary>
 	public User GetMonsterByUserAndMonsterId(int userId, MonsterSpecies monsterId) {

@@ -658,4 +658,57 @@ public class DataUtils {
         return new Message(message, message_date, new_flg, user_id);
     }
 
+
+    #region ニュースに関するJSONコンバーター
+
+    private const string JSON_KEY_NEWS_ID = "id";
+    private const string JSON_KEY_NEWS_TYPE = "type";
+    private const string JSON_KEY_NEWS_TITLE = "title";
+    private const string JSON_KEY_NEWS_DAY = "day";
+    private const string JSON_KEY_NEWS_FROM = "from";
+    private const string JSON_KEY_NEWS_TO = "to";
+    private const string JSON_NEWS_DATE_FORMAT = "yyyy-MM-dd HH:mm:ss";
+
+    public static List<NewsData> GetNewsDataListFromJSON(JsonNode json) {
+        List<NewsData> result = new List<NewsData>();
+        for (int i = 0; i < json.Count; i++) {
+            result.Add(GetNewsDataFromJSON(json[i]));
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// One news item: its id, its type and the fields that the type's NewsData factory takes. Dates
+    /// are UTC in JSON_NEWS_DATE_FORMAT.
+    /// </summary>
+    public static NewsData GetNewsDataFromJSON(JsonNode json) {
+        long id = json[JSON_KEY_NEWS_ID].Get<long>();
+        switch ((NewsType)json[JSON_KEY_NEWS_TYPE].Get<int>()) {
+            case NewsType.LOGIN_BONUS:
+                return NewsData.NewLoginBonus(id, json[JSON_KEY_COUNT].Get<int>());
+            case NewsType.CONSEQUTIVE_LOGIN_BONUS:
+                return NewsData.NewConsequtiveLoginBonus(id, json[JSON_KEY_NEWS_DAY].Get<int>(), json[JSON_KEY_COUNT].Get<int>());
+            case NewsType.MESSAGE:
+                return NewsData.NewMessage(id, json[JSON_KEY_USER_ID].Get<int>(), json[JSON_KEY_NICK_NAME].Get<string>(), json[JSON_KEY_PHOTO_URL].Get<string>());
+            case NewsType.FRIEND_REQUEST:
+                return NewsData.NewFriendRequest(id, json[JSON_KEY_USER_ID].Get<int>(), json[JSON_KEY_NICK_NAME].Get<string>(), json[JSON_KEY_PHOTO_URL].Get<string>());
+            case NewsType.FRIEND_LEVEL_UP:
+                return NewsData.NewFriendLevelUp(id, json[JSON_KEY_USER_ID].Get<int>(), json[JSON_KEY_NICK_NAME].Get<string>());
+            case NewsType.SATOGO_GET:
+                return NewsData.NewSatogoGet(id, json[JSON_KEY_USER_ID].Get<int>(), json[JSON_KEY_NICK_NAME].Get<string>(),
+                    MonsterSpeciesExt.FromInt(json[JSON_KEY_MONSTER_ID].Get<int>(), MonsterSpecies.WORM_M));
+            case NewsType.MAINTENANCE:
+                return NewsData.NewMaintenance(id, GetNewsDateFromJSON(json[JSON_KEY_NEWS_FROM]), GetNewsDateFromJSON(json[JSON_KEY_NEWS_TO]));
+            case NewsType.CANDY_SENT:
+                return NewsData.NewCandySent(id, json[JSON_KEY_USER_ID].Get<int>(), json[JSON_KEY_NICK_NAME].Get<string>(), json[JSON_KEY_COUNT].Get<int>());
+            default:
+                return NewsData.NewNotice(id, json[JSON_KEY_NEWS_TITLE].Get<string>(), json[JSON_KEY_MESSAGE].Get<string>());
+        }
+    }
+
+    private static DateTime GetNewsDateFromJSON(JsonNode json) {
+        return DateTime.ParseExact(json.Get<string>(), JSON_NEWS_DATE_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    #endregion ニュースに関するJSONコンバーター
 }

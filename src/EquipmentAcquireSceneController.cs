@@ -126,9 +126,9 @@ public class EquipmentAcquireSceneController : AbstractController
             yield return null;
         }
         
-        // NORMAL maps to index 0; every other type maps to its value minus one, so type values
+        // NONE maps to index 0; every other type maps to its value minus one, so type values
         // must line up with the tables.
-        int index = acquiredEquipmentType == Equipment.Type.NORMAL ? 0 : (int)acquiredEquipmentType - 1;
+        int index = acquiredEquipmentType == Equipment.Type.NONE ? 0 : (int)acquiredEquipmentType - 1;
         equipmentSprite.spriteName = kSpriteNameTable[index];
         page3Desc.text = MasterManager.Instance.stringMaster.GetStringByStringKey(kMessageKeyTable[index]);
         

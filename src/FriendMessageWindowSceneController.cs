@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Utage;
 
 /// <summary>
 /// Chat window with one friend; who the friend is comes in through the static fields, which the

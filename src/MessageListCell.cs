@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utage;
 
 /// <summary>
 /// One chat row: shows the bubble for whoever sent the message and hides the other one.

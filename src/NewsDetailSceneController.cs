@@ -41,40 +41,40 @@ public class NewsDetailSceneController : AbstractWindowController
         // Fallback title, kept for NOTICE and for kinds not listed below.
         title.text = newsData.title;
 
-        switch (newsData.kind) {
-            case NewsKind.LOGIN_BONUS:
+        switch (newsData.type) {
+            case NewsType.LOGIN_BONUS:
                 title.text = stringMaster.GetStringByStringKey("ログインボーナス");
                 // The format string is also the lookup key, and {0} takes the bonus count.
-                message.text = string.Format(stringMaster.GetStringByStringKey("お菓子のかけら {0}個\n受け取り後所持数"), newsData.bonus);
+                message.text = string.Format(stringMaster.GetStringByStringKey("お菓子のかけら {0}個\n受け取り後所持数"), newsData.candyCount);
             break;
 
-            case NewsKind.CONSEQUTIVE_LOGIN_BONUS:
+            case NewsType.CONSEQUTIVE_LOGIN_BONUS:
                 title.text = stringMaster.GetStringByStringKey("連続ログインボーナス");
-                message.text = string.Format(stringMaster.GetStringByStringKey("お菓子のかけら {0}個\n受け取り後所持数"), newsData.bonus);
+                message.text = string.Format(stringMaster.GetStringByStringKey("お菓子のかけら {0}個\n受け取り後所持数"), newsData.candyCount);
             break;
 
-            case NewsKind.MESSAGE:
+            case NewsType.MESSAGE:
                 title.text = stringMaster.GetStringByStringKey("メッセージ");
                 string messageHeader = string.Format( stringMaster.GetStringByStringKey("{0}さんより："), newsData.senderUserName);
                 message.text = messageHeader + "\n" + newsData.message;
             break;
 
-            case NewsKind.FRIEND_REQUEST:
+            case NewsType.FRIEND_REQUEST:
                 title.text = stringMaster.GetStringByStringKey("フレンド申請");
                 // The news title is used as the body text here.
                 message.text = newsData.title;
             break;
 
-            case NewsKind.NOTICE:
+            case NewsType.NOTICE:
                 message.text = newsData.message;
             break;
 
-            case NewsKind.FAMILIARITY_UP:
+            case NewsType.FRIEND_LEVEL_UP:
                 title.text = stringMaster.GetStringByStringKey("親密度LVアップ");
                 message.text = newsData.title;
             break;
 
-            case NewsKind.SATOGO_GET:
+            case NewsType.SATOGO_GET:
                 title.text = stringMaster.GetStringByStringKey("里子モンスターゲット");
                 message.text = string.Format(stringMaster.GetStringByStringKey("ユーザネーム{0}さんとの\n親密度LVアップでモンスターを１体ゲット"), newsData.senderUserName);
             break;

@@ -67,6 +67,8 @@ public class OpeningSceneController : AbstractController, MasterDataLoader.Event
 		// shared start logic runs.
 		base.Start();
 		BGManager.Create();
+		MasterVolumeManager.SetUp();
+		GameCenterManager.BootLogin();
 
 		IGAWorksManager igaWorksManager;
 		igaWorksManager = IGAWorksManager.Instance;

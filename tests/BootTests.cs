@@ -60,7 +60,7 @@ public class BootTests : ServerTest
         Boot(account.AuthKey);
 
         GameRunner.Tap(Opening, "OnClickStartBtn");
-        Assert.True(GameRunner.RunUntil(() => log.ToString().Contains("'1500_TopScene'")));
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1500_TopScene")));
         Assert.Equal(account.UserId, DataManager.Instance.myUserData.user.user_id);
         Assert.False(OpeningAnimationSceneController.IsGoToInitial);
         Assert.True(GameRunner.RunUntil(() => account.DeviceToken == NCMBExtention.deviceToken()));

@@ -11,7 +11,7 @@ public class SignUpTests : ServerTest
 {
     const string SubmitUser = "1301_SubmitUserScene";
     const string SubmitContinue = "1308_SubmitContinueScene";
-    bool TopAskedFor() { return log.ToString().Contains("'1500_TopScene'"); }
+    static bool TopShown() { return GameRunner.Shown("1500_TopScene"); }
 
     static SubmitUserSceneController Form() { return GameObject.Find(SubmitUser).GetComponent<SubmitUserSceneController>(); }
 
@@ -52,7 +52,7 @@ public class SignUpTests : ServerTest
         GameRunner.Run(0.1f);
         Assert.True(Form().submitBtn.GetComponent<BoxCollider>().enabled);
         GameRunner.Tap(SubmitUser, "OnClickSubmitBtn");
-        Assert.True(GameRunner.RunUntil(TopAskedFor));
+        Assert.True(GameRunner.RunUntil(TopShown));
         return server.State.ByAuthKey(DataManager.Instance.auth_key);
     }
 
@@ -120,7 +120,7 @@ public class SignUpTests : ServerTest
         Account account = Carried();
         SubmitCode(account.SecretKey.Substring(0, 4) + "-" + account.SecretKey.Substring(4));
 
-        Assert.True(GameRunner.RunUntil(TopAskedFor));
+        Assert.True(GameRunner.RunUntil(TopShown));
         Assert.Equal(account.AuthKey, DataManager.Instance.auth_key);
         Assert.Equal(DataManager.Instance.device_id, account.DeviceId);
         Assert.Equal("Bob", DataManager.Instance.myUserData.user.nick_name);

@@ -42,7 +42,7 @@ namespace GameServer
         }
     }
 
-    public class Api
+    public partial class Api
     {
         const string API_VER = "v1.1/";
 
@@ -85,6 +85,8 @@ namespace GameServer
             routes["api_message/send"] = SendMessage;
             routes["api_equip"] = Equip;
             routes["api_gps/set_geo"] = SetGeo;
+            routes["api_information"] = Information;
+            routes["api_information/detail"] = InformationDetail;
         }
 
         /// <summary>Answers one request path (without the leading "/"); null when no route matches.</summary>
@@ -159,7 +161,7 @@ namespace GameServer
             o["equipment"] = eq;
             o["item"] = ItemsJson(a);
             o["new_flg"] = new JsonObject {
-                ["game"] = 0, ["info"] = 0, ["shop"] = 0,
+                ["game"] = 0, ["info"] = HasNews(a, c) ? 1 : 0, ["shop"] = 0,
                 ["collection"] = a.NewCollection ? 1 : 0,
                 ["friend"] = s.Incoming(a).Count > 0 || s.UnreadMessages(a) > 0 ? 1 : 0,
             };
@@ -531,7 +533,10 @@ namespace GameServer
                 if (!c.Me.Friends.Contains(u.UserId)) return Fail(Status.NG);
                 if (c.Me.Count(Items.CANDY) <= 0) return Fail(Status.NO_ITEM);
                 c.Me.Add(Items.CANDY, -1);
+                int level = State.FriendLevel(c.Me, u);
                 c.Me.HeartsGiven[u.UserId] = c.Me.Hearts(u.UserId) + s.PresentHearts;
+                u.News.Add(new News { Id = s.NextNewsId++, Type = NewsTypes.CANDY_SENT, From = c.Me.UserId, Count = 1 });
+                if (State.FriendLevel(c.Me, u) > level) FriendLevelUp(c.Me, u);
                 return Ok(ItemsJson(c.Me));
             });
         }

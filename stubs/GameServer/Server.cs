@@ -1,6 +1,6 @@
 // Stand-in for the game's server: the HTTP side. Listens on 127.0.0.1, reads the game's forms,
-// hands them to Api and writes {"status": code, "data": ...}; also serves /master/<version>.zip
-// and the players' photos at /photo/<user_id>.
+// hands them to Api and writes {"status": code, "data": ...}; also serves /master/<version>.zip,
+// the players' photos at /photo/<user_id>, and the web pages.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -83,6 +83,13 @@ namespace GameServer
                     code = ServePhoto(ctx, path.Substring(6));
                 } else {
                     var form = ReadForm(req);
+                    string page = null;
+                    if (req.HttpMethod == "GET") lock (State) page = api.Page(path, form);
+                    if (page != null) {
+                        code = Write(ctx, 200, "text/html; charset=utf-8", Encoding.UTF8.GetBytes(page));
+                        if (Verbose) Console.WriteLine("GameServer: GET " + req.Url.PathAndQuery + " -> " + code);
+                        return;
+                    }
                     ApiResult result;
                     lock (State) result = api.Handle(path, form, baseUrl);
                     if (result == null) {

@@ -33,6 +33,21 @@ namespace GameServer
         public bool Read;
     }
 
+    /// <summary>Type numbers of the news, as src/NewsType.cs numbers them.</summary>
+    public static class NewsTypes
+    {
+        public const int LOGIN_BONUS = 1, MESSAGE = 2, FRIEND_REQUEST = 3, NOTICE = 4, FRIEND_LEVEL_UP = 5,
+            CONSEQUTIVE_LOGIN_BONUS = 6, SATOGO_GET = 7, MAINTENANCE = 8, CANDY_SENT = 9;
+    }
+
+    /// <summary>A news item kept for one account until it is read.</summary>
+    public class News
+    {
+        public long Id;
+        public int Type, From, Count, Day, MonsterId;
+        public bool Read;
+    }
+
     public class Report
     {
         public int From, To;
@@ -73,6 +88,9 @@ namespace GameServer
         public List<int> RescuedCountries = new List<int>();
         public int NewCountry;
         public int LastTargetId;
+        public List<News> News = new List<News>();
+        public DateTime? LastBonusDay;
+        public int BonusDays;
 
         public int Count(int itemId) { int n; return Items.TryGetValue(itemId, out n) ? n : 0; }
         public void Add(int itemId, int n) { Items[itemId] = Count(itemId) + n; }
@@ -117,6 +135,10 @@ namespace GameServer
         public readonly Dictionary<string, GameRecord> Games = new Dictionary<string, GameRecord>();
         public readonly List<Message> Messages = new List<Message>();
         public readonly List<Report> Reports = new List<Report>();
+        /// <summary>The notice that every player gets, and a maintenance to announce (UTC), if any.</summary>
+        public string NoticeTitle = "Welcome", NoticeText = "Thank you for playing. Rescue the monsters of the world!";
+        public DateTime? MaintenanceFrom, MaintenanceTo;
+        public long NextNewsId = 100;
         int nextUserId = 1;
 
         public static string NewKey() { return Guid.NewGuid().ToString("N"); }

@@ -28,6 +28,11 @@ namespace UnityEngine
             height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
             return true;
         }
+
+        /// <summary>Nothing is drawn, so pixels are not kept.</summary>
+        public void SetPixel(int x, int y, Color color) { }
+
+        public void Apply() { }
     }
 
     public class AudioClip : Object

@@ -92,6 +92,14 @@ namespace UnityEngine
         public static ScreenOrientation orientation = ScreenOrientation.AutoRotation;
     }
 
+    /// <summary>The immediate-mode GUI: nothing is drawn.</summary>
+    public static class GUI
+    {
+        public static int depth;
+
+        public static void DrawTexture(Rect position, Texture image) { }
+    }
+
     public class RenderTexture : Texture
     {
         public static RenderTexture active;

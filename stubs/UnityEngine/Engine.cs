@@ -66,6 +66,18 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>A blank child object of the scene carrying the given components, their fields
+        /// filled as a scene's are.</summary>
+        public static GameObject Child(Transform parent, string name, params Type[] components)
+        {
+            GameObject go = new GameObject(name, false);
+            go.placeholder = true;
+            go.transform.SetParent(parent, false);
+            foreach (Type t in components) FillFields(AttachQuietly(go, t), new HashSet<Type> { t });
+            go.SetActive(true);
+            return go;
+        }
+
         public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
         /// <summary>The active root objects, in the order they were made.</summary>
