@@ -16,14 +16,6 @@ public class BootTests : ServerTest
         return go == null ? null : go.GetComponent<OpeningSceneController>();
     }
 
-    static readonly FieldInfo loaded = typeof(OpeningSceneController).GetField("isAlreadyLoadedZipData", BindingFlags.NonPublic | BindingFlags.Static);
-
-    /// <summary>The master data is loaded and the start button waits for a tap.</summary>
-    static bool StartEnabled()
-    {
-        OpeningSceneController opening = OpeningController();
-        return (bool)loaded.GetValue(null) && opening != null && opening.startBtn.enabled;
-    }
 
     static ConfirmWindowController ConfirmWindow()
     {
@@ -33,9 +25,7 @@ public class BootTests : ServerTest
 
     void Boot(string authKey = null)
     {
-        GameRunner.Start(Opening, server.BaseUrl);
-        if (authKey != null) DataManager.Instance.SetAuthKey(authKey);
-        Assert.True(GameRunner.RunUntil(StartEnabled, 20f));
+        GameRunner.Boot(server.BaseUrl, authKey);
     }
 
     [Fact]
@@ -57,6 +47,7 @@ public class BootTests : ServerTest
     public void KnownPlayerGetsUserDataAndGoesToTop()
     {
         Account account = server.State.CreateAccount("device-2");
+        account.MonsterId = (int)MonsterSpecies.WORM_M;
         Boot(account.AuthKey);
 
         GameRunner.Tap(Opening, "OnClickStartBtn");
@@ -90,7 +81,7 @@ public class BootTests : ServerTest
 
         // The app starts again with the same data folder: the server answers 304 for the zip.
         GameRunner.Restart(Opening);
-        Assert.True(GameRunner.RunUntil(StartEnabled, 20f));
+        Assert.True(GameRunner.RunUntil(GameRunner.StartEnabled, 20f));
         Assert.False(File.Exists(strings));
     }
 
@@ -101,7 +92,7 @@ public class BootTests : ServerTest
         GameRunner.Start(Opening, server.BaseUrl);
         Assert.True(GameRunner.RunUntil(() => ConfirmWindow() != null, 20f));
         Assert.Equal(LocalError.GetErrorTitle(LocalError.ErrorType.NOT_ENOUGH_STORAGE), ConfirmWindow().titleLabel.text);
-        Assert.False(StartEnabled());
+        Assert.False(GameRunner.StartEnabled());
     }
 
     [Fact]

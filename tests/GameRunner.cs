@@ -29,9 +29,27 @@ public static class GameRunner
         typeof(OpeningSceneController).GetField("isAlreadyLoadedZipData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         typeof(MasterManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         OpeningAnimationSceneController.IsGoToInitial = false;
+        typeof(MasterVolumeManager).GetField("isMuted", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         SceneTable.Register();
         Application.LoadLevel(scene);
         Engine.Frame(FrameSeconds);
+    }
+
+    /// <summary>The master data is loaded and the opening's start button waits for a tap.</summary>
+    public static bool StartEnabled()
+    {
+        GameObject opening = GameObject.Find("1201_OpeningScene");
+        return (bool)typeof(OpeningSceneController).GetField("isAlreadyLoadedZipData", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)
+            && opening != null && opening.GetComponent<OpeningSceneController>().startBtn.enabled;
+    }
+
+    /// <summary>Starts the game at the opening with a fresh data folder, as the player with that key
+    /// if one is given, and runs until the start button waits for a tap.</summary>
+    public static void Boot(string serverUrl, string authKey = null)
+    {
+        Start("1201_OpeningScene", serverUrl);
+        if (authKey != null) DataManager.Instance.SetAuthKey(authKey);
+        Assert.True(RunUntil(StartEnabled, 20f));
     }
 
     /// <summary>Runs frames until the condition holds; false when it has not once that much game

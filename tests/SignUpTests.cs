@@ -18,9 +18,7 @@ public class SignUpTests : ServerTest
     /// <summary>Boots a new player to the sign-up form, past its tutorial message.</summary>
     void BootToSignUp()
     {
-        GameRunner.Start("1201_OpeningScene", server.BaseUrl);
-        System.Reflection.FieldInfo loaded = typeof(OpeningSceneController).GetField("isAlreadyLoadedZipData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-        Assert.True(GameRunner.RunUntil(() => (bool)loaded.GetValue(null) && GameObject.Find("1201_OpeningScene").GetComponent<OpeningSceneController>().startBtn.enabled, 20f));
+        GameRunner.Boot(server.BaseUrl);
         GameRunner.Tap("1201_OpeningScene", "OnClickStartBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1309_ChooseContinueScene")));
         GameRunner.Run(1f);
@@ -102,6 +100,7 @@ public class SignUpTests : ServerTest
     Account Carried()
     {
         Account account = server.State.CreateAccount("old-device");
+        account.MonsterId = (int)MonsterSpecies.WORM_M;
         account.NickName = "Bob";
         account.HasProfile = true;
         return account;

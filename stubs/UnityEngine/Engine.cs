@@ -99,6 +99,7 @@ namespace UnityEngine
             frameCount = 0;
             reported.Clear();
             Time.Reset();
+            Input.Reset();
             PlayerPrefs.Unload();
         }
 

@@ -19,6 +19,13 @@ namespace UnityEngine
             pressed.Add(key);
         }
 
+        /// <summary>No key is down any more: the engine starts again.</summary>
+        internal static void Reset()
+        {
+            pressed.Clear();
+            pressedFrame = -1;
+        }
+
         public static bool GetKeyDown(KeyCode key)
         {
             return pressedFrame == Engine.frameCount && pressed.Contains(key);
