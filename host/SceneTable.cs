@@ -77,6 +77,49 @@ public static class SceneTable
             EquipmentAcquireSceneController acquire = root.GetComponent<EquipmentAcquireSceneController>();
             acquire.pages = new[] { Engine.Child(root.transform, "page_1"), Engine.Child(root.transform, "page_2"), Engine.Child(root.transform, "page_3") };
         });
+        Engine.RegisterSceneData("1701_FriendScene", root =>
+        {
+            FriendSceneController friends = root.GetComponent<FriendSceneController>();
+            TabButton[] tabs = { friends.rescueMapTab, friends.friendListTab, friends.requestUserListTab, friends.acceptUserListTab, friends.helpedUserListTab };
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                TabButton tab = tabs[i];
+                tab.page = (TabButton.Page)i;
+                tab.btn = tab.GetComponent<UIButton>();
+                tab.btn.onClick.Add(new EventDelegate(() => friends.OnClickTab(tab)));
+            }
+            GameObject cell = Engine.Prefab("FriendListCell", typeof(FriendListCell));
+            Engine.Child(cell.GetComponent<FriendListCell>().photo.transform, "flagSprite", typeof(UISprite));
+            friends.friendListController.cellPrefab = cell;
+            friends.rescueGraph.sprites = new UISprite[Enum.GetNames(typeof(AreaID)).Length];
+            friends.rescueGraph.labels = new UILabel[friends.rescueGraph.sprites.Length];
+            for (int i = 0; i < friends.rescueGraph.sprites.Length; i++)
+            {
+                friends.rescueGraph.sprites[i] = Engine.Child(friends.rescueGraph.transform, "area_" + (i + 1), typeof(UISprite)).GetComponent<UISprite>();
+                friends.rescueGraph.labels[i] = Engine.Child(friends.rescueGraph.transform, "areaLabel_" + (i + 1), typeof(UILabel)).GetComponent<UILabel>();
+            }
+        });
+        Engine.RegisterSceneData("1702_1_FriendProfileWindowScene", root =>
+        {
+            FriendProfileWindowSceneController profile = root.GetComponent<FriendProfileWindowSceneController>();
+            Engine.Child(profile.texture.transform, "flagSprite", typeof(UISprite));
+            Engine.Child(profile.messageBtn.transform, "label", typeof(UILabel));
+            Engine.Child(profile.messageBtn.transform, "icon", typeof(UISprite));
+        });
+        Engine.RegisterSceneData("1702_1_1_FriendFamiliarityWindowScene", root =>
+        {
+            FriendFamiliarityWindowSceneController familiarity = root.GetComponent<FriendFamiliarityWindowSceneController>();
+            Engine.Child(familiarity.myPhoto.transform, "flagSprite", typeof(UISprite));
+            Engine.Child(familiarity.friendPhoto.transform, "flagSprite", typeof(UISprite));
+        });
+        Engine.RegisterSceneData("1702_9_FriendMessageWindowScene", root =>
+        {
+            GameObject cell = Engine.Prefab("MessageListCell", typeof(MessageListCell));
+            cell.GetComponent<MessageListCell>().fukidashis = new[] {
+                Engine.Child(cell.transform, "fukidashi_self", typeof(MessageFukidashiController)).GetComponent<MessageFukidashiController>(),
+                Engine.Child(cell.transform, "fukidashi_friend", typeof(MessageFukidashiController)).GetComponent<MessageFukidashiController>() };
+            root.GetComponent<FriendMessageWindowSceneController>().listController.cellPrefab = cell;
+        });
         Engine.RegisterSceneData("1501_NewsScene", root =>
         {
             NewsSceneController news = root.GetComponent<NewsSceneController>();

@@ -72,7 +72,7 @@ namespace GameServer
             routes["api_friend/request"] = FriendAsk;
             routes["api_friend/accept"] = FriendAccept;
             routes["api_friend/cancel"] = c => WithUser(c, u => c.Me.Requesting.Remove(u.UserId) ? Ok() : Fail(Status.NG));
-            routes["api_friend/drop"] = c => WithUser(c, u => u.Requesting.Remove(c.Me.UserId) ? Ok() : Fail(Status.NG));
+            routes["api_friend/drop"] = FriendDelete;   // the friend profile's unfriend
             routes["api_friend/delete"] = FriendDelete;
             routes["api_favorite/add"] = Favorite;
             routes["api_black/send"] = Black;

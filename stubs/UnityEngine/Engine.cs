@@ -431,7 +431,7 @@ namespace UnityEngine
         // Instantiate
 
         /// <summary>A copy of the object's whole hierarchy with the same components and field values;
-        /// references inside the copied hierarchy point at the copies.</summary>
+        /// references (alone or in arrays) inside the copied hierarchy point at the copies.</summary>
         internal static Object Clone(Object original)
         {
             GameObject source = original as GameObject;
@@ -457,6 +457,14 @@ namespace UnityEngine
                         object v = f.GetValue(from);
                         Object mapped;
                         if (v is Object && map.TryGetValue((Object)v, out mapped)) v = mapped;
+                        Array array = v as Array;
+                        if (array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
+                        {
+                            Array copied = (Array)array.Clone();
+                            for (int i = 0; i < copied.Length; i++)
+                                if (copied.GetValue(i) is Object && map.TryGetValue((Object)copied.GetValue(i), out mapped)) copied.SetValue(mapped, i);
+                            v = copied;
+                        }
                         if (!f.IsInitOnly) f.SetValue(to, v);
                     }
             }
