@@ -29,6 +29,7 @@ public static class GameRunner
         typeof(OpeningSceneController).GetField("isAlreadyLoadedZipData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         typeof(MasterManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         OpeningAnimationSceneController.IsGoToInitial = false;
+        FriendSceneController.page = TabButton.Page.RESCUE_MAP;
         typeof(MasterVolumeManager).GetField("isMuted", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         SceneTable.Register();
         Application.LoadLevel(scene);
@@ -65,6 +66,58 @@ public static class GameRunner
             Thread.Sleep(1);
         }
         return true;
+    }
+
+    /// <summary>Boots a new player to the sign-up form, past its tutorial message.</summary>
+    public static void BootToSignUp(string serverUrl)
+    {
+        Boot(serverUrl);
+        Tap("1201_OpeningScene", "OnClickStartBtn");
+        Assert.True(RunUntil(() => Shown("1309_ChooseContinueScene")));
+        Run(1f);
+        Tap("1309_ChooseContinueScene", "OnClickFromBeginning");
+        Assert.True(RunUntil(() => Shown("0102_ConfirmWindowScene"), 30f));
+        Assert.True(Shown("1301_SubmitUserScene"));
+        Tap("0102_ConfirmWindowScene", "OnClickOkBtn");
+        Assert.True(RunUntil(() => !Shown("0102_ConfirmWindowScene")));
+    }
+
+    /// <summary>Opens a picker of the sign-up form and picks the value in it.</summary>
+    public static void Pick(string form, string value)
+    {
+        Tap("1301_SubmitUserScene", form);
+        AndroidPlugins.OKUIPlugin.Pick(value);
+    }
+
+    /// <summary>Opens the monster window and chooses the cell at that index.</summary>
+    public static void ChooseMonster(int cell)
+    {
+        Tap("1301_SubmitUserScene", "OnClickSelectMonsterBtn");
+        Assert.True(RunUntil(() => Shown("SelectMonsterListCell_" + cell)));
+        Tap("SelectMonsterListCell_" + cell, "OnTapped");
+        Tap("1302_SelectMonsterWindowScene", "OnClickOkBtn");
+        Assert.True(RunUntil(() => !Shown("1302_SelectMonsterWindowScene")));
+    }
+
+    /// <summary>Submits the filled form and runs until Top is shown; the new account.</summary>
+    public static GameServer.Account SubmitSignUp(GameServer.Server server)
+    {
+        Run(0.1f);
+        Assert.True(GameObject.Find("1301_SubmitUserScene").GetComponent<SubmitUserSceneController>().submitBtn.GetComponent<BoxCollider>().enabled);
+        Tap("1301_SubmitUserScene", "OnClickSubmitBtn");
+        Assert.True(RunUntil(() => Shown("1500_TopScene")));
+        return server.State.ByAuthKey(DataManager.Instance.auth_key);
+    }
+
+    /// <summary>Signs a new player up through the game, in a fresh data folder, and ends on Top.</summary>
+    public static GameServer.Account SignUp(GameServer.Server server, string name)
+    {
+        BootToSignUp(server.BaseUrl);
+        GameObject.Find("nicknameLabel").GetComponent<UIInput>().value = name;
+        Pick("OnClickSexForm", "1");
+        Pick("OnClickCountryForm", "0");
+        ChooseMonster(0);
+        return SubmitSignUp(server);
     }
 
     public static void Run(float seconds)

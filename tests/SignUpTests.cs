@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using AndroidPlugins;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -15,44 +14,13 @@ public class SignUpTests : ServerTest
 
     static SubmitUserSceneController Form() { return GameObject.Find(SubmitUser).GetComponent<SubmitUserSceneController>(); }
 
-    /// <summary>Boots a new player to the sign-up form, past its tutorial message.</summary>
-    void BootToSignUp()
-    {
-        GameRunner.Boot(server.BaseUrl);
-        GameRunner.Tap("1201_OpeningScene", "OnClickStartBtn");
-        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1309_ChooseContinueScene")));
-        GameRunner.Run(1f);
-        GameRunner.Tap("1309_ChooseContinueScene", "OnClickFromBeginning");
-        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("0102_ConfirmWindowScene"), 30f));
-        Assert.True(GameRunner.Shown(SubmitUser));
-        GameRunner.Tap("0102_ConfirmWindowScene", "OnClickOkBtn");
-        Assert.True(GameRunner.RunUntil(() => !GameRunner.Shown("0102_ConfirmWindowScene")));
-    }
+    void BootToSignUp() { GameRunner.BootToSignUp(server.BaseUrl); }
 
-    static void Pick(string form, string value)
-    {
-        GameRunner.Tap(SubmitUser, form);
-        OKUIPlugin.Pick(value);
-    }
+    static void Pick(string form, string value) { GameRunner.Pick(form, value); }
 
-    /// <summary>Opens the monster window and chooses the cell at that index.</summary>
-    static void ChooseMonster(int cell)
-    {
-        GameRunner.Tap(SubmitUser, "OnClickSelectMonsterBtn");
-        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("SelectMonsterListCell_" + cell)));
-        GameRunner.Tap("SelectMonsterListCell_" + cell, "OnTapped");
-        GameRunner.Tap("1302_SelectMonsterWindowScene", "OnClickOkBtn");
-        Assert.True(GameRunner.RunUntil(() => !GameRunner.Shown("1302_SelectMonsterWindowScene")));
-    }
+    static void ChooseMonster(int cell) { GameRunner.ChooseMonster(cell); }
 
-    Account Submit()
-    {
-        GameRunner.Run(0.1f);
-        Assert.True(Form().submitBtn.GetComponent<BoxCollider>().enabled);
-        GameRunner.Tap(SubmitUser, "OnClickSubmitBtn");
-        Assert.True(GameRunner.RunUntil(TopShown));
-        return server.State.ByAuthKey(DataManager.Instance.auth_key);
-    }
+    Account Submit() { return GameRunner.SubmitSignUp(server); }
 
     [Fact]
     public void ANewPlayerSignsUpWithTheChosenMonster()
