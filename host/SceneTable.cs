@@ -30,10 +30,13 @@ public static class SceneTable
         Engine.RegisterScene("1502_EquipmentAcquireScene", typeof(EquipmentAcquireSceneController));
         Engine.RegisterScene("1601_1_SelectStageConfirmWindowScene", typeof(SelectStageConfirmWindowSceneController));
         Engine.RegisterScene("1601_2_1_LackPointUseWindowScene", typeof(LackPointUseWindowSceneController));
+        Engine.RegisterScene("1601_SelectStageScene", typeof(SelectStageSceneController));
         Engine.RegisterScene("1601_2_2_LackPointBuyWindowScene", typeof(LackPointBuyWindowSceneController));
         Engine.RegisterScene("1602_2_1_1_ReloadConfirmWindowScene", typeof(ReloadConfirmWindowSceneController));
         Engine.RegisterScene("1602_2_1_2_ReloadIdontHaveWindowScene", typeof(ReloadIdontHaveWindowSceneController));
         Engine.RegisterScene("1602_2_1_3_ReloadCompletedWindowScene", typeof(ReloadCompletedWindowSceneController));
+        Engine.RegisterScene("1602_2_1_RescueMonsterWindowScene", typeof(RescueMonsterSceneController));
+        Engine.RegisterScene("1602_StageInfoScene", typeof(StageInfoSceneController));
         Engine.RegisterScene("1603_SelectFriendMonsterWindowScene", typeof(SelectFriendMonsterWindowSceneController));
         Engine.RegisterScene("1604_1_GameItemConfirmWindowScene", typeof(GameItemConfirmWindowSceneController));
         Engine.RegisterScene("1604_9_LackItemBuyWindowScene", typeof(LackItemBuyWindowSceneController));
@@ -41,6 +44,7 @@ public static class SceneTable
         Engine.RegisterScene("1605_0_1_GamePauseWindowScene", typeof(GamePauseWindowSceneController));
         Engine.RegisterScene("1605_0_2_GameGiveUpConfirmWindowScene", typeof(GameGiveUpConfirmWindowSceneController));
         Engine.RegisterScene("1605_0_4_FinishGameOverWindowScene", typeof(FinishGameOverWindowSceneController));
+        Engine.RegisterScene("1605_0_5_GetNewLeaderWindowScene", typeof(GetNewLeaderWindowSceneController));
         Engine.RegisterScene("1605_1_5_ConfirmNextStageWindowScene", typeof(ConfirmNextStageWindowSceneController));
         Engine.RegisterScene("1701_FriendScene", typeof(FriendSceneController));
         Engine.RegisterScene("1702_1_FriendProfileWindowScene", typeof(FriendProfileWindowSceneController));
@@ -119,6 +123,21 @@ public static class SceneTable
                 Engine.Child(cell.transform, "fukidashi_self", typeof(MessageFukidashiController)).GetComponent<MessageFukidashiController>(),
                 Engine.Child(cell.transform, "fukidashi_friend", typeof(MessageFukidashiController)).GetComponent<MessageFukidashiController>() };
             root.GetComponent<FriendMessageWindowSceneController>().listController.cellPrefab = cell;
+        });
+        // The stage map: a holder for each ten stages up to the master's last, with its ten slots.
+        Engine.RegisterSceneData("1601_SelectStageScene", root =>
+        {
+            SelectStageSceneController select = root.GetComponent<SelectStageSceneController>();
+            StageSelectorComponentController map = select.stageSelectorComponentController;
+            map.sceneController = select;
+            map.listHolders = new StageSelectorHolderController[DataManager.Instance.masterData.EnableStage / 10];
+            for (int i = 0; i < map.listHolders.Length; i++)
+            {
+                map.listHolders[i] = Engine.Child(map.transform, "holder_" + i, typeof(StageSelectorHolderController)).GetComponent<StageSelectorHolderController>();
+                map.listHolders[i].listSelectorTransforms = new Transform[10];
+                for (int j = 0; j < 10; j++)
+                    map.listHolders[i].listSelectorTransforms[j] = Engine.Child(map.listHolders[i].transform, "stage_" + (i * 10 + j + 1)).transform;
+            }
         });
         Engine.RegisterSceneData("1501_NewsScene", root =>
         {

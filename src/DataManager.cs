@@ -70,6 +70,16 @@ public class DataManager : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Takes the point that a stage start spends off the shown count, before the server's next
+	/// user data says it.
+	/// </summary>
+	public void DecrementStamina() {
+		if(myUserData != null && myUserData.point_count > 0) {
+			myUserData.point_count--;
+		}
+	}
+
+	/// <summary>
 	/// Whether the user is the signed-in player.
 	/// </summary>
 	public bool IsSelfUserId(int userId) {

@@ -10,5 +10,6 @@ public enum DepatrureScene : int {
     SCENE_STAGE_INFO,       // ステージ情報
     SCENE_STAGE_PREVIEW,    // モンスターとおでかけ
     SCENE_GAME,             // インゲーム
-    SCENE_GAME_CLEAR        // ゲームクリア
+    SCENE_GAME_CLEAR,       // ゲームクリア
+    SCENE_TOP               // トップ
 }

@@ -24,6 +24,12 @@ public class IGAWorksManager {
 	}
 
 	/// <summary>
+	/// Counts a start of the stage, for the analytics.
+	/// </summary>
+	public void AdbrixTrackForStartStage(int stageId) {
+	}
+
+	/// <summary>
 	/// Asks the coupon server for the code's reward; callback gets 1 and the reward's quantity for
 	/// a good code, 0 and 0 for any other.
 	/// </summary>

@@ -26,6 +26,13 @@ public class ProfileTexture : MonoBehaviour {
 		GetComponent<UITexture>().mainTexture = texture;
 	}
 
+	/// <summary>
+	/// No picture, until the next load.
+	/// </summary>
+	public void Reset() {
+		SetTexture(null);
+	}
+
 	private IEnumerator DoLoadImage(string url) {
 		WWW www = new WWW(url);
 		yield return www;

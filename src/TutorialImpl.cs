@@ -11,7 +11,7 @@ public class TutorialImpl {
 	/// category of TutorialStep.NONE.
 	/// </summary>
 	public static void ShowInitialUserRegistration() {
-		ShowMessage(TutorialStep.NONE, "TXT_TUTORIAL_USER_REGISTRATION");
+		ShowMessage(TutorialStep.NONE, "TXT_TUTORIAL_USER_REGISTRATION", null);
 	}
 
 	/// <summary>
@@ -22,13 +22,87 @@ public class TutorialImpl {
 	}
 
 	/// <summary>
-	/// A blinking arrow on the sprite, drawn just above it, while the step is not done; the step is
-	/// then saved. Null when the step was done before.
+	/// Stage select: the arrow on stage 1, the first time. The caller removes it when it leaves.
+	/// </summary>
+	public static GameObject ShowMapScene(UISprite stage1Button) {
+		return ShowArrow(TutorialStep.SELECT_STAGE, stage1Button);
+	}
+
+	/// <summary>
+	/// The rescued monster window: the arrow on the monster that helps, the first time.
+	/// </summary>
+	public static void ShowHelpMonster(UISprite helpMonster) {
+		ShowArrow(TutorialStep.BEFORE_DEPARTURE, helpMonster);
+	}
+
+	/// <summary>
+	/// Stage info: the arrow on the preview button, the first time; whether it was shown.
+	/// </summary>
+	public static bool ShowSuggestPreview(UISprite previewBtn) {
+		return ShowArrow(TutorialStep.BEFORE_DEPARTURE_1, previewBtn) != null;
+	}
+
+	/// <summary>
+	/// Back from the first preview: the arrow on the start button; onFinished follows at once.
+	/// </summary>
+	public static void ShowStartFirstGame(UISprite gameStartBtn, System.Action onFinished) {
+		ShowArrow(TutorialStep.BEFORE_DEPARTURE_2, gameStartBtn);
+		onFinished();
+	}
+
+	/// <summary>
+	/// Stage info: the arrow on the friend monster choice, the first time; whether it was shown.
+	/// </summary>
+	public static bool GoWithHelpedMonster(UISprite selectMons) {
+		return ShowArrow(TutorialStep.GO_WITH_HELPED_MONSTER, selectMons) != null;
+	}
+
+	/// <summary>
+	/// Stage info: the order in which the monsters go, an arrow on it and its message, once; then
+	/// onFinished.
+	/// </summary>
+	public static void ExplainOrder(UISprite monsOrderRoot, System.Action onFinished) {
+		if (TutorialManager.HaveStepDone(TutorialStep.GO_WITH_HELPED_MONSTER_1)) {
+			return;
+		}
+		var arrow = CreateArrow(monsOrderRoot);
+		ShowMessage(TutorialStep.GO_WITH_HELPED_MONSTER_1, "TXT_TUTORIAL_EXPLAIN_ORDER", () => {
+			GameObject.Destroy(arrow);
+			onFinished();
+		});
+	}
+
+	/// <summary>
+	/// The message on why the order matters, once; then onFinished.
+	/// </summary>
+	public static void ExplainOrderImportant(System.Action onFinished) {
+		ShowMessage(TutorialStep.GO_WITH_HELPED_MONSTER_2, "TXT_TUTORIAL_EXPLAIN_ORDER_IMPORTANT", onFinished);
+	}
+
+	/// <summary>
+	/// The arrow on the start button after the order's explanation, the first time.
+	/// </summary>
+	public static void ShowStartSecondGame(UISprite gameStartBtn) {
+		ShowArrow(TutorialStep.GO_WITH_HELPED_MONSTER_3, gameStartBtn);
+	}
+
+	/// <summary>
+	/// A blinking arrow on the sprite while the step is not done; the step is then saved. Null
+	/// when the step was done before.
 	/// </summary>
 	private static GameObject ShowArrow(TutorialStep step, UISprite sprite) {
 		if (TutorialManager.HaveStepDone(step)) {
 			return null;
 		}
+		var arrow = CreateArrow(sprite);
+		TutorialManager.SaveStepDone(step);
+		return arrow;
+	}
+
+	/// <summary>
+	/// A blinking arrow drawn just above the sprite.
+	/// </summary>
+	private static GameObject CreateArrow(UISprite sprite) {
 		var arrow = new GameObject("TutorialArrow");
 		arrow.transform.parent = sprite.transform;
 		arrow.transform.localPosition = new Vector3(0f, sprite.height, 0f);
@@ -38,17 +112,23 @@ public class TutorialImpl {
 		arrowSprite.spriteName = "tutorial_arrow";
 		arrowSprite.depth = sprite.depth + 1;
 		arrow.AddComponent<TutorialArrowController>();
-		TutorialManager.SaveStepDone(step);
 		return arrow;
 	}
 
-	private static void ShowMessage(TutorialStep step, string stringKey) {
+	/// <summary>
+	/// The message in a window while the step is not done; once closed, the step is saved and
+	/// onFinished (if any) follows.
+	/// </summary>
+	private static void ShowMessage(TutorialStep step, string stringKey, System.Action onFinished) {
 		if (TutorialManager.HaveStepDone(step)) {
 			return;
 		}
 		var message = MasterManager.Instance.stringMaster.GetStringByStringKey(stringKey);
 		ConfirmWindowManager.ShowMessageDialog(message, () => {
 			TutorialManager.SaveStepDone(step);
+			if (onFinished != null) {
+				onFinished();
+			}
 		});
 	}
 }

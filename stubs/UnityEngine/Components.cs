@@ -7,7 +7,11 @@ namespace UnityEngine
         public bool enabled = true;
     }
 
-    public class BoxCollider : Collider { }
+    public class BoxCollider : Collider
+    {
+        public Vector3 size = new Vector3(1f, 1f, 1f);
+        public Vector3 center;
+    }
 
     public class Collider2D : Behaviour
     {

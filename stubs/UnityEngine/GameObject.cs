@@ -90,8 +90,12 @@ namespace UnityEngine
                 Type concrete = Engine.ConcreteType(type);
                 if (concrete != null)
                 {
-                    Component added = AddComponent(concrete);
+                    // As a prefab holds it: its fields are set before it wakes.
+                    Component added = (Component)Activator.CreateInstance(concrete, true);
+                    added.Attach(this);
+                    components.Add(added);
                     Engine.FillFields(added, new HashSet<Type>());
+                    Engine.OnComponentAdded(added);
                     return added;
                 }
             }
@@ -145,6 +149,12 @@ namespace UnityEngine
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+        }
+
+        /// <summary>The active objects with the tag, as Unity finds them.</summary>
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return Engine.objects.Where(o => o.activeInHierarchy && o.tag == tag).ToArray();
         }
 
         /// <summary>An active object by name, or by a path of names ("/Root/Child" starts at a root);
