@@ -139,6 +139,36 @@ public static class SceneTable
                     map.listHolders[i].listSelectorTransforms[j] = Engine.Child(map.listHolders[i].transform, "stage_" + (i * 10 + j + 1)).transform;
             }
         });
+        Engine.RegisterSceneData("1603_SelectFriendMonsterWindowScene", root =>
+        {
+            SelectFriendMonsterWindowSceneController window = root.GetComponent<SelectFriendMonsterWindowSceneController>();
+            window.tabButtons = new UIButton[7];
+            window.monsCountLabels = new UILabel[window.tabButtons.Length];
+            for (int i = 0; i < window.tabButtons.Length; i++)
+            {
+                UIButton tab = Engine.Child(root.transform, "monsTab_" + i, typeof(UIButton), typeof(UISprite)).GetComponent<UIButton>();
+                tab.onClick.Add(new EventDelegate(() => window.OnClickTabBtn(tab)));
+                window.tabButtons[i] = tab;
+                GameObject badge = Engine.Child(tab.transform, "badge");
+                window.monsCountLabels[i] = Engine.Child(badge.transform, "count", typeof(UILabel)).GetComponent<UILabel>();
+            }
+            GameObject cell = Engine.Prefab("SelectFriendMonsterListCell", typeof(SelectFriendMonsterListCell));
+            Engine.Child(cell.GetComponent<SelectFriendMonsterListCell>().photo.transform, "flagSprite", typeof(UISprite));
+            window.selectMonsListController.cellPrefab = cell;
+        });
+        // The item window: a toggle for no item and for each item that a game can use.
+        Engine.RegisterSceneData("1604_GameItemSelectWindowScene", root =>
+        {
+            GameItemSelectWindowSceneController window = root.GetComponent<GameItemSelectWindowSceneController>();
+            foreach (ItemId item in new[] { ItemId.NO_ITEM, ItemId.SHIELD, ItemId.SPEED, ItemId.MAGNET, ItemId.DOUBLE })
+            {
+                GameObject toggle = Engine.Child(window.container.transform, "item_" + item, typeof(UIToggle), typeof(ItemToggleController));
+                window.listItemIds.Add(item);
+                window.listToggles.Add(toggle);
+                window.listItemNameLabels.Add(Engine.Child(toggle.transform, "name", typeof(UILabel)).GetComponent<UILabel>());
+                window.listItemPriceLabels.Add(Engine.Child(toggle.transform, "price", typeof(UILabel)).GetComponent<UILabel>());
+            }
+        });
         Engine.RegisterSceneData("1501_NewsScene", root =>
         {
             NewsSceneController news = root.GetComponent<NewsSceneController>();

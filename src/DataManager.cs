@@ -35,10 +35,13 @@ public class DataManager : MonoBehaviour {
 	public List<UserMission> userMissions;
 	public FriendDetail friendDetail;
 	public AreaMap areaMap;
-	public List<User> friendUsers;
-	public List<User> requestingUsers;
-	public List<User> requestedUsers;
-	public List<User> helpedUsers;
+	/// <summary>
+	/// The friend lists, empty until the friend data is loaded.
+	/// </summary>
+	public List<User> friendUsers = new List<User>();
+	public List<User> requestingUsers = new List<User>();
+	public List<User> requestedUsers = new List<User>();
+	public List<User> helpedUsers = new List<User>();
 	public int friend_max;
 	public int request_max;
 	public int accept_max;

@@ -1,0 +1,82 @@
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>From Top to a stage's start: stage select, stage info, the friend monster and item windows.</summary>
+public class StageTests : ServerTest
+{
+    const string Top = "1500_TopScene";
+    const string StageInfo = "1602_StageInfoScene";
+
+    static T Controller<T>(string scene) { return GameObject.Find(scene).GetComponent<T>(); }
+
+    static void TapWhenShown(string name, string handler)
+    {
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(name)));
+        GameRunner.Run(1f);
+        GameRunner.Tap(name, handler);
+    }
+
+    Account Player(string device, MonsterSpecies monster)
+    {
+        Account account = server.State.CreateAccount(device);
+        account.NickName = device;
+        account.MonsterId = (int)monster;
+        account.HasProfile = true;
+        return account;
+    }
+
+    /// <summary>Boots as the player, then goes from Top to stage 1's info.</summary>
+    void GoToStage1Info(Account account)
+    {
+        GameRunner.Boot(server.BaseUrl, account.AuthKey);
+        GameRunner.Tap("1201_OpeningScene", "OnClickStartBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(Top) && !Controller<TopSceneController>(Top).cover.activeSelf));
+        TapWhenShown(Top, "OnClickGameBtn");
+        TapWhenShown("stage_1/StageSelector(Clone)", "onClick");
+        TapWhenShown("1601_1_SelectStageConfirmWindowScene", "OnClickOkBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(StageInfo)));
+    }
+
+    [Fact]
+    public void StageSelectShowsTheServersMissionsAndOpensStage1()
+    {
+        Account account = Player("stage-player", MonsterSpecies.FROG_M);
+        account.Missions[1] = new Mission { Result = 1, BestScore = 1200, BestRank = 2 };
+        GoToStage1Info(account);
+        Assert.Equal(new[] { 1, 2 }, DataManager.Instance.userMissions.Select(m => m.stage_id).ToArray());
+        Assert.Equal(1, GameSceneDataManager.Instance.selectedStageIndex);
+        Assert.Equal(1200, GameSceneDataManager.Instance.selectedUserMission.best_score);
+    }
+
+    [Fact]
+    public void TheStartRequestCarriesTheChosenFriendMonsterAndItem()
+    {
+        Account friend = Player("friend", MonsterSpecies.KAIJU_M);
+        Account account = Player("starter", MonsterSpecies.FROG_M);
+        account.Friends.Add(friend.UserId);
+        friend.Friends.Add(account.UserId);
+        account.Items[(int)ItemId.SHIELD] = 1;
+        GoToStage1Info(account);
+
+        TapWhenShown(StageInfo, "onClickSelectMonsterBtn");
+        TapWhenShown("monsTab_3", "OnClick");
+        TapWhenShown("SelectFriendMonsterListCell_0", "OnTapped");
+        Assert.Contains(GameSceneDataManager.Instance.ListSelectedMonsters, u => u.user_id == friend.UserId);
+        TapWhenShown("1603_SelectFriendMonsterWindowScene", "OnClickCloseBtn");
+
+        TapWhenShown(StageInfo, "onClickItemBtn");
+        TapWhenShown("item_SHIELD", "OnClick");
+        TapWhenShown("1604_1_GameItemConfirmWindowScene", "onClickUseBtn");
+        Assert.True(GameRunner.RunUntil(() => !GameRunner.Shown("1604_GameItemSelectWindowScene")));
+        Assert.Equal(ItemId.SHIELD, GameSceneDataManager.Instance.confirmedItem.itemId);
+
+        TapWhenShown(StageInfo, "OnClickLoadGameSceneBtn");
+        Assert.True(GameRunner.RunUntil(() => server.State.Games.Values.Any(g => g.UserId == account.UserId && g.StageId == 1)));
+        GameRecord game = server.State.Games.Values.Single(g => g.UserId == account.UserId && g.StageId == 1);
+        Assert.Equal(new[] { friend.UserId }, game.Helpers);
+        Assert.Equal(0, account.Count((int)ItemId.SHIELD));
+        Assert.Equal(server.State.PointMax - 1, account.PointCount);
+    }
+}
