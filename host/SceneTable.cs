@@ -52,12 +52,14 @@ public static class SceneTable
         Engine.RegisterScene("1702_1_2_ChooseReportReasonWindowScene", typeof(ChooseReportReasonWindowController));
         Engine.RegisterScene("1702_9_FriendMessageWindowScene", typeof(FriendMessageWindowSceneController));
         Engine.RegisterScene("1703_3_FriendSearchWindowScene", typeof(FriendSearchWindowController));
+        Engine.RegisterScene("1801_ShopScene", typeof(ShopSceneController));
         Engine.RegisterScene("2001_SettingScene", typeof(SettingSceneController));
         Engine.RegisterScene("2001_1_CouponInputScene", typeof(CouponInputSceneController));
         Engine.RegisterScene("2001_2_ShowPasswordWindowScene", typeof(ShowPasswordController));
         Engine.RegisterScene("2001_3_WebViewWindowScene", typeof(WebViewWindowSceneController));
         // Screens whose scene the code never names.
         Engine.RegisterScene("LoadingIndicatorController", typeof(LoadingIndicatorController));
+        Engine.RegisterScene("ItemShopWindowController", typeof(ItemShopWindowController));
         Engine.RegisterScene("NewsDetailSceneController", typeof(NewsDetailSceneController));
         Engine.RegisterScene("TestSceneController", typeof(TestSceneController));
 

@@ -25,6 +25,14 @@ public class IapManager {
 	}
 
 	/// <summary>
+	/// Asks the store to sell the product; it answers the object of that name by message
+	/// (onMMPurchaseSucceed or onMMPurchaseFailed).
+	/// </summary>
+	public void Purchase(string productId, string callbackObjectName) {
+		MMPurchaseManager.purchaseWithProductID(productId, callbackObjectName);
+	}
+
+	/// <summary>
 	/// Readies the store with the key that its purchase signatures are checked against.
 	/// </summary>
 	public void SetUp() {

@@ -13,6 +13,20 @@ public class ItemMaster {
 	}
 
 	/// <summary>
+	/// The ids of the items that the shop sells, in id order.
+	/// </summary>
+	public List<ItemId> GetShopItemIds() {
+		List<ItemId> ids = new List<ItemId>();
+		foreach (Item item in items.Values) {
+			if (item.shop) {
+				ids.Add(item.item_id);
+			}
+		}
+		ids.Sort();
+		return ids;
+	}
+
+	/// <summary>
 	/// A copy of the master record, or null for an unknown id.
 	/// </summary>
 	public Item GetItemById(ItemId itemId) {

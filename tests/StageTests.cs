@@ -79,4 +79,81 @@ public class StageTests : ServerTest
         Assert.Equal(0, account.Count((int)ItemId.SHIELD));
         Assert.Equal(server.State.PointMax - 1, account.PointCount);
     }
+
+    [Fact]
+    public void LackingPointsOpenTheSnackWindowAndASnackRefillsThemForTheStart()
+    {
+        Account account = Player("tired", MonsterSpecies.FROG_M);
+        GoToStage1Info(account);
+        account.PointCount = 0;
+        account.PointTime = System.DateTime.UtcNow;
+        DataManager.Instance.myUserData.point_count = 0;
+
+        TapWhenShown(StageInfo, "OnClickLoadGameSceneBtn");
+        TapWhenShown("1601_2_1_LackPointUseWindowScene", "onClickUseLargeCandyBtn");
+        Assert.True(GameRunner.RunUntil(() => server.State.Games.Values.Any(g => g.UserId == account.UserId && g.StageId == 1)));
+        Assert.Equal(0, account.Count((int)ItemId.LARGE_SNACK));
+        Assert.Equal(server.State.PointMax - 1, account.PointCount);
+    }
+
+    static void OpenShopFromTop()
+    {
+        TapWhenShown(Top, "OnClickShopBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1801_ShopScene")));
+    }
+
+    void BootToTop(Account account)
+    {
+        GameRunner.Boot(server.BaseUrl, account.AuthKey);
+        GameRunner.Tap("1201_OpeningScene", "OnClickStartBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(Top) && !Controller<TopSceneController>(Top).cover.activeSelf));
+    }
+
+    [Fact]
+    public void TheShopOpenedFromStageInfoSellsTheReloadThatWasMissing()
+    {
+        Account account = Player("shopper", MonsterSpecies.FROG_M);
+        GoToStage1Info(account);
+        TapWhenShown(StageInfo, "onClickRescueFriendBtn");
+        TapWhenShown("1602_2_1_RescueMonsterWindowScene", "OnClickReloadBtn");
+        TapWhenShown("1602_2_1_1_ReloadConfirmWindowScene", "onClickItemReloadBtn");
+        TapWhenShown("1602_2_1_2_ReloadIdontHaveWindowScene", "onClickOkBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("ItemShopWindowController")));
+        ItemShopWindowController window = Controller<ItemShopWindowController>("ItemShopWindowController");
+        Assert.Equal("Reload", window.itemNameLabel.text);
+
+        TapWhenShown("ItemShopWindowController", "OnClickBuyBtn");
+        Assert.True(GameRunner.RunUntil(() => window.itemCountLabel.text == "1"));
+        Assert.Equal(1, account.Count((int)ItemId.RELOAD));
+        Assert.Equal(8, account.Count((int)ItemId.JEWEL));
+        TapWhenShown("ItemShopWindowController", "OnClickCloseBtn");
+        TapWhenShown("1801_ShopScene", "OnClickBackBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(StageInfo) && !GameRunner.Shown("1801_ShopScene")));
+    }
+
+    [Fact]
+    public void ABuyWithTooFewJewelsOpensTheLackWindow()
+    {
+        Account account = Player("poor", MonsterSpecies.FROG_M);
+        account.Items[(int)ItemId.JEWEL] = 1;
+        BootToTop(account);
+        OpenShopFromTop();
+        TapWhenShown("1801_ShopScene", "OnClickItemShopBtn");
+        TapWhenShown("ItemShopWindowController", "OnClickBuyBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("0102_ConfirmWindowScene")));
+        Assert.Equal("Not enough jewels", Controller<ConfirmWindowController>("0102_ConfirmWindowScene").titleLabel.text);
+        Assert.Equal(1, account.Count((int)ItemId.JEWEL));
+    }
+
+    [Fact]
+    public void AJewelPurchaseIsRefusedAsUnpaid()
+    {
+        Account account = Player("buyer", MonsterSpecies.FROG_M);
+        BootToTop(account);
+        OpenShopFromTop();
+        TapWhenShown("1801_ShopScene", "OnClickBuyJewelBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("0102_ConfirmWindowScene")));
+        Assert.Equal("Purchase failed", Controller<ConfirmWindowController>("0102_ConfirmWindowScene").titleLabel.text);
+        Assert.Equal(10, account.Count((int)ItemId.JEWEL));
+    }
 }

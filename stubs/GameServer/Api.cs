@@ -76,6 +76,8 @@ namespace GameServer
             routes["api_friend/delete"] = FriendDelete;
             routes["api_favorite/add"] = Favorite;
             routes["api_black/send"] = Black;
+            routes["api_shop"] = c => Ok(new JsonArray(s.JewelPacks.Select(p => (JsonNode)new JsonObject {
+                ["purchase_id"] = p.Key, ["product_id"] = "jewel_" + p.Value, ["amount"] = p.Value }).ToArray()));
             routes["api_shop/buy"] = Buy;
             routes["api_collection"] = Collection;
             routes["api_item/apply"] = Apply;

@@ -128,6 +128,8 @@ namespace GameServer
         /// <summary>Price in jewels of each item the shop sells.</summary>
         public Dictionary<int, int> ItemPrices = new Dictionary<int, int> {
             { 1, 5 }, { 2, 2 }, { 3, 3 }, { 4, 3 }, { 5, 3 }, { 6, 3 }, { 7, 5 }, { 8, 2 }, { 9, 1 } };
+        /// <summary>The jewel packs that the store sells, by purchase id: how many jewels each gives.</summary>
+        public SortedDictionary<string, int> JewelPacks = new SortedDictionary<string, int> { { "1", 10 }, { "2", 50 } };
         /// <summary>Area id (src/AreaID.cs) of each country id (ISO numeric), for the rescue map.</summary>
         public Dictionary<int, int> CountryAreas = new Dictionary<int, int> { { 392, 1 }, { 410, 1 }, { 840, 5 } };
 
