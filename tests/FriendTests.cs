@@ -25,14 +25,7 @@ public class FriendTests : ServerTest
         bob.Friends.Add(alice.UserId);
     }
 
-    static T Controller<T>(string scene) { return GameObject.Find(scene).GetComponent<T>(); }
 
-    static void TapWhenShown(string name, string handler)
-    {
-        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(name)));
-        GameRunner.Run(1f);
-        GameRunner.Tap(name, handler);
-    }
 
     /// <summary>Starts the game again as the player of that data folder and opens the friend scene
     /// on the tab.</summary>
@@ -42,9 +35,9 @@ public class FriendTests : ServerTest
         GameRunner.Restart("1201_OpeningScene");
         Assert.True(GameRunner.RunUntil(GameRunner.StartEnabled, 20f));
         GameRunner.Tap("1201_OpeningScene", "OnClickStartBtn");
-        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1500_TopScene") && !Controller<TopSceneController>("1500_TopScene").cover.activeSelf));
-        TapWhenShown("1500_TopScene", "OnClickFriendBtn");
-        TapWhenShown(tab, "OnClick");
+        GameRunner.WaitForTop();
+        GameRunner.TapWhenShown("1500_TopScene", "OnClickFriendBtn");
+        GameRunner.TapWhenShown(tab, "OnClick");
     }
 
     /// <summary>Runs until the friend list shows these names.</summary>
@@ -56,24 +49,24 @@ public class FriendTests : ServerTest
 
     static void ConfirmOk()
     {
-        TapWhenShown(Confirm, "OnClickOkBtn");
+        GameRunner.TapWhenShown(Confirm, "OnClickOkBtn");
         Assert.True(GameRunner.RunUntil(() => !GameRunner.Shown(Confirm)));
     }
 
     void OpenAlicesProfileOfBob()
     {
         OpenFriends(aliceFolder, "friendListTab");
-        TapWhenShown("FriendListCell_0", "OnTapped");
+        GameRunner.TapWhenShown("FriendListCell_0", "OnTapped");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(Profile)));
-        Assert.Equal("Bob", Controller<FriendProfileWindowSceneController>(Profile).nicknameLabel.text);
+        Assert.Equal("Bob", GameRunner.Controller<FriendProfileWindowSceneController>(Profile).nicknameLabel.text);
     }
 
     void SearchFor(string id)
     {
-        TapWhenShown(Friends, "OnClickSearchBtn");
+        GameRunner.TapWhenShown(Friends, "OnClickSearchBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(Search)));
-        Controller<FriendSearchWindowController>(Search).label.GetComponent<UIInput>().value = id;
-        TapWhenShown(Search, "OnClickSearchBtn");
+        GameRunner.Controller<FriendSearchWindowController>(Search).label.GetComponent<UIInput>().value = id;
+        GameRunner.TapWhenShown(Search, "OnClickSearchBtn");
     }
 
     [Fact]
@@ -82,17 +75,17 @@ public class FriendTests : ServerTest
         SignUpBoth();
         OpenFriends(aliceFolder, "requestUserListTab");
         SearchFor(bob.UserId.ToString());
-        Assert.True(GameRunner.RunUntil(() => Controller<FriendSearchWindowController>(Search).username.text == "Bob"));
-        TapWhenShown(Search, "OnClickRequestBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Controller<FriendSearchWindowController>(Search).username.text == "Bob"));
+        GameRunner.TapWhenShown(Search, "OnClickRequestBtn");
         Assert.True(GameRunner.RunUntil(() => !GameRunner.Shown(Search)));
         AssertListed("Bob");
 
         OpenFriends(bobFolder, "acceptUserListTab");
         AssertListed("Alice");
-        TapWhenShown("FriendListCell_0", "OnTapped");
+        GameRunner.TapWhenShown("FriendListCell_0", "OnTapped");
         ConfirmOk();
         Assert.True(GameRunner.RunUntil(() => bob.Friends.Contains(alice.UserId)));
-        TapWhenShown("friendListTab", "OnClick");
+        GameRunner.TapWhenShown("friendListTab", "OnClick");
         AssertListed("Alice");
 
         OpenFriends(aliceFolder, "friendListTab");
@@ -105,7 +98,7 @@ public class FriendTests : ServerTest
         SignUpBoth();
         alice.Requesting.Add(bob.UserId);
         OpenFriends(aliceFolder, "requestUserListTab");
-        TapWhenShown("FriendListCell_0", "OnTapped");
+        GameRunner.TapWhenShown("FriendListCell_0", "OnTapped");
         ConfirmOk();
         Assert.True(GameRunner.RunUntil(() => alice.Requesting.Count == 0));
         AssertListed();
@@ -113,7 +106,7 @@ public class FriendTests : ServerTest
         alice.Friends.Add(bob.UserId);
         bob.Friends.Add(alice.UserId);
         OpenAlicesProfileOfBob();
-        TapWhenShown(Profile, "OnClickDeleteFriendBtn");
+        GameRunner.TapWhenShown(Profile, "OnClickDeleteFriendBtn");
         ConfirmOk();
         Assert.True(GameRunner.RunUntil(() => !GameRunner.Shown(Profile)));
         Assert.DoesNotContain(alice.UserId, bob.Friends);
@@ -125,20 +118,20 @@ public class FriendTests : ServerTest
     {
         SignUpBoth(true);
         OpenAlicesProfileOfBob();
-        TapWhenShown(Profile, "OnClickMessageBtn");
+        GameRunner.TapWhenShown(Profile, "OnClickMessageBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1702_9_FriendMessageWindowScene")));
         GameRunner.Run(1f);
-        Controller<FriendMessageWindowSceneController>("1702_9_FriendMessageWindowScene").messageLabel.GetComponent<UIInput>().value = "Hi Bob";
+        GameRunner.Controller<FriendMessageWindowSceneController>("1702_9_FriendMessageWindowScene").messageLabel.GetComponent<UIInput>().value = "Hi Bob";
         GameRunner.Tap("1702_9_FriendMessageWindowScene", "OnClickSendBtn");
         Assert.True(GameRunner.RunUntil(() => server.State.Messages.Any(m => m.From == alice.UserId && m.Text == "Hi Bob")));
 
         OpenFriends(bobFolder, "friendListTab");
         GameRunner.Tap(Friends, "OnClickBackBtn");
-        TapWhenShown("1500_TopScene", "OnClickNewsBtn");
-        TapWhenShown("NewsListCell_1", "OnTapped");
+        GameRunner.TapWhenShown("1500_TopScene", "OnClickNewsBtn");
+        GameRunner.TapWhenShown("NewsListCell_1", "OnTapped");
         Assert.True(GameRunner.RunUntil(() => GameObject.Find("1702_9_FriendMessageWindowScene") != null
             && GameObject.Find("1702_9_FriendMessageWindowScene").GetComponentsInChildren<MessageFukidashiController>().Any(f => f.messageLabel.text == "Hi Bob")));
-        Assert.Equal("Alice", Controller<FriendMessageWindowSceneController>("1702_9_FriendMessageWindowScene").nameLabel.text);
+        Assert.Equal("Alice", GameRunner.Controller<FriendMessageWindowSceneController>("1702_9_FriendMessageWindowScene").nameLabel.text);
     }
 
     [Fact]
@@ -146,10 +139,10 @@ public class FriendTests : ServerTest
     {
         SignUpBoth(true);
         OpenAlicesProfileOfBob();
-        TapWhenShown(Profile, "OnClickSendCandyBtn");
+        GameRunner.TapWhenShown(Profile, "OnClickSendCandyBtn");
         ConfirmOk();
         Assert.True(GameRunner.RunUntil(() => bob.News.Any(n => n.Type == NewsTypes.CANDY_SENT && n.From == alice.UserId)));
-        Assert.True(GameRunner.RunUntil(() => Controller<FriendProfileWindowSceneController>(Profile).candyCountLabel.text == "× 2"));
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Controller<FriendProfileWindowSceneController>(Profile).candyCountLabel.text == "× 2"));
         Assert.Equal(2, alice.Count(Items.CANDY));
     }
 
@@ -158,7 +151,7 @@ public class FriendTests : ServerTest
     {
         SignUpBoth(true);
         OpenAlicesProfileOfBob();
-        TapWhenShown(Profile, "OnClickFavoriteBtn");
+        GameRunner.TapWhenShown(Profile, "OnClickFavoriteBtn");
         Assert.True(GameRunner.RunUntil(() => alice.Favorites.Contains(bob.UserId)));
     }
 
@@ -167,8 +160,8 @@ public class FriendTests : ServerTest
     {
         SignUpBoth(true);
         OpenAlicesProfileOfBob();
-        TapWhenShown(Profile, "OnClickReportBtn");
-        TapWhenShown("1702_1_2_ChooseReportReasonWindowScene", "OnClickPictureBtn");
+        GameRunner.TapWhenShown(Profile, "OnClickReportBtn");
+        GameRunner.TapWhenShown("1702_1_2_ChooseReportReasonWindowScene", "OnClickPictureBtn");
         Assert.True(GameRunner.RunUntil(() => server.State.Reports.Any(r => r.From == alice.UserId && r.To == bob.UserId && r.Reason == "picture")));
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(Confirm)));
     }
@@ -180,8 +173,8 @@ public class FriendTests : ServerTest
         OpenFriends(aliceFolder, "friendListTab");
         SearchFor("9999");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(Confirm)));
-        Assert.Equal("No such user", Controller<ConfirmWindowController>(Confirm).titleLabel.text);
-        FriendSearchWindowController search = Controller<FriendSearchWindowController>(Search);
+        Assert.Equal("No such user", GameRunner.Controller<ConfirmWindowController>(Confirm).titleLabel.text);
+        FriendSearchWindowController search = GameRunner.Controller<FriendSearchWindowController>(Search);
         Assert.Equal("", search.username.text);
         Assert.False(search.friendBtn.GetComponent<BoxCollider>().enabled);
     }

@@ -126,6 +126,42 @@ public static class GameRunner
         while (Time.time < end) Engine.Frame(FrameSeconds);
     }
 
+    /// <summary>The component of that type on the named scene's root.</summary>
+    public static T Controller<T>(string scene) { return GameObject.Find(scene).GetComponent<T>(); }
+
+    /// <summary>Runs until the object is shown, lets its opening settle for a second, then taps it.</summary>
+    public static void TapWhenShown(string name, string handler)
+    {
+        Assert.True(RunUntil(() => Shown(name)));
+        Run(1f);
+        Tap(name, handler);
+    }
+
+    /// <summary>Top is shown, with the user data that it asked for.</summary>
+    public static void WaitForTop()
+    {
+        Assert.True(RunUntil(() => Shown("1500_TopScene") && !Controller<TopSceneController>("1500_TopScene").cover.activeSelf));
+        Run(1f);
+    }
+
+    /// <summary>Boots as the player with that key and goes on to Top.</summary>
+    public static void BootToTop(string serverUrl, string authKey)
+    {
+        Boot(serverUrl, authKey);
+        Tap("1201_OpeningScene", "OnClickStartBtn");
+        WaitForTop();
+    }
+
+    /// <summary>An account on the server stand-in with a profile, as made by a sign-up.</summary>
+    public static GameServer.Account Player(GameServer.Server server, string name, MonsterSpecies monster)
+    {
+        GameServer.Account account = server.State.CreateAccount(name);
+        account.NickName = name;
+        account.MonsterId = (int)monster;
+        account.HasProfile = true;
+        return account;
+    }
+
     public static void Tap(string objectName, string handler)
     {
         GameObject go = GameObject.Find(objectName);

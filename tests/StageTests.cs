@@ -9,33 +9,17 @@ public class StageTests : ServerTest
     const string Top = "1500_TopScene";
     const string StageInfo = "1602_StageInfoScene";
 
-    static T Controller<T>(string scene) { return GameObject.Find(scene).GetComponent<T>(); }
 
-    static void TapWhenShown(string name, string handler)
-    {
-        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(name)));
-        GameRunner.Run(1f);
-        GameRunner.Tap(name, handler);
-    }
 
-    Account Player(string device, MonsterSpecies monster)
-    {
-        Account account = server.State.CreateAccount(device);
-        account.NickName = device;
-        account.MonsterId = (int)monster;
-        account.HasProfile = true;
-        return account;
-    }
+    Account Player(string device, MonsterSpecies monster) { return GameRunner.Player(server, device, monster); }
 
     /// <summary>Boots as the player, then goes from Top to stage 1's info.</summary>
     void GoToStage1Info(Account account)
     {
-        GameRunner.Boot(server.BaseUrl, account.AuthKey);
-        GameRunner.Tap("1201_OpeningScene", "OnClickStartBtn");
-        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(Top) && !Controller<TopSceneController>(Top).cover.activeSelf));
-        TapWhenShown(Top, "OnClickGameBtn");
-        TapWhenShown("stage_1/StageSelector(Clone)", "onClick");
-        TapWhenShown("1601_1_SelectStageConfirmWindowScene", "OnClickOkBtn");
+        GameRunner.BootToTop(server.BaseUrl, account.AuthKey);
+        GameRunner.TapWhenShown(Top, "OnClickGameBtn");
+        GameRunner.TapWhenShown("stage_1/StageSelector(Clone)", "onClick");
+        GameRunner.TapWhenShown("1601_1_SelectStageConfirmWindowScene", "OnClickOkBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(StageInfo)));
     }
 
@@ -60,19 +44,19 @@ public class StageTests : ServerTest
         account.Items[(int)ItemId.SHIELD] = 1;
         GoToStage1Info(account);
 
-        TapWhenShown(StageInfo, "onClickSelectMonsterBtn");
-        TapWhenShown("monsTab_3", "OnClick");
-        TapWhenShown("SelectFriendMonsterListCell_0", "OnTapped");
+        GameRunner.TapWhenShown(StageInfo, "onClickSelectMonsterBtn");
+        GameRunner.TapWhenShown("monsTab_3", "OnClick");
+        GameRunner.TapWhenShown("SelectFriendMonsterListCell_0", "OnTapped");
         Assert.Contains(GameSceneDataManager.Instance.ListSelectedMonsters, u => u.user_id == friend.UserId);
-        TapWhenShown("1603_SelectFriendMonsterWindowScene", "OnClickCloseBtn");
+        GameRunner.TapWhenShown("1603_SelectFriendMonsterWindowScene", "OnClickCloseBtn");
 
-        TapWhenShown(StageInfo, "onClickItemBtn");
-        TapWhenShown("item_SHIELD", "OnClick");
-        TapWhenShown("1604_1_GameItemConfirmWindowScene", "onClickUseBtn");
+        GameRunner.TapWhenShown(StageInfo, "onClickItemBtn");
+        GameRunner.TapWhenShown("item_SHIELD", "OnClick");
+        GameRunner.TapWhenShown("1604_1_GameItemConfirmWindowScene", "onClickUseBtn");
         Assert.True(GameRunner.RunUntil(() => !GameRunner.Shown("1604_GameItemSelectWindowScene")));
         Assert.Equal(ItemId.SHIELD, GameSceneDataManager.Instance.confirmedItem.itemId);
 
-        TapWhenShown(StageInfo, "OnClickLoadGameSceneBtn");
+        GameRunner.TapWhenShown(StageInfo, "OnClickLoadGameSceneBtn");
         Assert.True(GameRunner.RunUntil(() => server.State.Games.Values.Any(g => g.UserId == account.UserId && g.StageId == 1)));
         GameRecord game = server.State.Games.Values.Single(g => g.UserId == account.UserId && g.StageId == 1);
         Assert.Equal(new[] { friend.UserId }, game.Helpers);
@@ -89,8 +73,8 @@ public class StageTests : ServerTest
         account.PointTime = System.DateTime.UtcNow;
         DataManager.Instance.myUserData.point_count = 0;
 
-        TapWhenShown(StageInfo, "OnClickLoadGameSceneBtn");
-        TapWhenShown("1601_2_1_LackPointUseWindowScene", "onClickUseLargeCandyBtn");
+        GameRunner.TapWhenShown(StageInfo, "OnClickLoadGameSceneBtn");
+        GameRunner.TapWhenShown("1601_2_1_LackPointUseWindowScene", "onClickUseLargeCandyBtn");
         Assert.True(GameRunner.RunUntil(() => server.State.Games.Values.Any(g => g.UserId == account.UserId && g.StageId == 1)));
         Assert.Equal(0, account.Count((int)ItemId.LARGE_SNACK));
         Assert.Equal(server.State.PointMax - 1, account.PointCount);
@@ -98,36 +82,31 @@ public class StageTests : ServerTest
 
     static void OpenShopFromTop()
     {
-        TapWhenShown(Top, "OnClickShopBtn");
+        GameRunner.TapWhenShown(Top, "OnClickShopBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1801_ShopScene")));
     }
 
-    void BootToTop(Account account)
-    {
-        GameRunner.Boot(server.BaseUrl, account.AuthKey);
-        GameRunner.Tap("1201_OpeningScene", "OnClickStartBtn");
-        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(Top) && !Controller<TopSceneController>(Top).cover.activeSelf));
-    }
+    void BootToTop(Account account) { GameRunner.BootToTop(server.BaseUrl, account.AuthKey); }
 
     [Fact]
     public void TheShopOpenedFromStageInfoSellsTheReloadThatWasMissing()
     {
         Account account = Player("shopper", MonsterSpecies.FROG_M);
         GoToStage1Info(account);
-        TapWhenShown(StageInfo, "onClickRescueFriendBtn");
-        TapWhenShown("1602_2_1_RescueMonsterWindowScene", "OnClickReloadBtn");
-        TapWhenShown("1602_2_1_1_ReloadConfirmWindowScene", "onClickItemReloadBtn");
-        TapWhenShown("1602_2_1_2_ReloadIdontHaveWindowScene", "onClickOkBtn");
+        GameRunner.TapWhenShown(StageInfo, "onClickRescueFriendBtn");
+        GameRunner.TapWhenShown("1602_2_1_RescueMonsterWindowScene", "OnClickReloadBtn");
+        GameRunner.TapWhenShown("1602_2_1_1_ReloadConfirmWindowScene", "onClickItemReloadBtn");
+        GameRunner.TapWhenShown("1602_2_1_2_ReloadIdontHaveWindowScene", "onClickOkBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("ItemShopWindowController")));
-        ItemShopWindowController window = Controller<ItemShopWindowController>("ItemShopWindowController");
+        ItemShopWindowController window = GameRunner.Controller<ItemShopWindowController>("ItemShopWindowController");
         Assert.Equal("Reload", window.itemNameLabel.text);
 
-        TapWhenShown("ItemShopWindowController", "OnClickBuyBtn");
+        GameRunner.TapWhenShown("ItemShopWindowController", "OnClickBuyBtn");
         Assert.True(GameRunner.RunUntil(() => window.itemCountLabel.text == "1"));
         Assert.Equal(1, account.Count((int)ItemId.RELOAD));
         Assert.Equal(8, account.Count((int)ItemId.JEWEL));
-        TapWhenShown("ItemShopWindowController", "OnClickCloseBtn");
-        TapWhenShown("1801_ShopScene", "OnClickBackBtn");
+        GameRunner.TapWhenShown("ItemShopWindowController", "OnClickCloseBtn");
+        GameRunner.TapWhenShown("1801_ShopScene", "OnClickBackBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(StageInfo) && !GameRunner.Shown("1801_ShopScene")));
     }
 
@@ -138,10 +117,10 @@ public class StageTests : ServerTest
         account.Items[(int)ItemId.JEWEL] = 1;
         BootToTop(account);
         OpenShopFromTop();
-        TapWhenShown("1801_ShopScene", "OnClickItemShopBtn");
-        TapWhenShown("ItemShopWindowController", "OnClickBuyBtn");
+        GameRunner.TapWhenShown("1801_ShopScene", "OnClickItemShopBtn");
+        GameRunner.TapWhenShown("ItemShopWindowController", "OnClickBuyBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("0102_ConfirmWindowScene")));
-        Assert.Equal("Not enough jewels", Controller<ConfirmWindowController>("0102_ConfirmWindowScene").titleLabel.text);
+        Assert.Equal("Not enough jewels", GameRunner.Controller<ConfirmWindowController>("0102_ConfirmWindowScene").titleLabel.text);
         Assert.Equal(1, account.Count((int)ItemId.JEWEL));
     }
 
@@ -151,9 +130,9 @@ public class StageTests : ServerTest
         Account account = Player("buyer", MonsterSpecies.FROG_M);
         BootToTop(account);
         OpenShopFromTop();
-        TapWhenShown("1801_ShopScene", "OnClickBuyJewelBtn");
+        GameRunner.TapWhenShown("1801_ShopScene", "OnClickBuyJewelBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("0102_ConfirmWindowScene")));
-        Assert.Equal("Purchase failed", Controller<ConfirmWindowController>("0102_ConfirmWindowScene").titleLabel.text);
+        Assert.Equal("Purchase failed", GameRunner.Controller<ConfirmWindowController>("0102_ConfirmWindowScene").titleLabel.text);
         Assert.Equal(10, account.Count((int)ItemId.JEWEL));
     }
 }

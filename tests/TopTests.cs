@@ -9,42 +9,16 @@ public class TopTests : ServerTest
     const string Top = "1500_TopScene";
     const string Settings = "2001_SettingScene";
 
-    Account Player()
-    {
-        Account account = server.State.CreateAccount("device-top");
-        account.NickName = "Tama";
-        account.MonsterId = (int)MonsterSpecies.FROG_M;
-        account.HasProfile = true;
-        return account;
-    }
+    Account Player() { return GameRunner.Player(server, "Tama", MonsterSpecies.FROG_M); }
 
-    void BootToTop(Account account)
-    {
-        GameRunner.Boot(server.BaseUrl, account.AuthKey);
-        GameRunner.Tap("1201_OpeningScene", "OnClickStartBtn");
-        WaitForTop();
-    }
+    void BootToTop(Account account) { GameRunner.BootToTop(server.BaseUrl, account.AuthKey); }
 
-    /// <summary>Top is shown, with the user data that it asked for.</summary>
-    static void WaitForTop()
-    {
-        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(Top) && !Controller<TopSceneController>(Top).cover.activeSelf));
-        GameRunner.Run(1f);
-    }
 
-    static T Controller<T>(string scene) { return GameObject.Find(scene).GetComponent<T>(); }
-
-    static void TapWhenShown(string scene, string handler)
-    {
-        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(scene)));
-        GameRunner.Run(1f);
-        GameRunner.Tap(scene, handler);
-    }
 
     static UniWebView WebView()
     {
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("2001_3_WebViewWindowScene")));
-        UniWebView view = Controller<UniWebView>("2001_3_WebViewWindowScene");
+        UniWebView view = GameRunner.Controller<UniWebView>("2001_3_WebViewWindowScene");
         Assert.True(GameRunner.RunUntil(() => view.text != null));
         return view;
     }
@@ -54,7 +28,7 @@ public class TopTests : ServerTest
     {
         Account account = Player();
         BootToTop(account);
-        TopSceneController top = Controller<TopSceneController>(Top);
+        TopSceneController top = GameRunner.Controller<TopSceneController>(Top);
         Assert.Equal(account.UserId.ToString(), top.userIDLabel.text);
         Assert.Equal("Tama", top.nickNameLabel.text);
         Assert.Equal("5 / 5", top.pointCountLabel.text);
@@ -68,12 +42,12 @@ public class TopTests : ServerTest
         for (int i = 0; i < 10; i++) account.Friends.Add(server.State.CreateAccount("friend-" + i).UserId);
         GameRunner.Boot(server.BaseUrl, account.AuthKey);
         GameRunner.Tap("1201_OpeningScene", "OnClickStartBtn");
-        TapWhenShown("1502_EquipmentAcquireScene", "OnClickOkBtn");
+        GameRunner.TapWhenShown("1502_EquipmentAcquireScene", "OnClickOkBtn");
         Assert.Equal(Equipment.Type.WING, EquipmentAcquireSceneController.acquiredEquipmentType);
         Assert.Equal(0, EquipmentManager.AcquiredFlag);
         Assert.True(EquipmentManager.IsNew((int)Equipment.Type.WING));
 
-        WaitForTop();
+        GameRunner.WaitForTop();
         GameRunner.Tap(Top, "OnClickEquipWingBtn");
         Assert.True(GameRunner.RunUntil(() => DataManager.Instance.myUserData.user.equip == Equipment.Type.WING));
         Assert.Equal("wing", account.Equip);
@@ -86,16 +60,18 @@ public class TopTests : ServerTest
         Account account = Player();
         BootToTop(account);
         GameRunner.Tap(Top, "OnClickNewsBtn");
-        TapWhenShown("NewsListCell_0", "OnTapped");
+        GameRunner.TapWhenShown("NewsListCell_0", "OnTapped");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1501_2_LoginBonusWindowScene")));
         Assert.Equal(4, account.Count(GameServer.Items.CANDY));
-        TapWhenShown("1501_2_LoginBonusWindowScene", "OnClickOkBtn");
+        // The window shows itself once its user data has come back.
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Controller<LoginBonusWindowSceneController>("1501_2_LoginBonusWindowScene").haveCountLabel.text == "4"));
+        GameRunner.TapWhenShown("1501_2_LoginBonusWindowScene", "OnClickOkBtn");
 
         Assert.True(GameRunner.RunUntil(() => !GameRunner.Shown("1501_2_LoginBonusWindowScene") && !GameRunner.Shown("NewsListCell_1")));
-        TapWhenShown("NewsListCell_0", "OnTapped");
+        GameRunner.TapWhenShown("NewsListCell_0", "OnTapped");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1501_1_NewsDetailWindowScene")));
         GameRunner.Run(0.5f);
-        Assert.Equal(server.State.NoticeText, Controller<NewsDetailWindowSceneController>("1501_1_NewsDetailWindowScene").message.text);
+        Assert.Equal(server.State.NoticeText, GameRunner.Controller<NewsDetailWindowSceneController>("1501_1_NewsDetailWindowScene").message.text);
     }
 
     [Fact]
@@ -116,8 +92,8 @@ public class TopTests : ServerTest
         Account account = Player();
         BootToTop(account);
         GameRunner.Tap(Top, "OnClickSettingBtn");
-        TapWhenShown(Settings, "OnClickMuteBtn");
-        Assert.Equal("Sound: off", Controller<SettingSceneController>(Settings).muteLabel.text);
+        GameRunner.TapWhenShown(Settings, "OnClickMuteBtn");
+        Assert.Equal("Sound: off", GameRunner.Controller<SettingSceneController>(Settings).muteLabel.text);
         Assert.Equal(0f, AudioListener.volume);
 
         GameRunner.Restart("1201_OpeningScene");
@@ -130,7 +106,7 @@ public class TopTests : ServerTest
     {
         BootToTop(Player());
         GameRunner.Tap(Top, "OnClickSettingBtn");
-        TapWhenShown(Settings, "OnClickAgreementBtn");
+        GameRunner.TapWhenShown(Settings, "OnClickAgreementBtn");
         UniWebView view = WebView();
         Assert.EndsWith("/web/kiyaku.php", view.url);
         Assert.StartsWith("Terms of Use", view.text);
@@ -146,15 +122,15 @@ public class TopTests : ServerTest
     {
         BootToTop(Player());
         GameRunner.Tap(Top, "OnClickSettingBtn");
-        TapWhenShown(Settings, "OnClickCouponBtn");
-        TapWhenShown("2001_1_CouponInputScene", "OnClickBackBtn");
+        GameRunner.TapWhenShown(Settings, "OnClickCouponBtn");
+        GameRunner.TapWhenShown("2001_1_CouponInputScene", "OnClickBackBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(Settings)));
-        TapWhenShown(Settings, "OnClickCouponBtn");
+        GameRunner.TapWhenShown(Settings, "OnClickCouponBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("2001_1_CouponInputScene")));
-        Controller<CouponInputSceneController>("2001_1_CouponInputScene").input.value = "NOPE123";
+        GameRunner.Controller<CouponInputSceneController>("2001_1_CouponInputScene").input.value = "NOPE123";
         GameRunner.Run(0.1f);
         GameRunner.Tap("2001_1_CouponInputScene", "OnClickSubmitBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("0102_ConfirmWindowScene")));
-        Assert.Equal("Coupon not accepted", Controller<ConfirmWindowController>("0102_ConfirmWindowScene").titleLabel.text);
+        Assert.Equal("Coupon not accepted", GameRunner.Controller<ConfirmWindowController>("0102_ConfirmWindowScene").titleLabel.text);
     }
 }
