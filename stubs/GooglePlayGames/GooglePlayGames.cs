@@ -5,13 +5,6 @@ namespace GooglePlayGames.BasicApi
     /// <summary>How a request to the service ended.</summary>
     public enum ResponseStatus
     {
-        Success = 1,
-        SuccessWithStale = 2,
-        LicenseCheckFailed = -1,
-        InternalError = -2,
-        NotAuthorized = -3,
-        VersionUpdateRequired = -4,
-        Timeout = -5,
     }
 }
 
