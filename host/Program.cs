@@ -12,6 +12,8 @@ using UnityEngine;
 public static class Program
 {
     const float FrameSeconds = 1f / 30f;
+    static float repeatUntil;
+    static string repeatObject, repeatHandler;
 
     public static void Main(string[] args)
     {
@@ -34,6 +36,7 @@ public static class Program
         while (!Engine.QuitRequested)
         {
             string line;
+            if (Time.time < repeatUntil) Repeat();
             if (Time.time >= waitUntil && commands.TryTake(out line))
             {
                 if (line.Trim() == "quit") break;
@@ -54,6 +57,7 @@ public static class Program
     public static float Execute(string line)
     {
         string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words[0] == "touch" || words[0] == "drag" || words[0] == "pinch") words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return Time.time;
         Console.WriteLine("> " + line.Trim());
         try
@@ -79,6 +83,20 @@ public static class Program
                     else if (words[1] == "cancel") AndroidPlugins.OKUIPlugin.Cancel();
                     else AndroidPlugins.OKUIPlugin.Pick(words[1]);
                     break;
+                case "touch":
+                    Input.Touch(Number(words, 1), Number(words, 2));
+                    break;
+                case "drag":
+                    Input.Drag(Number(words, 1), Number(words, 2), Number(words, 3), Number(words, 4));
+                    break;
+                case "pinch":
+                    Input.Pinch(Number(words, 1));
+                    break;
+                case "repeat":
+                    words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    repeatObject = words[2];
+                    repeatHandler = words.Length > 3 ? words[3] : "OnClick";
+                    return repeatUntil = Time.time + Number(words, 1);
                 case "wait":
                     return Time.time + float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
                 default:
@@ -93,6 +111,29 @@ public static class Program
         return Time.time;
     }
 
+    static float Number(string[] words, int index)
+    {
+        return float.Parse(words[index], System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>One frame of `repeat`: the message to every active object of that name, as a state
+    /// machine's action sends it each frame.</summary>
+    static void Repeat()
+    {
+        foreach (GameObject root in Engine.Roots)
+            foreach (Transform t in root.GetComponentsInChildren<Transform>())
+                if (t.name == repeatObject && t.gameObject.activeInHierarchy) t.gameObject.SendMessage(repeatHandler, null, SendMessageOptions.DontRequireReceiver);
+    }
+
+    /// <summary>Where a world point is on the screen, through the game's camera, for `touch`.</summary>
+    static string ScreenPoint(Vector3 world)
+    {
+        tk2dCamera camera = UnityEngine.Object.FindObjectOfType<tk2dCamera>();
+        if (camera == null) return "";
+        Vector3 p = camera.gameObject.camera.WorldToScreenPoint(world);
+        return string.Format(System.Globalization.CultureInfo.InvariantCulture, " at screen {0:0} {1:0}", p.x, p.y);
+    }
+
     static GameObject Find(string[] words, int needed)
     {
         if (words.Length < needed)
@@ -105,8 +146,8 @@ public static class Program
         return go;
     }
 
-    /// <summary>The active scene roots, the text of every active label and web view under them, and
-    /// the open native picker.</summary>
+    /// <summary>The active scene roots, the text of every active label and web view and the last
+    /// event of every state machine under them, and the open native picker.</summary>
     public static void PrintScreen()
     {
         foreach (GameObject root in Engine.Roots)
@@ -115,6 +156,8 @@ public static class Program
             Console.WriteLine("[" + root.name + "]");
             foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
                 if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.text);
+            foreach (PlayMakerFSM fsm in root.GetComponentsInChildren<PlayMakerFSM>())
+                if (fsm.Fsm.LastEvent != null) Console.WriteLine("  [fsm] " + fsm.name + ScreenPoint(fsm.transform.position) + ": " + fsm.Fsm.LastEvent);
             foreach (UniWebView view in root.GetComponentsInChildren<UniWebView>())
                 if (view.isShown) Console.WriteLine("  [web view] " + view.url + ": " + (view.text ?? "(loading)"));
         }

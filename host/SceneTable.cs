@@ -45,6 +45,8 @@ public static class SceneTable
         Engine.RegisterScene("1605_0_2_GameGiveUpConfirmWindowScene", typeof(GameGiveUpConfirmWindowSceneController));
         Engine.RegisterScene("1605_0_4_FinishGameOverWindowScene", typeof(FinishGameOverWindowSceneController));
         Engine.RegisterScene("1605_0_5_GetNewLeaderWindowScene", typeof(GetNewLeaderWindowSceneController));
+        Engine.RegisterScene("1605_GameScene", typeof(GameSceneController));
+        Engine.RegisterScene("1606_StagePreviewScene", typeof(StagePreviewSceneController));
         Engine.RegisterScene("1605_1_5_ConfirmNextStageWindowScene", typeof(ConfirmNextStageWindowSceneController));
         Engine.RegisterScene("1701_FriendScene", typeof(FriendSceneController));
         Engine.RegisterScene("1702_1_FriendProfileWindowScene", typeof(FriendProfileWindowSceneController));
@@ -60,6 +62,7 @@ public static class SceneTable
         // Screens whose scene the code never names.
         Engine.RegisterScene("LoadingIndicatorController", typeof(LoadingIndicatorController));
         Engine.RegisterScene("ItemShopWindowController", typeof(ItemShopWindowController));
+        Engine.RegisterScene("MonsterTestSceneController", typeof(MonsterTestSceneController));
         Engine.RegisterScene("NewsDetailSceneController", typeof(NewsDetailSceneController));
         Engine.RegisterScene("TestSceneController", typeof(TestSceneController));
 
@@ -183,8 +186,156 @@ public static class SceneTable
             UIInput nickname = controller.nicknameLabel.GetComponent<UIInput>();
             nickname.onChange.Add(new EventDelegate(() => controller.OnNameChange(nickname.gameObject)));
         });
+        // The game: its camera, boss and monster prefabs, energy ball and kakera slots, and the
+        // objects that the scene file joins to more than one script.
+        Engine.RegisterSceneData("1605_GameScene", root =>
+        {
+            GameSceneController scene = root.GetComponent<GameSceneController>();
+            GameComponentController game = scene.gameComponentController;
+            Engine.Remove(game.tk2dCamera);
+            game.tk2dCamera = GameCamera(root.transform, game);
+            Engine.Remove(game.BossPrefab);
+            game.BossPrefab = BossPrefab();
+            MonsterSpawnerController spawner = game.spawnerController;
+            spawner.gameComponentController = game;
+            Engine.Remove(spawner.tk2dCamera);
+            spawner.tk2dCamera = game.tk2dCamera;
+            Engine.Remove(spawner.MonsterPrefab);
+            spawner.MonsterPrefab = MonsterPrefab();
+            game.listEnegyBallSprites = new EnergyBallSprite[Const.MAX_ENERGY_BALL];
+            for (int i = 0; i < Const.MAX_ENERGY_BALL; i++)
+                game.listEnegyBallSprites[i] = Engine.Child(game.transform, "energyBall_" + i, typeof(EnergyBallSprite)).GetComponent<EnergyBallSprite>();
+            for (int i = 0; i < 3; i++)
+                game.listDisplayKakeras.Add(Engine.Child(game.transform, "kakera_" + i, typeof(UISprite)).GetComponent<UISprite>());
+            GameTutorialController tutorial = scene.gameTutorialController;
+            tutorial.gameSceneController = scene;
+            Engine.Remove(tutorial.gameComponentController.gameObject);
+            tutorial.gameComponentController = game;
+            Engine.Remove(tutorial.gameCameraController.gameObject);
+            tutorial.gameCameraController = game.tk2dCamera.GetComponent<GameCameraController>();
+            Engine.Remove(tutorial.backGroundController.gameObject);
+            tutorial.backGroundController = game.bgController;
+        });
+        Engine.RegisterSceneData("1606_StagePreviewScene", root =>
+        {
+            StagePreviewComponentController preview = Engine.Child(root.transform, "StagePreviewComponent", typeof(StagePreviewComponentController)).GetComponent<StagePreviewComponentController>();
+            Engine.Remove(preview.tk2dCam);
+            preview.tk2dCam = GameCamera(root.transform, null);
+            Engine.Remove(preview.BossPrefab);
+            preview.BossPrefab = BossPrefab();
+        });
+        Engine.RegisterSceneData("MonsterTestSceneController", root =>
+        {
+            MonsterTestComponentController test = root.GetComponent<MonsterTestSceneController>().component;
+            Engine.Remove(test.tk2dCamera);
+            test.tk2dCamera = GameCamera(root.transform, null);
+            Engine.Remove(test.spawnerController.gameComponentController.gameObject);
+            test.spawnerController.gameComponentController = null;
+        });
+
+        // The stage's pieces, as the prefabs under Resources hold them: a cell is a unit.
+        Engine.RegisterResource("Prefabs/" + PrefType.BLOCK_BK.ToStringExt(), Piece("Block_bk", 1f, false, typeof(BoxCollider2D)));
+        Engine.RegisterResource("Prefabs/" + PrefType.TYPE_COIN.ToStringExt(), Item("CoinPrefab", typeof(StageItemController), StageItemType.ITEM_COIN));
+        Engine.RegisterResource("Prefabs/" + PrefType.TYPE_ENERGYBALL.ToStringExt(), Item("EnergyBallPrefab", typeof(StageItemController), StageItemType.ITEM_ENRGYBALL));
+        Engine.RegisterResource("Prefabs/" + PrefType.TYPE_KAKERA.ToStringExt(), Item("KakeraPrefab", typeof(KakeraController), StageItemType.ITEM_KAKERA));
+        Engine.RegisterResource("Prefabs/" + PrefType.TYPE_JAKI.ToStringExt(), Piece("JakiPrefab", 0.8f, true, typeof(BoxCollider2D), typeof(AudioSource), typeof(JakiController)));
+        GameObject rock = Piece("RockPrefab", 1f, false, typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(MeshRenderer), typeof(AudioSource), typeof(RockController));
+        RockController rockController = rock.GetComponent<RockController>();
+        rockController.bottomCheckArea.rockCotroller = rockController;
+        rockController.bottomCheckArea.bottomCheck.localPosition = new Vector3(0f, -0.55f, 0f);
+        rockController.slopeCheck.localPosition = new Vector3(0.55f, -0.45f, 0f);
+        Engine.RegisterResource("Prefabs/" + PrefType.TYPE_ROCK.ToStringExt(), rock);
+        GameObject hole = Piece("HOLE1", 1f, false, typeof(BoxCollider2D), typeof(HoleController));
+        GameObject holeHit = Engine.Child(hole.transform, "HoleHit", typeof(BoxCollider2D));
+        holeHit.tag = "HoleHit";
+        holeHit.layer = LayerMask.NameToLayer("HoleHit");
+        holeHit.GetComponent<BoxCollider2D>().isTrigger = true;
+        holeHit.transform.localPosition = new Vector3(0f, 0.5f, 0f);
+        Engine.RegisterResource("Prefabs/" + PrefType.HOLE1.ToStringExt(), hole);
         Engine.RegisterSceneData("1302_SelectMonsterWindowScene", root =>
             root.GetComponent<SelectMonsterWindowController>().listController.cellPrefab =
                 Engine.Prefab("SelectMonsterListCell", typeof(SelectMonsterListCell)));
+    }
+
+    /// <summary>A piece's prefab: a square box of that size, solid or a trigger, and its components.</summary>
+    static GameObject Piece(string name, float size, bool trigger, params Type[] components)
+    {
+        GameObject prefab = Engine.Prefab(name, components);
+        BoxCollider2D box = prefab.GetComponent<BoxCollider2D>();
+        box.size = new Vector2(size, size);
+        box.isTrigger = trigger;
+        return prefab;
+    }
+
+    /// <summary>An item's prefab: a half-cell trigger that a monster picks up.</summary>
+    static GameObject Item(string name, Type controller, StageItemType type)
+    {
+        GameObject prefab = Piece(name, 0.5f, true, typeof(BoxCollider2D), typeof(MeshRenderer), typeof(AudioSource), controller);
+        prefab.GetComponent<StageItemController>().type = type;
+        return prefab;
+    }
+
+    /// <summary>The boss stands at the goal: the monsters reach it 3 units before it.</summary>
+    static GameObject BossPrefab()
+    {
+        GameObject prefab = Engine.Prefab("BossPrefab", typeof(AudioSource), typeof(BossController));
+        prefab.transform.localPosition = new Vector3(67f, 0f, 0f);
+        return prefab;
+    }
+
+    /// <summary>The game's camera: tk2d's camera with the game's camera scripts, and the UI camera
+    /// that turns touches into world points.</summary>
+    static GameObject GameCamera(Transform parent, GameComponentController game)
+    {
+        GameObject go = Engine.Child(parent, "tk2dCamera");
+        go.AddComponent<Camera>();
+        tk2dCamera tk2d = go.AddComponent<tk2dCamera>();
+        go.AddComponent<AudioSource>();
+        go.AddComponent<BlurEffect>();
+        GameCameraController camera = go.AddComponent<GameCameraController>();
+        camera.tk2dCam = tk2d;
+        camera.gameComponentController = game;
+        camera.uicam = Engine.Child(parent, "UICamera", typeof(Camera)).GetComponent<Camera>();
+        camera.targetZoomFactor = 1f;
+        GameCameraParallaxController parallax = go.AddComponent<GameCameraParallaxController>();
+        parallax.tk2dCam = tk2d;
+        parallax.parallaxScale = 1f;
+        parallax.parallaxReductionFactor = 0.5f;
+        parallax.smoothing = 1f;
+        return go;
+    }
+
+    /// <summary>A marching monster: its body and the box that a tap on it hits, its two state
+    /// machines (march and reaction), and the points that it checks the stage at.</summary>
+    static GameObject MonsterPrefab()
+    {
+        GameObject prefab = Engine.Prefab("MonsterPrefab", typeof(BoxCollider2D), typeof(CharacterController2D), typeof(PlayMakerFSM), typeof(PlayMakerFSM), typeof(MonsterController));
+        BoxCollider2D body = prefab.GetComponent<BoxCollider2D>();
+        body.size = new Vector2(0.6f, 0.8f);
+        body.offset = new Vector2(0f, 0.4f);
+        prefab.GetComponent<CharacterController2D>().platformMask = (1 << LayerMask.NameToLayer("Floor")) | (1 << LayerMask.NameToLayer("Hole")) | (1 << LayerMask.NameToLayer("Rock"));
+        MonsterController monster = prefab.GetComponent<MonsterController>();
+        monster.animController.monsterController = monster;
+        Engine.Child(prefab.transform, "ShieldHolder", typeof(SsSprite), typeof(AudioSource));
+        Engine.Child(prefab.transform, "EffectHolder", typeof(SsSprite));
+        Engine.Remove(monster.tapHitArea);
+        monster.tapHitArea = Engine.Child(prefab.transform, "TapHitArea", typeof(BoxCollider2D));
+        BoxCollider2D tapBox = monster.tapHitArea.GetComponent<BoxCollider2D>();
+        tapBox.size = new Vector2(1.2f, 1.2f);
+        tapBox.offset = new Vector2(0f, 0.4f);
+        tapBox.isTrigger = true;
+        monster.headCheck.localPosition = new Vector3(0f, 0.9f, 0f);
+        monster.frontCheck1.localPosition = new Vector3(0.45f, 0.2f, 0f);
+        monster.frontCheck2.localPosition = new Vector3(0.6f, 0.2f, 0f);
+        monster.jumpCheck.localPosition = new Vector3(0.6f, 1.4f, 0f);
+        monster.digCheck.localPosition = new Vector3(0.5f, -0.3f, 0f);
+        monster.buryCheck.localPosition = new Vector3(0.5f, -0.3f, 0f);
+        monster.jakiCheck1.localPosition = new Vector3(0.35f, 0.4f, 0f);
+        monster.jakiCheck2.localPosition = new Vector3(0f, 0.4f, 0f);
+        monster.fallCheck.localPosition = new Vector3(0f, -0.2f, 0f);
+        monster.coinCheck1.localPosition = new Vector3(0.5f, 1.2f, 0f);
+        monster.coinCheck2.localPosition = new Vector3(0.5f, 1.8f, 0f);
+        monster.slopeCheck.localPosition = new Vector3(0.6f, -0.2f, 0f);
+        return prefab;
     }
 }

@@ -6,7 +6,10 @@ using UnityEngine;
 public class Const {
     // マスタデータのバージョン
     public const int MASTER_DATA_APPLI_VERSION = 8;
-    public static readonly string STAGE_CACHE_SERVER_URL = @"http://stage-cache.example/";
+    /// <summary>
+    /// The stage data files: the GAME_STAGE_CACHE_URL setting, by default the server stand-in's stage folder on this machine.
+    /// </summary>
+    public static string STAGE_CACHE_SERVER_URL { get { return System.Environment.GetEnvironmentVariable("GAME_STAGE_CACHE_URL") ?? @"http://127.0.0.1:8080/stage/"; } }
 
     public const string BOOT_SCENE_NAME = "1201_OpeningScene";
 

@@ -50,9 +50,6 @@ public class GameComponentController : MonoBehaviour {
 			Vector3 spawnerPos = spawnerController.gameObject.transform.position;
 			spawnerPos.x = viewportSize.x;
 			spawnerPos.y = 0;
-			// Pushes the spawner 10000 units away on both axes so it starts off-screen.
-			spawnerPos.x = spawnerPos.x + 10000;
-			spawnerPos.y = spawnerPos.y + 10000;
 			spawnerController.gameObject.transform.position = spawnerPos;
 		}
 	}

@@ -13,5 +13,15 @@ public enum HoleStatus
 	/// <summary>
 	/// 空いている
 	/// </summary>
-	EMPTY
+	EMPTY,
+
+	/// <summary>
+	/// まだ開けていない
+	/// </summary>
+	DEFAULT,
+
+	/// <summary>
+	/// 掘っている途中
+	/// </summary>
+	HIT
 }

@@ -30,6 +30,12 @@ public class IGAWorksManager {
 	}
 
 	/// <summary>
+	/// Counts a clear of the stage, for the analytics.
+	/// </summary>
+	public void AdbrixTrackForClearStage(int stageId) {
+	}
+
+	/// <summary>
 	/// Asks the coupon server for the code's reward; callback gets 1 and the reward's quantity for
 	/// a good code, 0 and 0 for any other.
 	/// </summary>

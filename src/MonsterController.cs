@@ -145,7 +145,7 @@ public class MonsterController: CharaBaseController
 
 		// Every monster runs this, so one click is handled by all instances. Only leaders react,
 		// and Weather itself is gated on effect readiness.
-		if(PlayDataManager.Instance.gameStatus == GameDefine.GameStatus.PLAYING) {
+		if(PlayDataManager.Instance.gameStatus == GameSceneStatus.STATUS_PLAY) {
 			if(Input.GetMouseButtonDown(0)) {
 				// The monster's screen depth is used so ScreenToWorldPoint returns a point on the
 				// monster's plane.

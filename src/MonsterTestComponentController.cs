@@ -34,7 +34,7 @@ public class MonsterTestComponentController : MonoBehaviour
 				// モンスターの初期化
 				for (int i = 0; i < monsters.Length; i++) {
 						var monsterCtrl = monsters [i];
-						if (monsterCtrl == null || monsterSpecies [i] == MonsterSpecies.NONE) {
+						if (monsterCtrl == null || monsterSpecies [i] == MonsterSpecies.EMPTY) {
 								continue;
 						}
 

@@ -39,7 +39,7 @@ public class RockController : MonoBehaviour {
         // Layer 10 and the Rock/Rock2x tags are what the bottom and side sensors test for, so
         // changing them breaks stacking detection.
         this.gameObject.layer = 10;
-        if(this.type == RockType.TYPE_SMALL){
+        if(this.type == RockType.TYPE_NORMAL){
             this.gameObject.tag = "Rock";
         }else{
             this.gameObject.tag = "Rock2x";

@@ -87,6 +87,63 @@ public class TutorialImpl {
 	}
 
 	/// <summary>
+	/// The first stage, once the monsters have left the start: how they march; then onFinished.
+	/// The game's own tutorial saves its steps, so the game's messages show whenever it asks.
+	/// </summary>
+	public static void ShowGameNavi1(System.Action onFinished) {
+		ShowGameMessage("TXT_TUTORIAL_GAME_NAVI_1", onFinished);
+	}
+
+	/// <summary>
+	/// The first stage: the energy balls, as the first comes into view; then onFinished.
+	/// </summary>
+	public static void ShowGameNaviEnergyBall(GameObject energyBall, System.Action onFinished) {
+		ShowGameMessage("TXT_TUTORIAL_GAME_ENERGY_BALL", onFinished);
+	}
+
+	/// <summary>
+	/// The first stage: the coins, as the first comes into view; then onFinished.
+	/// </summary>
+	public static void ShowGameNaviCoin(GameObject coin, System.Action onFinished) {
+		ShowGameMessage("TXT_TUTORIAL_GAME_COIN", onFinished);
+	}
+
+	/// <summary>
+	/// The first stage: the jaki, as the first comes into view; then onFinished.
+	/// </summary>
+	public static void ShowGameNaviJaki(GameObject jaki, System.Action onFinished) {
+		ShowGameMessage("TXT_TUTORIAL_GAME_JAKI", onFinished);
+	}
+
+	/// <summary>
+	/// Stage 31: the monster piece, as it comes into view; then onFinished.
+	/// </summary>
+	public static void ShowGameNaviMonsPiece(GameObject monsPiece, System.Action onFinished) {
+		ShowGameMessage("TXT_TUTORIAL_GAME_MONS_PIECE", onFinished);
+	}
+
+	/// <summary>
+	/// Stage 32: the unime and the leader's weather, as it comes into view; then onFinished.
+	/// </summary>
+	public static void ShowGameNaviUnime(GameObject unime, System.Action onFinished) {
+		ShowGameMessage("TXT_TUTORIAL_GAME_UNIME", onFinished);
+	}
+
+	/// <summary>
+	/// Stage 32: what a felled unime leaves; then onFinished.
+	/// </summary>
+	public static void ShowGameNaviUnimeDead(System.Action onFinished) {
+		ShowGameMessage("TXT_TUTORIAL_GAME_UNIME_DEAD", onFinished);
+	}
+
+	/// <summary>
+	/// Whether the stage being played is the one of that index.
+	/// </summary>
+	public static bool IsStage(int stageIndex) {
+		return GameSceneDataManager.Instance.selectedStageIndex == stageIndex;
+	}
+
+	/// <summary>
 	/// A blinking arrow on the sprite while the step is not done; the step is then saved. Null
 	/// when the step was done before.
 	/// </summary>
@@ -130,5 +187,13 @@ public class TutorialImpl {
 				onFinished();
 			}
 		});
+	}
+
+	/// <summary>
+	/// The message in a window; once closed, onFinished follows.
+	/// </summary>
+	private static void ShowGameMessage(string stringKey, System.Action onFinished) {
+		var message = MasterManager.Instance.stringMaster.GetStringByStringKey(stringKey);
+		ConfirmWindowManager.ShowMessageDialog(message, onFinished);
 	}
 }

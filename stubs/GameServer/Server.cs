@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the HTTP side. Listens on 127.0.0.1, reads the game's forms,
 // hands them to Api and writes {"status": code, "data": ...}; also serves /master/<version>.zip,
-// the players' photos at /photo/<user_id>, and the web pages.
+// the players' photos at /photo/<user_id>, the web pages, and the stage data files at
+// /stage/<file> from the stage/ folder beside master/ (the stage cache server's part).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -81,6 +82,12 @@ namespace GameServer
                     code = ServeMaster(ctx, path.Substring(7, path.Length - 11));
                 } else if (path.StartsWith("photo/")) {
                     code = ServePhoto(ctx, path.Substring(6));
+                } else if (path.StartsWith("stage/")) {
+                    string name = path.Substring(6);
+                    string file = Path.Combine(Path.GetDirectoryName(Master.Folder.TrimEnd('/', '\\')), "stage", name);
+                    code = name == Path.GetFileName(name) && File.Exists(file)
+                        ? Write(ctx, 200, "text/csv", File.ReadAllBytes(file))
+                        : Write(ctx, 404, "text/plain", Encoding.UTF8.GetBytes("no such stage file: " + name));
                 } else {
                     var form = ReadForm(req);
                     string page = null;

@@ -26,6 +26,8 @@ namespace UnityEngine
             set { owner.tag = value; }
         }
 
+        public Collider2D collider2D { get { return owner.GetComponent<Collider2D>(); } }
+
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }

@@ -18,7 +18,12 @@ namespace UnityEngine
         public bool isTrigger;
     }
 
-    public class BoxCollider2D : Collider2D { }
+    /// <summary>Its size about the object's position plus its offset: Physics2D answers with it.</summary>
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size = new Vector2(1f, 1f);
+        public Vector2 offset;
+    }
 
     public class Renderer : Component
     {
@@ -32,6 +37,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
+        public float angularVelocity;
         public bool isKinematic;
     }
 
@@ -83,10 +89,26 @@ namespace UnityEngine
         public float orthographicSize = 1f;
         public float aspect = (float)Screen.width / Screen.height;
 
-        /// <summary>There is no projection: screen, viewport and world points are the same.</summary>
-        public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
-        public Vector3 ViewportToWorldPoint(Vector3 position) { return position; }
-        public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
+        /// <summary>A plain orthographic view: the screen's centre is the camera's position, and its
+        /// height is twice orthographicSize; a point's z is its distance in front of the camera.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float unit = 2f * orthographicSize / Screen.height;
+            Vector3 p = transform.position;
+            return new Vector3(p.x + (position.x - Screen.width / 2f) * unit, p.y + (position.y - Screen.height / 2f) * unit, p.z + position.z);
+        }
+
+        public Vector3 ViewportToWorldPoint(Vector3 position)
+        {
+            return ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            float unit = 2f * orthographicSize / Screen.height;
+            Vector3 p = transform.position;
+            return new Vector3(Screen.width / 2f + (position.x - p.x) / unit, Screen.height / 2f + (position.y - p.y) / unit, position.z - p.z);
+        }
     }
 
     public static class Screen

@@ -20,6 +20,7 @@ namespace UnityEngine
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static readonly Dictionary<Type, Type> concreteTypes = new Dictionary<Type, Type>();
         static readonly HashSet<string> reported = new HashSet<string>();
+        static readonly Dictionary<string, GameObject> resources = new Dictionary<string, GameObject>();
         static string pendingLoad;
         static string dataRoot;
 
@@ -78,6 +79,25 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>Takes a child that the scene's fields were filled with out again before it wakes,
+        /// where the scene data joins that field to another object.</summary>
+        public static void Remove(GameObject placeholderChild)
+        {
+            DestroyNow(placeholderChild);
+        }
+
+        /// <summary>Joins a path under Resources to the prefab asset that the project holds there.</summary>
+        public static void RegisterResource(string path, GameObject prefab)
+        {
+            resources[path] = prefab;
+        }
+
+        internal static GameObject Resource(string path)
+        {
+            GameObject prefab;
+            return resources.TryGetValue(path, out prefab) ? prefab : null;
+        }
+
         public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
         /// <summary>The active root objects, in the order they were made.</summary>
@@ -108,6 +128,7 @@ namespace UnityEngine
         {
             frameCount++;
             Time.Advance(seconds);
+            Input.NextFrame();
 
             foreach (var pending in pendingAdditive.ToArray())
             {

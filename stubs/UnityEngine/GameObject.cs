@@ -39,6 +39,10 @@ namespace UnityEngine
         public Transform transform { get { return transformValue; } }
         public GameObject gameObject { get { return this; } }
 
+        public Camera camera { get { return GetComponent<Camera>(); } }
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+        public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
+
         public bool activeSelf { get { return activeSelfValue; } }
 
         public bool activeInHierarchy
