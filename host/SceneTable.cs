@@ -231,6 +231,15 @@ public static class SceneTable
             test.tk2dCamera = GameCamera(root.transform, null);
             Engine.Remove(test.spawnerController.gameComponentController.gameObject);
             test.spawnerController.gameComponentController = null;
+            // Its monsters to try: a leader (a snail) and a frog, side by side.
+            test.monsterSpecies = new[] { MonsterSpecies.SNAIL_M, MonsterSpecies.FROG_M };
+            test.monsters = new MonsterController[test.monsterSpecies.Length];
+            GameObject monsterPrefab = MonsterPrefab();
+            for (int i = 0; i < test.monsters.Length; i++)
+            {
+                test.monsters[i] = ((GameObject)UnityEngine.Object.Instantiate(monsterPrefab, new Vector3(-2f * i, 0f, 0f), Quaternion.identity)).GetComponent<MonsterController>();
+                test.monsters[i].transform.parent = test.transform;
+            }
         });
 
         // The stage's pieces, as the prefabs under Resources hold them: a cell is a unit.

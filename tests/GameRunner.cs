@@ -18,6 +18,7 @@ public static class GameRunner
     public static void Start(string scene, string serverUrl = null)
     {
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", serverUrl);
+        Environment.SetEnvironmentVariable("GAME_STAGE_CACHE_URL", serverUrl == null ? null : serverUrl + "stage/");
         Engine.DataRoot = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Restart(scene);
     }
@@ -150,6 +151,16 @@ public static class GameRunner
         Boot(serverUrl, authKey);
         Tap("1201_OpeningScene", "OnClickStartBtn");
         WaitForTop();
+    }
+
+    /// <summary>Boots as the player, then goes from Top to stage 1's info.</summary>
+    public static void GoToStage1Info(string serverUrl, string authKey)
+    {
+        BootToTop(serverUrl, authKey);
+        TapWhenShown("1500_TopScene", "OnClickGameBtn");
+        TapWhenShown("stage_1/StageSelector(Clone)", "onClick");
+        TapWhenShown("1601_1_SelectStageConfirmWindowScene", "OnClickOkBtn");
+        Assert.True(RunUntil(() => Shown("1602_StageInfoScene")));
     }
 
     /// <summary>An account on the server stand-in with a profile, as made by a sign-up.</summary>

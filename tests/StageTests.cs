@@ -13,15 +13,7 @@ public class StageTests : ServerTest
 
     Account Player(string device, MonsterSpecies monster) { return GameRunner.Player(server, device, monster); }
 
-    /// <summary>Boots as the player, then goes from Top to stage 1's info.</summary>
-    void GoToStage1Info(Account account)
-    {
-        GameRunner.BootToTop(server.BaseUrl, account.AuthKey);
-        GameRunner.TapWhenShown(Top, "OnClickGameBtn");
-        GameRunner.TapWhenShown("stage_1/StageSelector(Clone)", "onClick");
-        GameRunner.TapWhenShown("1601_1_SelectStageConfirmWindowScene", "OnClickOkBtn");
-        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(StageInfo)));
-    }
+    void GoToStage1Info(Account account) { GameRunner.GoToStage1Info(server.BaseUrl, account.AuthKey); }
 
     [Fact]
     public void StageSelectShowsTheServersMissionsAndOpensStage1()
