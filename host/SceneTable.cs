@@ -327,6 +327,8 @@ public static class SceneTable
         monster.animController.monsterController = monster;
         Engine.Child(prefab.transform, "ShieldHolder", typeof(SsSprite), typeof(AudioSource));
         Engine.Child(prefab.transform, "EffectHolder", typeof(SsSprite));
+        Engine.Remove(monster.tk2dCamera);
+        monster.tk2dCamera = null;
         Engine.Remove(monster.tapHitArea);
         monster.tapHitArea = Engine.Child(prefab.transform, "TapHitArea", typeof(BoxCollider2D));
         BoxCollider2D tapBox = monster.tapHitArea.GetComponent<BoxCollider2D>();

@@ -168,7 +168,8 @@ public class GameTests : ServerTest
     {
         GameRunner.Start("MonsterTestSceneController");
         GameRunner.Run(1f);
-        Assert.True(GameObject.Find("tk2dCamera").GetComponent<GameCameraController>().isChaseTarget);
+        GameObject camera = GameRunner.Controller<MonsterTestSceneController>("MonsterTestSceneController").component.tk2dCamera;
+        Assert.True(camera.GetComponent<GameCameraController>().isChaseTarget);
         Assert.Single(GameObject.FindGameObjectsWithTag("MonsterLeader"));
         Assert.DoesNotContain("Exception", log.ToString());
     }
