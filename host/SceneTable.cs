@@ -43,11 +43,18 @@ public static class SceneTable
         Engine.RegisterScene("1604_GameItemSelectWindowScene", typeof(GameItemSelectWindowSceneController));
         Engine.RegisterScene("1605_0_1_GamePauseWindowScene", typeof(GamePauseWindowSceneController));
         Engine.RegisterScene("1605_0_2_GameGiveUpConfirmWindowScene", typeof(GameGiveUpConfirmWindowSceneController));
+        Engine.RegisterScene("1605_0_3_FinishGameClearWindowScene", typeof(FinishGameClearWindowSceneController));
         Engine.RegisterScene("1605_0_4_FinishGameOverWindowScene", typeof(FinishGameOverWindowSceneController));
         Engine.RegisterScene("1605_0_5_GetNewLeaderWindowScene", typeof(GetNewLeaderWindowSceneController));
         Engine.RegisterScene("1605_GameScene", typeof(GameSceneController));
         Engine.RegisterScene("1606_StagePreviewScene", typeof(StagePreviewSceneController));
+        Engine.RegisterScene("1605_1_GameClearScene", typeof(GameClearSceneController));
+        Engine.RegisterScene("1605_1_1_ResqueMapWindowScene", typeof(ResqueMapWindowController));
+        Engine.RegisterScene("1605_1_2_GameClearResultWindowScene", typeof(GameClearResultWindowSceneController));
+        Engine.RegisterScene("1605_1_3_RecoverStaminaConfirmWindowScene", typeof(SimpleConfirmWindowController));
+        Engine.RegisterScene("1605_1_4_StaminaRecoveredWindowScene", typeof(SimpleConfirmWindowController));
         Engine.RegisterScene("1605_1_5_ConfirmNextStageWindowScene", typeof(ConfirmNextStageWindowSceneController));
+        Engine.RegisterScene("1605_2_GameContinueScene", typeof(GameContinueSceneController));
         Engine.RegisterScene("1701_FriendScene", typeof(FriendSceneController));
         Engine.RegisterScene("1702_1_FriendProfileWindowScene", typeof(FriendProfileWindowSceneController));
         Engine.RegisterScene("1702_1_1_FriendFamiliarityWindowScene", typeof(FriendFamiliarityWindowSceneController));
@@ -61,6 +68,8 @@ public static class SceneTable
         Engine.RegisterScene("2001_3_WebViewWindowScene", typeof(WebViewWindowSceneController));
         // Screens whose scene the code never names.
         Engine.RegisterScene("LoadingIndicatorController", typeof(LoadingIndicatorController));
+        Engine.RegisterScene("BoostClearWindowSceneController", typeof(BoostClearWindowSceneController));
+        Engine.RegisterScene("BoostConfirmWindowSceneController", typeof(BoostConfirmWindowSceneController));
         Engine.RegisterScene("ItemShopWindowController", typeof(ItemShopWindowController));
         Engine.RegisterScene("MonsterTestSceneController", typeof(MonsterTestSceneController));
         Engine.RegisterScene("NewsDetailSceneController", typeof(NewsDetailSceneController));
@@ -205,7 +214,8 @@ public static class SceneTable
             game.listEnegyBallSprites = new EnergyBallSprite[Const.MAX_ENERGY_BALL];
             for (int i = 0; i < Const.MAX_ENERGY_BALL; i++)
                 game.listEnegyBallSprites[i] = Engine.Child(game.transform, "energyBall_" + i, typeof(EnergyBallSprite)).GetComponent<EnergyBallSprite>();
-            for (int i = 0; i < 3; i++)
+            // A slot for each of the pieces that make a leader.
+            for (int i = 0; i < 5; i++)
                 game.listDisplayKakeras.Add(Engine.Child(game.transform, "kakera_" + i, typeof(UISprite)).GetComponent<UISprite>());
             GameTutorialController tutorial = scene.gameTutorialController;
             tutorial.gameSceneController = scene;
@@ -216,6 +226,11 @@ public static class SceneTable
             Engine.Remove(tutorial.backGroundController.gameObject);
             tutorial.backGroundController = game.bgController;
         });
+        // The result's picture to share, and the photos' flags.
+        Engine.RegisterSceneData("1605_1_2_GameClearResultWindowScene", root =>
+            root.GetComponent<GameClearResultWindowSceneController>().renderTextureTarget = new RenderTexture { width = 640, height = 640 });
+        Engine.RegisterSceneData("1605_2_GameContinueScene", root =>
+            Engine.Child(root.GetComponent<GameContinueSceneController>().friendListCell.photo.transform, "flagSprite", typeof(UISprite)));
         Engine.RegisterSceneData("1606_StagePreviewScene", root =>
         {
             StagePreviewComponentController preview = Engine.Child(root.transform, "StagePreviewComponent", typeof(StagePreviewComponentController)).GetComponent<StagePreviewComponentController>();

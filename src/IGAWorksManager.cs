@@ -36,6 +36,18 @@ public class IGAWorksManager {
 	}
 
 	/// <summary>
+	/// Counts a share of a result, for the analytics.
+	/// </summary>
+	public void AdbrixTrackForShare() {
+	}
+
+	/// <summary>
+	/// Counts an ad watched for stamina, for the analytics.
+	/// </summary>
+	public void AdbrixTrackForWatchAd() {
+	}
+
+	/// <summary>
 	/// Asks the coupon server for the code's reward; callback gets 1 and the reward's quantity for
 	/// a good code, 0 and 0 for any other.
 	/// </summary>

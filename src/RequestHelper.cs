@@ -34,6 +34,42 @@ public class RequestHelper {
 		new SetGeoRequest(latitude, longitude, onRequestComplete).Throw();
 	}
 
+	/// <summary>
+	/// Recovers stamina for the ad that was watched on the result.
+	/// </summary>
+	public static void SendRecoverStamina(OnRequestComplete onRequestComplete) {
+		new RecoverStaminaRequest(AbstractRequest.API_GAME_RECOVER_STAMINA, onRequestComplete).Load(true);
+	}
+
+	/// <summary>
+	/// Recovers stamina for the friends that were invited.
+	/// </summary>
+	public static void SendRecoverStaminaFriend(OnRequestComplete onRequestComplete) {
+		new RecoverStaminaRequest(AbstractRequest.API_GAME_RECOVER_STAMINA_FRIEND, onRequestComplete).Load(true);
+	}
+
+	private class RecoverStaminaRequest : AbstractRequest {
+		private string api;
+
+		public RecoverStaminaRequest(string api, OnRequestComplete onRequestComplete) : base(onRequestComplete) {
+			this.api = api;
+		}
+
+		public override WWW getWWW() {
+			WWWForm form = new WWWForm();
+			form.AddField("auth_key", DataManager.Instance.auth_key);
+			form.AddField("game_key", DataManager.Instance.game.game_key);
+			return new WWW(DataManager.Instance.api_url + api, form);
+		}
+
+		public override void OnResponse(Response response) {
+			if (response.IsOk) {
+				DataManager.Instance.myUserData.point_count = response.json["data"]["point_count"].Get<int>();
+			}
+			CallOnRequestComplete(response);
+		}
+	}
+
 	private class EquipRequest : AbstractRequest {
 		private Equipment.Type equip;
 

@@ -87,6 +87,27 @@ public class TutorialImpl {
 	}
 
 	/// <summary>
+	/// After the first clear: how the rescued monster's country shows on the world map, once.
+	/// </summary>
+	public static void ShowStageClearWorldMap() {
+		ShowMessage(TutorialStep.STAGE_CLEAR_WORLD_MAP, "TXT_TUTORIAL_STAGE_CLEAR_WORLD_MAP", null);
+	}
+
+	/// <summary>
+	/// The first clear's result: the arrow on the friend request to the rescued player.
+	/// </summary>
+	public static void ShowStageClearFriendRequest(UISprite friendBtn) {
+		ShowArrow(TutorialStep.STAGE_CLEAR_FRIEND_REQUEST, friendBtn);
+	}
+
+	/// <summary>
+	/// The first clear's result, after the friend request: the arrow on the next stage.
+	/// </summary>
+	public static void ShowStageClearNextStage(UISprite nextStageBtn) {
+		ShowArrow(TutorialStep.STAGE_CLEAR_NEXT_STAGE, nextStageBtn);
+	}
+
+	/// <summary>
 	/// The first stage, once the monsters have left the start: how they march; then onFinished.
 	/// The game's own tutorial saves its steps, so the game's messages show whenever it asks.
 	/// </summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
@@ -162,6 +163,36 @@ public static class GameRunner
         TapWhenShown("1601_1_SelectStageConfirmWindowScene", "OnClickOkBtn");
         Assert.True(RunUntil(() => Shown("1602_StageInfoScene")));
     }
+
+    /// <summary>Starts stage 1 from its info as the player, past the first stage's tutorial, and
+    /// runs until the stage is built and the monsters are out.</summary>
+    public static GameComponentController StartStage1(string serverUrl, string authKey)
+    {
+        GoToStage1Info(serverUrl, authKey);
+        TutorialManager.SaveStepDone(TutorialStep.GAME_FIRST_STAGE);
+        TapWhenShown("1602_StageInfoScene", "OnClickLoadGameSceneBtn");
+        Assert.True(RunUntil(() => Shown("MonsterPrefab(Clone)")));
+        return Controller<GameSceneController>("1605_GameScene").gameComponentController;
+    }
+
+    public static GameObject[] Monsters()
+    {
+        return GameObject.FindGameObjectsWithTag("MonsterLeader").Concat(GameObject.FindGameObjectsWithTag("MonsterNormal")).ToArray();
+    }
+
+    /// <summary>Sends the walking state's message to every monster each frame, as the march
+    /// machine does, until the condition holds.</summary>
+    public static bool March(Func<bool> done)
+    {
+        return RunUntil(() =>
+        {
+            if (done()) return true;
+            foreach (GameObject monster in Monsters()) monster.SendMessage("Update_Walking");
+            return false;
+        }, 90f);
+    }
+
+    public static string LastEvent(Component owner) { return owner.GetComponent<PlayMakerFSM>().Fsm.LastEvent; }
 
     /// <summary>An account on the server stand-in with a profile, as made by a sign-up.</summary>
     public static GameServer.Account Player(GameServer.Server server, string name, MonsterSpecies monster)

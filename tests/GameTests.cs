@@ -12,36 +12,14 @@ public class GameTests : ServerTest
     const string Game = "1605_GameScene";
     const string StageInfo = "1602_StageInfoScene";
 
-    /// <summary>Starts stage 1 from its info as a new player with that monster, past the first
-    /// stage's tutorial, and runs until the stage is built and the monsters are out.</summary>
     GameComponentController StartStage1(MonsterSpecies monster)
     {
-        Account account = GameRunner.Player(server, "gamer", monster);
-        GameRunner.GoToStage1Info(server.BaseUrl, account.AuthKey);
-        TutorialManager.SaveStepDone(TutorialStep.GAME_FIRST_STAGE);
-        GameRunner.TapWhenShown(StageInfo, "OnClickLoadGameSceneBtn");
-        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("MonsterPrefab(Clone)")));
-        return GameRunner.Controller<GameSceneController>(Game).gameComponentController;
+        return GameRunner.StartStage1(server.BaseUrl, GameRunner.Player(server, "gamer", monster).AuthKey);
     }
 
-    static GameObject[] Monsters()
-    {
-        return GameObject.FindGameObjectsWithTag("MonsterLeader").Concat(GameObject.FindGameObjectsWithTag("MonsterNormal")).ToArray();
-    }
+    static bool March(Func<bool> done) { return GameRunner.March(done); }
 
-    /// <summary>Sends the walking state's message to every monster each frame, as the march
-    /// machine does, until the condition holds.</summary>
-    static bool March(Func<bool> done)
-    {
-        return GameRunner.RunUntil(() =>
-        {
-            if (done()) return true;
-            foreach (GameObject monster in Monsters()) monster.SendMessage("Update_Walking");
-            return false;
-        }, 90f);
-    }
-
-    static string LastEvent(Component owner) { return owner.GetComponent<PlayMakerFSM>().Fsm.LastEvent; }
+    static string LastEvent(Component owner) { return GameRunner.LastEvent(owner); }
 
     [Fact]
     public void TheStartBuildsStage1FromItsDataFileWithEachPieceAtItsCell()

@@ -67,6 +67,8 @@ namespace GameServer
             routes["api_game_start/stage"] = c => StageStart(c, true);
             routes["api_game_start/json"] = c => StageStart(c, false);
             routes["api_set_game_score"] = SetScore;
+            routes["api_game_recover_stamina"] = RecoverStamina;   // for an ad watched on the result
+            routes["api_game_recover_stamina/friend"] = RecoverStamina;   // for friends invited
             routes["api_friend"] = FriendLists;
             routes["api_friend/detail"] = FriendDetail;
             routes["api_friend/request"] = FriendAsk;
@@ -356,6 +358,16 @@ namespace GameServer
             return Ok(new JsonObject { ["stage_floor_json"] = stage });
         }
 
+        /// <summary>One point back, once a game.</summary>
+        ApiResult RecoverStamina(Call c)
+        {
+            var game = MyGame(c);
+            if (game == null || game.StaminaRecovered) return Fail(Status.NG);
+            game.StaminaRecovered = true;
+            s.ChangePoints(c.Me, 1);
+            return Ok(new JsonObject { ["point_count"] = c.Me.PointCount, ["point_max"] = s.PointMax, ["point_full_second"] = s.PointFullSecond(c.Me) });
+        }
+
         void AddRecent(Account a, int userId)
         {
             a.Recent.Remove(userId);
@@ -375,14 +387,16 @@ namespace GameServer
         {
             var me = c.Me;
             var game = MyGame(c);
-            if (game == null || game.StageId == 0 || game.Scored) return Fail(Status.NG);
             // The boost flag and the gained items are also read under the names "open_battle_detail" and "item".
             bool clear = c.Int("result") != 0, boost = c.Int("use_boost", c.Int("open_battle_detail")) != 0;
+            // A game is scored once, but a boosted clear may follow its recorded loss.
+            if (game == null || game.StageId == 0 || (game.Scored && !(boost && !game.Won))) return Fail(Status.NG);
             var gainedIds = c.Ints(c.Str("gained_item") != null ? "gained_item" : "item");
             int score = Math.Max(0, c.Int("score"));
             if (boost && me.Count(Items.MIRACLE_CLEAR) <= 0) return Fail(Status.NO_ITEM);
             if (boost) me.Add(Items.MIRACLE_CLEAR, -1);
             game.Scored = true;
+            game.Won = clear;
             game.Score = score;
             int rank = Rank(clear, boost, score);
             var m = me.Missions[game.StageId];

@@ -58,7 +58,7 @@ namespace GameServer
     {
         public string Key;
         public int UserId, TargetId, StageId;
-        public bool Scored;
+        public bool Scored, Won, StaminaRecovered;
         public int Score;
         public List<int> Helpers = new List<int>();
     }

@@ -33,6 +33,9 @@ namespace UnityEngine
         public void SetPixel(int x, int y, Color color) { }
 
         public void Apply() { }
+
+        /// <summary>Nothing is drawn, so the pixels read from the screen stay blank.</summary>
+        public void ReadPixels(Rect source, int destX, int destY) { }
     }
 
     public class AudioClip : Object
