@@ -57,8 +57,9 @@ public static class Program
     public static float Execute(string line)
     {
         string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-        if (words[0] == "touch" || words[0] == "drag" || words[0] == "pinch") words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return Time.time;
+        if (words[0] == "touch" || words[0] == "drag" || words[0] == "pinch" || words[0] == "repeat")
+            words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         Console.WriteLine("> " + line.Trim());
         try
         {
@@ -93,7 +94,6 @@ public static class Program
                     Input.Pinch(Number(words, 1));
                     break;
                 case "repeat":
-                    words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     repeatObject = words[2];
                     repeatHandler = words.Length > 3 ? words[3] : "OnClick";
                     return repeatUntil = Time.time + Number(words, 1);

@@ -3,10 +3,9 @@
 // raises these events in the frames where they happen.
 using UnityEngine;
 
+/// <summary>The scripts read the finger from Input.mousePosition, not from here.</summary>
 public class DragInfo
 {
-    public Vector2 pos;
-    public Vector2 delta;
 }
 
 public class PinchInfo

@@ -12,8 +12,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
-        public Vector2 position;
     }
 
     public static class Input
@@ -39,27 +37,24 @@ namespace UnityEngine
         {
             Vector2 at = new Vector2(x, y);
             touchFrames.Enqueue(() => Down(at));
-            touchFrames.Enqueue(() => IT_Gesture.TouchUp(new Touch { position = at }));
+            touchFrames.Enqueue(() => IT_Gesture.TouchUp(new Touch()));
         }
 
         /// <summary>Called by the host: a finger presses at the screen point, moves by the delta over
         /// ten frames, and lifts.</summary>
         public static void Drag(float x, float y, float dx, float dy)
         {
-            Vector2 from = new Vector2(x, y);
-            Vector2 step = new Vector2(dx / DragFrames, dy / DragFrames);
-            touchFrames.Enqueue(() => Down(from));
-            touchFrames.Enqueue(() => IT_Gesture.DraggingStart(new DragInfo { pos = from }));
+            touchFrames.Enqueue(() => Down(new Vector2(x, y)));
+            touchFrames.Enqueue(() => IT_Gesture.DraggingStart(new DragInfo()));
             for (int i = 1; i <= DragFrames; i++)
             {
-                Vector2 at = new Vector2(x + step.x * i, y + step.y * i);
-                touchFrames.Enqueue(() => { mouse = at; IT_Gesture.Dragging(new DragInfo { pos = at, delta = step }); });
+                Vector2 at = new Vector2(x + dx * i / DragFrames, y + dy * i / DragFrames);
+                touchFrames.Enqueue(() => { mouse = at; IT_Gesture.Dragging(new DragInfo()); });
             }
-            Vector2 end = new Vector2(x + dx, y + dy);
             touchFrames.Enqueue(() =>
             {
-                IT_Gesture.DraggingEnd(new DragInfo { pos = end });
-                IT_Gesture.TouchUp(new Touch { position = end });
+                IT_Gesture.DraggingEnd(new DragInfo());
+                IT_Gesture.TouchUp(new Touch());
             });
         }
 
@@ -74,7 +69,7 @@ namespace UnityEngine
         {
             mouse = at;
             mouseDownFrame = Engine.frameCount;
-            IT_Gesture.TouchDown(new Touch { position = at });
+            IT_Gesture.TouchDown(new Touch());
         }
 
         /// <summary>Called by the engine at the start of each frame: plays that frame of the touches.</summary>

@@ -8,7 +8,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public float distance;
 
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
@@ -50,7 +49,7 @@ namespace UnityEngine
                 float enter = 0f, exit = distance;
                 if (!Slab(origin.x, dir.x, min.x, max.x, ref enter, ref exit) || !Slab(origin.y, dir.y, min.y, max.y, ref enter, ref exit)) continue;
                 if (enter < nearest.distance)
-                    nearest = new RaycastHit2D { collider = box, distance = enter, point = new Vector2(origin.x + dir.x * enter, origin.y + dir.y * enter) };
+                    nearest = new RaycastHit2D { collider = box, distance = enter };
             }
             return nearest.collider != null ? nearest : new RaycastHit2D();
         }
