@@ -83,6 +83,8 @@ public class ClearTests : ServerTest
         account.Items[(int)ItemId.PIECE_MONSTER] = server.State.PiecesPerLeader - 1;
         PlayStage1Again(true);
         CountAndGoOn();
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1605_0_5_GetNewLeaderWindowScene")));
+        Assert.Equal("Tokage", GameRunner.Controller<GetNewLeaderWindowSceneController>("1605_0_5_GetNewLeaderWindowScene").monsterNameLabel.text);
         GameRunner.TapWhenShown("1605_0_5_GetNewLeaderWindowScene", "onClickOkBtn");
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1605_1_GameClearScene")));
         Assert.True(MonsterSpeciesExt.IsWeather(GameSceneDataManager.Instance.gainedMonsterId));

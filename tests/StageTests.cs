@@ -20,7 +20,13 @@ public class StageTests : ServerTest
     {
         Account account = Player("stage-player", MonsterSpecies.FROG_M);
         account.Missions[1] = new Mission { Result = 1, BestScore = 1200, BestRank = 2 };
-        GoToStage1Info(account);
+        GameRunner.BootToTop(server.BaseUrl, account.AuthKey);
+        GameRunner.TapWhenShown(Top, "OnClickGameBtn");
+        GameRunner.TapWhenShown("stage_1/StageSelector(Clone)", "onClick");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1601_1_SelectStageConfirmWindowScene")));
+        Assert.Equal("Episode 1 - 1", GameRunner.Controller<SelectStageConfirmWindowSceneController>("1601_1_SelectStageConfirmWindowScene").title.text);
+        GameRunner.TapWhenShown("1601_1_SelectStageConfirmWindowScene", "OnClickOkBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown(StageInfo)));
         Assert.Equal(new[] { 1, 2 }, DataManager.Instance.userMissions.Select(m => m.stage_id).ToArray());
         Assert.Equal(1, GameSceneDataManager.Instance.selectedStageIndex);
         Assert.Equal(1200, GameSceneDataManager.Instance.selectedUserMission.best_score);

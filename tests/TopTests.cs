@@ -42,6 +42,8 @@ public class TopTests : ServerTest
         for (int i = 0; i < 10; i++) account.Friends.Add(server.State.CreateAccount("friend-" + i).UserId);
         GameRunner.Boot(server.BaseUrl, account.AuthKey);
         GameRunner.Tap("1201_OpeningScene", "OnClickStartBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1502_EquipmentAcquireScene")));
+        Assert.Equal("New equipment", GameRunner.Controller<EquipmentAcquireSceneController>("1502_EquipmentAcquireScene").titleLabel.text);
         GameRunner.TapWhenShown("1502_EquipmentAcquireScene", "OnClickOkBtn");
         Assert.Equal(Equipment.Type.WING, EquipmentAcquireSceneController.acquiredEquipmentType);
         Assert.Equal(0, EquipmentManager.AcquiredFlag);
