@@ -43,7 +43,7 @@ public class ApplyRequest : AbstractRequest {
                 break;
             case ApplyItemId.LARGE_CANDY:
                 // 飴の上限まで回復する
-                userData.point_count += DataManager.Instance.myUserData.point_max;
+                userData.point_count = Mathf.Max(userData.point_count, DataManager.Instance.myUserData.point_max);
                 break;
             default:
                 break;

@@ -365,8 +365,8 @@ public class DataUtils {
         result.heart_max = json[JSON_KEY_HEART_MAX].Get<int>();
         result.km = json[JSON_KEY_KM].Get<int>();
         result.level = json[JSON_KEY_LEVEL].Get<int>();
-        result.heart_me = json[JSON_KEY_HEART_FRIEND].Get<int>();
-        result.heart_friend = json[JSON_KEY_HEART_ME].Get<int>();
+        result.heart_me = json[JSON_KEY_HEART_ME].Get<int>();
+        result.heart_friend = json[JSON_KEY_HEART_FRIEND].Get<int>();
 
         return result;
     }

@@ -286,8 +286,11 @@ public class FacebookUtil : MonoBehaviour {
 
 	void LoadPictureAPI(string url, LoadPictureCallback callback) {
 		FB.API(url, HttpMethod.GET, (FBResult result) => {
-			// On an API error the callback never runs and the null placeholder stays in the cache.
-			if (result.Error != null) return;
+			// On an API error the callback gets null, which removes the placeholder from the cache.
+			if (result.Error != null) {
+				callback(null);
+				return;
+			}
 
 			string url_txt = DeserializePictureURLString(result.Text);
 			
@@ -299,7 +302,7 @@ public class FacebookUtil : MonoBehaviour {
 		WWW www = new WWW(url);
 		yield return www;
 		
-		callback(www.texture);
+		callback(string.IsNullOrEmpty(www.error) ? www.texture : null);
 	}
 
 	/***** JSON deserializing. *****/

@@ -170,7 +170,7 @@ public class MMGPSPlugin : MonoBehaviour {
 			if (key.Equals (LOCKEY_TIME)) {
 				resultLocation.Add (key, value);
 			} else {
-				resultLocation.Add (key, double.Parse (value));
+				resultLocation.Add (key, double.Parse (value, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 		

@@ -18,6 +18,7 @@ public class MasterDataLoader : MonoBehaviour {
   private EventHandler eventHandler;
 
   private bool errorOccured;
+  private bool masterZipsHandled;
 
   public void RequestMaster(EventHandler eventHandler) {
     this.eventHandler = eventHandler;
@@ -52,6 +53,7 @@ public class MasterDataLoader : MonoBehaviour {
 
   private void LoadMasterZipFiles() {
     masterZipWWWs = null;
+    masterZipsHandled = false;
     StartCoroutine(DoLoadMasterZipFiles());
     StartCoroutine(PollingMasterZipLoadingProgress());
   }
@@ -64,6 +66,8 @@ public class MasterDataLoader : MonoBehaviour {
     for (int i = 0; i < masterData.master.Count; i++) {
       MasterZip masterZip = masterData.master[i];
       WWW www = masterZipWWWs[i];
+      if (www == null)
+        continue;
 
       yield return www;
 
@@ -133,6 +137,7 @@ public class MasterDataLoader : MonoBehaviour {
 
       WWWHelper.SaveHeadersToPath(GetHeaderLocalPath(masterZip), responseHeaders);
     }
+    masterZipsHandled = true;
 
     if (errorOccured) {
       Application.LoadLevel("1201_OpeningScene");
@@ -162,21 +167,22 @@ public class MasterDataLoader : MonoBehaviour {
 
       string requestUrl = masterData.master[i].zip_url;
 
-      masterZipWWWs[i] = new WWW(requestUrl, null, headers);
+      // No diff: nothing to download for this entry.
+      masterZipWWWs[i] = requestUrl == null ? null : new WWW(requestUrl, null, headers);
     }
   }
 
   private float CalcMasterZipLoadingProgress() {
     float per = 0;
     foreach (var www in masterZipWWWs) {
-      per += www.progress;
+      per += www == null ? 1f : www.progress;
     }
     return per;
   }
 
   private void ReleaseMasterZipWWWs() {
     foreach (var www in masterZipWWWs) {
-      www.Dispose();
+      if (www != null) www.Dispose();
     }
     masterZipWWWs = null;
   }
@@ -187,7 +193,7 @@ public class MasterDataLoader : MonoBehaviour {
     }
     float finishPer = masterZipWWWs.Length;
     float prev = -1.0f;
-    while (prev < finishPer) {
+    while (prev < finishPer || !masterZipsHandled) {
       yield return new WaitForSeconds(0.2f);
       float per = CalcMasterZipLoadingProgress();
       if (prev != per) {

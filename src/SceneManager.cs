@@ -76,9 +76,9 @@ public class SceneManager : MonoBehaviour {
 			controller.Hide();
 			StartCoroutine(cacheManager.LoadScene(sceneName, delegate(SceneInfo si) {
 				si.controller.Show();
-				HideTransition(transition, onSceneComplete);
 				scenes.Clear();
 				scenes.Add(sceneName);
+				HideTransition(transition, onSceneComplete);
 			}));
 		});
 	}
@@ -106,8 +106,8 @@ public class SceneManager : MonoBehaviour {
 			
 			StartCoroutine(cacheManager.LoadScene(sceneName, delegate(SceneInfo si) {
 				si.controller.Show();
-				HideTransition(transition, onSceneComplete);
 				scenes.Add(si.sceneName);
+				HideTransition(transition, onSceneComplete);
 			}));
 		});
 	}
@@ -189,7 +189,6 @@ public class SceneManager : MonoBehaviour {
 		HideCurrentScene();
 		StartCoroutine(cacheManager.LoadScene(targetSceneName, delegate(SceneInfo si) {
 			si.controller.Show();
-			HideTransition(transition, onSceneComplete);
 			// Removes entries from the top down to the nearest copy of the target and keeps that
 			// copy. Example: [A, B, C, D] popped to B becomes [A, B].
 			int i = scenes.Count;
@@ -197,6 +196,7 @@ public class SceneManager : MonoBehaviour {
 				if(scenes[i] == targetSceneName) break;
 				scenes.RemoveAt(i);
 			}
+			HideTransition(transition, onSceneComplete);
 		}));
 	}
 	

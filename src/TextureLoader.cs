@@ -36,6 +36,7 @@ public static class TextureLoader {
 			if(complete && string.IsNullOrEmpty(www.error)) {
 				imgBuffer = www.bytes;
 			}
+			www.Dispose();
 		} else if(!isWebPlayer) {
 			// 端末で実行時はファイルから読み込む
 			imgBuffer = System.IO.File.ReadAllBytes(fullPath);
@@ -74,9 +75,9 @@ public static class TextureLoader {
 				w = (int)fullW;
 				h = (int)fullH;
 			} else if(w < 0) {
-				w = (int)(fullH * ratio);
+				w = (int)(h * ratio);
 			} else if(h < 0) {
-				h = (int)(fullW / ratio);
+				h = (int)(w / ratio);
 			}
 			
 			ui.width = w;

@@ -13,9 +13,11 @@ public class WWWHelper {
 	public static int ExtractStatusCode (WWW www) {		
 		int statusCode = (int)StatusCode.OK;
 		if (!string.IsNullOrEmpty (www.error)) {
-			// Expects the error string to begin with a three-digit code, for example "304 Not
-			// Modified" yields 304; otherwise Parse throws.
-			statusCode = System.Int32.Parse(www.error.Substring (0, 3));
+			// An error string that begins with a three-digit code, for example "304 Not Modified",
+			// yields that code; any other error yields UNKNOWN.
+			if (www.error.Length < 3 || !System.Int32.TryParse(www.error.Substring (0, 3), out statusCode)) {
+				statusCode = (int)StatusCode.UNKNOWN;
+			}
 		}
 		return statusCode;
 	}

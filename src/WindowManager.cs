@@ -37,7 +37,8 @@ public class WindowManager : MonoBehaviour {
 
 		// Polls up to 100 times, 0.01 s apart, for the window root named after the scene.
 		for(int i = 0; i < 100; i++) {
-			windowController = GameObject.Find(sceneName).GetComponent<AbstractWindowController>();
+			GameObject root = GameObject.Find(sceneName);
+			windowController = root == null ? null : root.GetComponent<AbstractWindowController>();
 			if(windowController != null) break;
 			Debug.LogError("WindowManager#DoOpenWindowScene, cannot find [" + sceneName + "]");
 			yield return new WaitForSeconds(0.01f);

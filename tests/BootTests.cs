@@ -106,6 +106,15 @@ public class BootTests : ServerTest
     }
 
     [Fact]
+    public void ADownloadErrorWithoutAStatusCodeIsUnknown()
+    {
+        server.Stop();
+        WWW www = new WWW(server.BaseUrl + "master/1.zip", null, null);
+        Assert.True(GameRunner.RunUntil(() => www.isDone));
+        Assert.Equal((int)WWWHelper.StatusCode.UNKNOWN, WWWHelper.ExtractStatusCode(www));
+    }
+
+    [Fact]
     public void LeftIdleTheDemoPlaysThenReturnsToTheOpening()
     {
         Boot();

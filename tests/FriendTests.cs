@@ -144,6 +144,14 @@ public class FriendTests : ServerTest
         Assert.True(GameRunner.RunUntil(() => bob.News.Any(n => n.Type == NewsTypes.CANDY_SENT && n.From == alice.UserId)));
         Assert.True(GameRunner.RunUntil(() => GameRunner.Controller<FriendProfileWindowSceneController>(Profile).candyCountLabel.text == "× 2"));
         Assert.Equal(2, alice.Count(Items.CANDY));
+
+        // The hearts that Alice gave show on her side of the familiarity window.
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Controller<FriendProfileWindowSceneController>(Profile).familiarityLabel.text == "10/100"));
+        GameRunner.Tap(Profile, "OnClickFamiliarityBtn");
+        Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("1702_1_1_FriendFamiliarityWindowScene")));
+        FriendFamiliarityWindowSceneController familiarity = GameRunner.Controller<FriendFamiliarityWindowSceneController>("1702_1_1_FriendFamiliarityWindowScene");
+        Assert.Equal("10", familiarity.myPointLabel.text);
+        Assert.Equal("0", familiarity.friendPointLabel.text);
     }
 
     [Fact]

@@ -63,6 +63,38 @@ public class SceneStackTests
         Assert.True(GameRunner.RunUntil(() => GameRunner.Shown("0002_Test2Scene"), 3f));
     }
 
+    static SceneTransitioner AtOnce() { return new GameObject("SceneTransitioner").AddComponent<SceneTransitioner>(); }
+
+    [Fact]
+    public void NavigationStartedWhenAnImmediateTransitionEndsSeesTheNewStack()
+    {
+        GameRunner.Start("0002_Test2Scene");
+        GameRunner.Run(0.1f);
+        SceneManager m = SceneManager.Instance;
+        m.PushSceneController("0004_Test4Scene", AtOnce(), () => m.PopSceneController(AtOnce()));
+        GameRunner.Run(0.5f);
+        Assert.True(GameRunner.Shown("0002_Test2Scene"));
+        Assert.False(GameRunner.Shown("0004_Test4Scene"));
+
+        m.PushSceneController("0004_Test4Scene", AtOnce());
+        GameRunner.Run(0.5f);
+        m.PopSceneController(AtOnce(), () => m.PushSceneController("0004_Test4Scene", AtOnce()));
+        GameRunner.Run(0.5f);
+        m.PopSceneController(AtOnce());
+        GameRunner.Run(0.5f);
+        Assert.True(GameRunner.Shown("0002_Test2Scene"));
+        Assert.False(GameRunner.Shown("0004_Test4Scene"));
+
+        Test2SceneController root = GameRunner.Controller<Test2SceneController>("0002_Test2Scene");
+        m.SwitchSceneController("0004_Test4Scene", root, AtOnce(), () => m.PushSceneController("0002_Test2Scene", AtOnce()));
+        GameRunner.Run(0.5f);
+        Assert.False(GameRunner.Shown("0004_Test4Scene"));
+        m.PopSceneController(AtOnce());
+        GameRunner.Run(0.5f);
+        Assert.True(GameRunner.Shown("0004_Test4Scene"));
+        Assert.False(GameRunner.Shown("0002_Test2Scene"));
+    }
+
     [Fact]
     public void PopToTargetNotInTheStackReturnsFalse()
     {

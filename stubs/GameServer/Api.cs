@@ -474,8 +474,8 @@ namespace GameServer
             o["heart"] = level;
             o["heart_max"] = 3;
             o["level"] = level;
-            o["heart_me"] = u.Hearts(me.UserId);       // hearts this user gave the caller
-            o["heart_friend"] = me.Hearts(u.UserId);   // hearts the caller gave this user
+            o["heart_me"] = me.Hearts(u.UserId);       // hearts the caller gave this user
+            o["heart_friend"] = u.Hearts(me.UserId);   // hearts this user gave the caller
             o["km"] = Distance(me, u);
             return Ok(o);
         }
@@ -603,7 +603,7 @@ namespace GameServer
             int snack = id == 1 ? Items.SMALL_SNACK : id == 5 ? Items.LARGE_SNACK : 0;
             if (snack == 0 || me.Count(snack) <= 0) return Fail(Status.NO_ITEM);
             me.Add(snack, -1);
-            s.ChangePoints(me, id == 1 ? 1 : s.PointMax);
+            s.ChangePoints(me, id == 1 ? 1 : Math.Max(0, s.PointMax - me.PointCount));
             return Ok(new JsonObject {
                 ["point_count"] = me.PointCount, ["point_max"] = s.PointMax,
                 ["point_full_second"] = s.PointFullSecond(me), ["item"] = ItemsJson(me) });
