@@ -4,6 +4,7 @@ public class CouponInputSceneController : AbstractController
     public UIInput input;
     public UIButton submitBtn;
     private IGAWorksManager igaManager;
+    private bool waitingReply;
 
     public override void Show()
     {
@@ -17,6 +18,7 @@ public class CouponInputSceneController : AbstractController
         // opens.
         submitBtn.SetState(UIButtonColor.State.Normal, true);
         submitBtn.GetComponent<BoxCollider>().enabled = true;
+        waitingReply = false;
 
         // Each Show pushes one back-key handler and Hide pops it, so Show and Hide must stay
         // paired.
@@ -35,7 +37,7 @@ public class CouponInputSceneController : AbstractController
     {
         // An empty field can make the label show this localized prompt, so that text must not
         // count as a code.
-        if (input.label.text == MasterManager.Instance.stringMaster.GetStringByStringKey("TXT_COUPON_FORM"))
+        if (waitingReply || input.label.text == MasterManager.Instance.stringMaster.GetStringByStringKey("TXT_COUPON_FORM"))
         {
             submitBtn.isEnabled = false;
         }else if (input.label.text.Length == 0)
@@ -54,12 +56,14 @@ public class CouponInputSceneController : AbstractController
 
     public void OnClickSubmitBtn()
     {
-        // Sends the label's displayed text as the coupon code.
+        // Sends the label's displayed text as the coupon code; the button stays off until the reply.
+        waitingReply = true;
         igaManager.CouponConnect(input.label.text, ConnectCallback);
         submitBtn.isEnabled = false;
     }
     public void ConnectCallback(int isSuccess, int quantity)
     {
+        waitingReply = false;
         // Zero means failure; any other value counts as success.
         if(isSuccess == 0)
         {

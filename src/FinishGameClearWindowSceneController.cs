@@ -277,6 +277,7 @@ public class FinishGameClearWindowSceneController : AbstractWindowController {
 		if (sendingRequest == true || sendSucceeded == true) {
 			return;
 		}
+		sendingRequest = true;
 		var listKakeraIds = new List<int>();
 		var kakeraCount = GameSceneDataManager.Instance.numGetKakeras;
 		// Adds one fixed id per kakera collected; e.g. 3 kakeras give a list of three 11s.

@@ -169,9 +169,9 @@ public class FriendMessageWindowSceneController : AbstractWindowController {
     public void OnClickCloseBtn() {
 		if (windowManager != null) {
             windowManager.CloseWindowScene();
-            // Range(0, 100) gives 0 to 99, so a ratio of 10 shows the ad 11 times in 100 and 99 or
-            // more always shows it.
-            if (UnityEngine.Random.Range(0, 100) <= DataManager.Instance.masterData.message_interstitial_ratio) {
+            // Range(0, 100) gives 0 to 99, so a ratio of 10 shows the ad 10 times in 100, 0 never
+            // and 100 always.
+            if (UnityEngine.Random.Range(0, 100) < DataManager.Instance.masterData.message_interstitial_ratio) {
                 AdDisplayer adDisplayer = AdDisplayer.Create();
                 adDisplayer.ShowInterstitial();
                 adDisplayer.OnAdClosed += () => {

@@ -228,9 +228,7 @@ public class FriendSceneController : AbstractController {
 				config.Open(delegate(bool ok) {
 					if (ok) {
 						var helpedRequest = new RequestFriendRequest(selectedUser.user_id, delegate(AbstractRequest.Response response) {
-							// The list is reloaded only if the user has left the helped tab by the
-							// time the response arrives.
-							if (response.IsOk && page != TabButton.Page.HELPED_USERS) {
+							if (response.IsOk) {
 								// リスト更新
 								SendFriendRequest();
 							}

@@ -89,9 +89,8 @@ public class FriendSearchWindowController : AbstractWindowController {
                         monsterViewController.SetUIDepth(325);
                         cellContainer.alpha = 1;
 
-						// The label is parsed again when the answer comes back, so it uses
-						// whatever text is in the box at that moment.
-						int friendUserId = int.Parse(label.text);
+						// The ID that was searched for, whatever the box holds now.
+						int friendUserId = user_id;
                         CommonButton.SetEnable(friendBtn, UserHelper.CanSendFriendRequest(friendUserId));
 						
                     } else {
@@ -106,8 +105,8 @@ public class FriendSearchWindowController : AbstractWindowController {
 
 	// フレンド申請ボタン.
     public void OnClickRequestBtn() {
-        // Not guarded; this is only reached while the button is enabled after a successful search.
-        int user_id = int.Parse(label.text);
+        // Only reached while the button is enabled after a successful search: the player shown.
+        int user_id = DataManager.Instance.friendDetail.user.user_id;
 
         RequestFriendRequest request = new RequestFriendRequest(
                 user_id,

@@ -239,9 +239,9 @@ public class GameClearResultWindowSceneController : AbstractWindowController
 		// The window closes before any interstitial is shown, so the ad sits over the scene
 		// transition.
 		this.windowManager.CloseWindowScene();
-		// Range(0, 100) yields 0..99 and the test is <=, so a ratio of 0 still shows an ad one
-		// time in a hundred and 99 or more always shows one.
-		if (!IapManager.Instance.EverPurchased && UnityEngine.Random.Range(0, 100) <= DataManager.Instance.masterData.interstitial_ratio)
+		// Range(0, 100) yields 0..99 and the test is <, so a ratio of 0 never shows an ad and 100
+		// always shows one.
+		if (!IapManager.Instance.EverPurchased && UnityEngine.Random.Range(0, 100) < DataManager.Instance.masterData.interstitial_ratio)
 		{
 			AdDisplayer adDisplayer = AdDisplayer.Create();
 			adDisplayer.ShowInterstitial();

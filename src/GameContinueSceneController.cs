@@ -153,8 +153,8 @@ public class GameContinueSceneController : AbstractController
 	{
 		this.GoToTopScene();
 		// Same interstitial rule as the result window: players who never purchased see it when
-		// Random.Range(0, 100), which gives 0..99, is at most the ratio.
-		if (!IapManager.Instance.EverPurchased && UnityEngine.Random.Range(0, 100) <= DataManager.Instance.masterData.interstitial_ratio)
+		// Random.Range(0, 100), which gives 0..99, is below the ratio.
+		if (!IapManager.Instance.EverPurchased && UnityEngine.Random.Range(0, 100) < DataManager.Instance.masterData.interstitial_ratio)
 		{
 			AdDisplayer adDisplayer = AdDisplayer.Create();
 			adDisplayer.ShowInterstitial();

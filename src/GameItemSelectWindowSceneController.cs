@@ -130,9 +130,9 @@ public class GameItemSelectWindowSceneController : AbstractWindowController
 		}
 
 		// UIToggle.current is set only while NGUI is dispatching a change, so a null means the
-		// call did not come from a toggle.
+		// call did not come from a toggle; a toggle turned off is no pick.
 		var currentToggle = UIToggle.current;
-		if (currentToggle == null) {
+		if (currentToggle == null || !currentToggle.value) {
 			return;
 		}
 

@@ -35,7 +35,7 @@ public class MonsterTestSceneController : MonoBehaviour
 		{
 				Debug.Log("btn2");
 				// bgLoader stays null until test button 1 has been pressed.
-				bgLoader.DestroyAssetBundle();
+				if (bgLoader != null) bgLoader.DestroyAssetBundle();
 		}
 
 		public void onClickTestBtn3()

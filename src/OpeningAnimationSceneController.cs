@@ -81,7 +81,10 @@ public class OpeningAnimationSceneController : AbstractController
 		
 		BackKeyManager.Pop();
 		coverButton.enabled = false;
-		BGManager.GetBgSceneController.gameObject.SetActive(true);
+		if (BGManager.GetBgSceneController != null)
+		{
+			BGManager.GetBgSceneController.gameObject.SetActive(true);
+		}
 		ssSprite.Pause();
 		AudioManager.Instance.PlayMenuBGM();
 		this.opAssetBundleLoader.DestroyAssetBundle();

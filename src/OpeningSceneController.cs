@@ -347,7 +347,10 @@ public class OpeningSceneController : AbstractController, MasterDataLoader.Event
 					else
 					{
 						// On a failed user data fetch the logo is shown again, which also issues a
-						// new master request.
+						// new master request, and the start button can be tapped again; the idle demo
+						// timer starts anew once the master data is loaded.
+						this.isClickStartBtn = this.isTransitioning = false;
+						this.StopAllCoroutines();
 						this.FadeInAppLogo();
 					}
 				});

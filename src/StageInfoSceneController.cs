@@ -254,6 +254,7 @@ public class StageInfoSceneController : AbstractController
 
 	private IEnumerator DepartAfterWait(float sec)
 	{
+		cover.SetActive(true);
 		yield return new WaitForSeconds(sec);
 		Depart ();
 	}

@@ -58,6 +58,21 @@ public class BootTests : ServerTest
     }
 
     [Fact]
+    public void AFailedUserDataFetchLetsStartBeTappedAgain()
+    {
+        Boot("unknown-key");
+        for (int tap = 0; tap < 2; tap++)
+        {
+            GameRunner.Tap(Opening, "OnClickStartBtn");
+            Assert.True(GameRunner.RunUntil(() => ConfirmWindow() != null && ConfirmWindow().titleLabel.text != ""));
+            GameRunner.Run(0.5f);
+            ConfirmWindow().OnClickOkBtn();
+            Assert.True(GameRunner.RunUntil(() => ConfirmWindow() == null || ConfirmWindow().titleLabel.text == ""));
+            Assert.True(GameRunner.RunUntil(GameRunner.StartEnabled, 20f));
+        }
+    }
+
+    [Fact]
     public void MaintenanceShowsItsDialogThenLoadsTheOpeningAgain()
     {
         server.State.Maintenance = true;

@@ -50,6 +50,13 @@ public class StageTests : ServerTest
 
         GameRunner.TapWhenShown(StageInfo, "onClickItemBtn");
         GameRunner.TapWhenShown("item_SHIELD", "OnClick");
+        GameRunner.TapWhenShown("1604_1_GameItemConfirmWindowScene", "onClickCloseBtn");
+        Assert.True(GameRunner.RunUntil(() => !GameRunner.Shown("1604_1_GameItemConfirmWindowScene")));
+        // The shield turned off again is no pick.
+        GameRunner.Tap("item_SHIELD", "OnClick");
+        GameRunner.Run(1f);
+        Assert.False(GameRunner.Shown("1604_1_GameItemConfirmWindowScene"));
+        GameRunner.Tap("item_SHIELD", "OnClick");
         GameRunner.TapWhenShown("1604_1_GameItemConfirmWindowScene", "onClickUseBtn");
         Assert.True(GameRunner.RunUntil(() => !GameRunner.Shown("1604_GameItemSelectWindowScene")));
         Assert.Equal(ItemId.SHIELD, GameSceneDataManager.Instance.confirmedItem.itemId);

@@ -90,5 +90,10 @@ namespace UnityEngine
         {
             foreach (Coroutine co in Engine.coroutines) if (co.owner == this && co.Runs(routine)) co.done = true;
         }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine co in Engine.coroutines) if (co.owner == this) co.done = true;
+        }
     }
 }
