@@ -16,6 +16,7 @@ public class CrossArrowSprite : MonoBehaviour
 			return;
 		}
 		gameObject.SetActive(true);
+		StopAllCoroutines();
 		StartCoroutine(Blink());
 	}
 

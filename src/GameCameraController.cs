@@ -59,7 +59,7 @@ public class GameCameraController : MonoBehaviour {
 	private bool isAddedEvent = false;
 	private bool dragEnabled = true;
 	/// <summary>
-	/// Counts touches between down and up events, and is not reset on pause or end.
+	/// Counts touches between down and up events; reset when a round starts.
 	/// </summary>
 	private int fingerCount;
 
@@ -84,6 +84,7 @@ public class GameCameraController : MonoBehaviour {
 
 		gameObject.transform.position = initialPosition;
 		addEventListener ();
+		fingerCount = 0;
 		isFirst = true;
 		isPause = false;
 		isGameEnd = false;
@@ -353,10 +354,10 @@ public class GameCameraController : MonoBehaviour {
 	//1つ目の指のドラッグ終了、
 	private void OnDragEnd(DragInfo dInfo) {
 		if (isPause) { return; }
+		isTouchDown = false;
 		if (!dragEnabled) {
 			return;
 		}
-		isTouchDown = false;
 		// A lift while other fingers remain, as after a pinch, releases the drag but gives no
 		// fling.
 		if ( fingerCount > 1 ) { return; }

@@ -110,9 +110,8 @@ public class GameTutorialController : MonoBehaviour
 
     public void Hide()
     {
-        // Leaves the component enabled after hiding; Update still returns early while pause is
-        // true.
-        SetEnabled(true); // enable() でそのあと何か処理したいが、should use "behaviour.enabled = value;" とのことなので
+        // Stops Update once hidden; Show enables it again on a tutorial stage.
+        SetEnabled(false); // enable() でそのあと何か処理したいが、should use "behaviour.enabled = value;" とのことなので
     }
 
     void Update()

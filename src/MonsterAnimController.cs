@@ -258,9 +258,7 @@ public class MonsterAnimController : MonoBehaviour
 		shieldAnimSprite.Animation = effectAnimDatabase.GetAnime("Effect_shield_break_anim_ssa");
 		shieldAnimSprite.PlayCount = 1;
 		shieldAnimSprite.Play();
-		// Looks up the audio source by global name, so with several creatures it may take the
-		// first ShieldHolder in the scene rather than this creature's own.
-		SoundDataManager.Instance.PlayShieldBreak(GameObject.Find("ShieldHolder").GetComponent<AudioSource>());
+		SoundDataManager.Instance.PlayShieldBreak(shieldHolderGO.GetComponent<AudioSource>());
 
 		// The coroutine is started by name, so renaming waitForBreakShield breaks this call
 		// without a compile error.

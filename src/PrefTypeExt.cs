@@ -55,9 +55,7 @@ public static class PrefTypeExt
 			return "Floor/Step_down_wh";
 
 		case PrefType.STEP_UP_BK:
-			// Both step-up types return the same path, so they share one prefab and one data
-			// entry.
-			return "Floor/Step_up_wh";
+			return "Floor/Step_up_bk";
 
 		case PrefType.STEP_UP_WH:
 			return "Floor/Step_up_wh";
