@@ -27,8 +27,7 @@ public class ApplyRequest : AbstractRequest {
         form.AddField("auth_key", dataManager.auth_key);
         form.AddField("item_id", (int)itemId);
 
-        WWW www = new WWW(DataManager.Instance.api_url + API_APPLY, form);
-        return www;
+        return new WWW(DataManager.Instance.api_url + API_APPLY, form);
     }
 
     public override void OnResponse (Response response)

@@ -89,8 +89,7 @@ public class ConfirmWindowManager : WindowManager {
     {
         // Every character outside ASCII letters and digits is replaced by three characters, so
         // "OK!" counts as 2 + 3 = 5 width units.
-        string rv = kFullWidthChar.Replace(line, "***");
-        return rv.Length;
+        return kFullWidthChar.Replace(line, "***").Length;
     }
 
     // OKボタンのみのダイアログを表示
@@ -106,8 +105,8 @@ public class ConfirmWindowManager : WindowManager {
             );
         // Example: a longest line of 10 units and 2 lines give w = 12*10 + 40*2 = 200 and h = 60*2
         // + 40 = 160; the height margin uses FONT_MERGIN_W, not FONT_MERGIN_H.
-        int w = (int)FONT_WIDTH * ((int)width_char) + FONT_MERGIN_W * 2;
-        int h = (int) FONT_HEIGHT * line_n + FONT_MERGIN_W;
+        int w = FONT_WIDTH * width_char + FONT_MERGIN_W * 2;
+        int h = FONT_HEIGHT * line_n + FONT_MERGIN_W;
 
         ShowMessageDialog(message, x, y, w, h, onConfirmed);
     }

@@ -234,9 +234,7 @@ public class DataUtils {
             message_interstitial_ratio = json[JSON_KEY_MESSAGE_INTERSTITAL_RATIO].Get<int>();
         }
 
-        MasterData result = new MasterData(api_url, required_appli_version, is_maintenance, masterZips, interstitial_ratio, message_interstitial_ratio, enable_stage);
-
-        return result;
+        return new MasterData(api_url, required_appli_version, is_maintenance, masterZips, interstitial_ratio, message_interstitial_ratio, enable_stage);
     }
 
     public static List<MasterZip> GetMasterZipsFromJSON(JsonNode json) {
@@ -265,7 +263,7 @@ public class DataUtils {
 
     public static UserMonster GetUserMonsterFromJSON(JsonNode monsterJSON) {
 
-        UserMonster monster = new UserMonster() {
+        return new UserMonster() {
             monster_sex = (Sex)monsterJSON[JSON_KEY_MONSTER_SEX].Get<int>(),
             monster_type = monsterJSON[JSON_KEY_MONSTER_TYPE].Get<int>(),
             attribute = monsterJSON[JSON_KEY_ATTRIBUTE].Get<int>(),
@@ -273,8 +271,6 @@ public class DataUtils {
             monster_id = MonsterSpeciesExt.FromInt(monsterJSON[JSON_KEY_MONSTER_ID].Get<int>(), MonsterSpecies.WORM_M),
             osusume_flg = monsterJSON[JSON_KEY_OSUSUME_FLG].Get<int>() != 0
         };
-
-        return (monster);
     }
 
     public static string GenerateDeviceId() {
@@ -421,8 +417,7 @@ public class DataUtils {
     /// Reads a single integer stage id from the stage_floor_json key.
     /// </summary>
     public static int GetNextStageIdFromJSON(JsonNode json) {
-        int nextStage = json[JSON_KEY_NEXTSTAGE].Get<int>();
-        return nextStage;
+        return json[JSON_KEY_NEXTSTAGE].Get<int>();
     }
 
     #endregion 次のステージに関するJSONコンバーター
@@ -641,8 +636,7 @@ public class DataUtils {
         string product_id = json[JSON_KEY_PRODUCT_ID].Get<string>();
         int amount = json[JSON_KEY_AMOUNT].Get<int>();
         // amount is read as an integer, while both ids stay as strings.
-        Purchase result = new Purchase(purchase_id, product_id, amount);
-        return result;
+        return new Purchase(purchase_id, product_id, amount);
     }
 
     /// <summary>

@@ -292,9 +292,7 @@ public class FacebookUtil : MonoBehaviour {
 				return;
 			}
 
-			string url_txt = DeserializePictureURLString(result.Text);
-			
-			StartCoroutine(LoadPictureEnumerator(url_txt, callback));
+			StartCoroutine(LoadPictureEnumerator(DeserializePictureURLString(result.Text), callback));
 		});
 	}
 

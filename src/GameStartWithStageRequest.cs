@@ -46,8 +46,7 @@ public class GameStartWithStageRequest : AbstractRequest {
             form.AddField("use_item", use_item_str);
         }
 
-        string url = DataManager.Instance.api_url + API_GAME_START_STAGE;
-        return new WWW(url + this.stageId.ToString() + "/", form);
+        return new WWW(DataManager.Instance.api_url + API_GAME_START_STAGE + this.stageId.ToString() + "/", form);
     }
 
     public override void OnResponse (Response response)
@@ -55,8 +54,7 @@ public class GameStartWithStageRequest : AbstractRequest {
         if (response.IsOk) {
             var json = response.json["data"];
 
-            var floor = DataUtils.GetNextStageIdFromJSON(json);
-            GameSceneDataManager.Instance.stageFloor = floor;
+            GameSceneDataManager.Instance.stageFloor = DataUtils.GetNextStageIdFromJSON(json);
         }
 
         CallOnRequestComplete (response);
