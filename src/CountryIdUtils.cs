@@ -8,11 +8,10 @@ public class CountryIdUtils {
 	/// 国旗スプライトを設定する
 	/// </summary>
 	/// <param name="flagSprite">スプライト</param>
-	/// <param name="idx">国ID</param>
-	public static void SetFlagSprite(UISprite flagSprite, int idx) {
+	/// <param name="countryId">国ID</param>
+	public static void SetFlagSprite(UISprite flagSprite, int countryId) {
 		// The sprite name is built from the id directly, e.g. 81 gives "country_81"; the atlas
 		// must hold that name.
-		string spname = "country_" + idx;
-		flagSprite.spriteName = spname;
+		flagSprite.spriteName = "country_" + countryId;
 	}
 }

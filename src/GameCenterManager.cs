@@ -62,8 +62,8 @@ public class GameCenterManager {
 		}
 	}
 
-	static void SetAutoLogin(bool flag) {
-		PlayerPrefsUtil.SetBool (PREF_USE_PLAY_GAMES, flag);
+	static void SetAutoLogin(bool enabled) {
+		PlayerPrefsUtil.SetBool (PREF_USE_PLAY_GAMES, enabled);
 		PlayerPrefs.Save ();
 	}
 
@@ -72,5 +72,5 @@ public class GameCenterManager {
 	}
 
 
-	public delegate void OnAuthenticated(bool flag);
+	public delegate void OnAuthenticated(bool authenticated);
 }
