@@ -7,12 +7,12 @@ public class LeaderBoardManager {
     public static void SendLeaderBoard(int stageId) {
 		var id = EnvironmentConstant.kLeaderBoard;
 
-		var mission = DataManager.Instance;
+		var dataManager = DataManager.Instance;
 		var score = 0;
 
-		for (int i = 0; i < mission.userMissions.Count; i++) {
-			var data = mission.userMissions [i];
-			score += data.best_score;
+		for (int i = 0; i < dataManager.userMissions.Count; i++) {
+			var userMission = dataManager.userMissions [i];
+			score += userMission.best_score;
 		}
 
 		GameCenterUtil.ReportScore(id, score, value => {

@@ -13,14 +13,14 @@ public class MasterData {
 	public readonly int interstitial_ratio;
 	public readonly int message_interstitial_ratio;
 
-	public MasterData(string api_url, int required_appli_version, bool maintenance, List<MasterZip> master, int interstital_ratio, int message_interstitial_ratio, int enable_stage) {
+	public MasterData(string api_url, int required_appli_version, bool maintenance, List<MasterZip> master, int interstitial_ratio, int message_interstitial_ratio, int enable_stage) {
 		this.api_url = api_url;
 		this.required_appli_version = required_appli_version;
 		// This first assignment is overwritten below by the capped value.
 		this.enable_stage = enable_stage;
 		this.maintenance = maintenance;
 		this.master = master;
-		this.interstitial_ratio = interstital_ratio;
+		this.interstitial_ratio = interstitial_ratio;
 		this.message_interstitial_ratio = message_interstitial_ratio;
 		// Enabled stages are capped at 240; a server value of 300 becomes 240, while lower values
 		// pass through unchanged.

@@ -108,8 +108,8 @@ public class MasterDataLoader : MonoBehaviour {
         bool succ = true;
         try {
           Directory.CreateDirectory(Application.temporaryCachePath);
-        } catch (Exception ignore) {
-          Debug.LogError("CreateDirectory failed: " + ignore);
+        } catch (Exception e) {
+          Debug.LogError("CreateDirectory failed: " + e);
           succ = false;
         }
         if (!succ) {

@@ -31,8 +31,8 @@ public class NewsData {
     }
 
     public static NewsData NewLoginBonus(long id, int candyCount) {
-		var str = MasterManager.Instance.stringMaster;
-		var title = string.Format(str.GetStringByStringKey("TXT_D_LOGIN_BONUS"), candyCount); //ログインボーナス
+		var stringMaster = MasterManager.Instance.stringMaster;
+		var title = string.Format(stringMaster.GetStringByStringKey("TXT_D_LOGIN_BONUS"), candyCount); //ログインボーナス
 		var newsData = new NewsData(id, NewsType.LOGIN_BONUS, title);
         // A single login bonus always counts as day 1.
         newsData.day = 1;
@@ -41,8 +41,8 @@ public class NewsData {
     }
 
     public static NewsData NewConsequtiveLoginBonus(long id, int day, int candyCount) {
-		var str = MasterManager.Instance.stringMaster;
-		var title = string.Format(str.GetStringByStringKey("TXT_D_LOGIN_CONTINUE_BONUS"), candyCount);
+		var stringMaster = MasterManager.Instance.stringMaster;
+		var title = string.Format(stringMaster.GetStringByStringKey("TXT_D_LOGIN_CONTINUE_BONUS"), candyCount);
         var newsData = new NewsData(id, NewsType.CONSEQUTIVE_LOGIN_BONUS, title);
         newsData.day = day;
         newsData.candyCount = candyCount;
@@ -50,8 +50,8 @@ public class NewsData {
     }
 
     public static NewsData NewMessage(long id, int senderUserId, string senderUserName, string senderUserPhotoUrl) {
-		var str = MasterManager.Instance.stringMaster;
-		var title = string.Format(str.GetStringByStringKey("TXT_D_MESSAGE"), senderUserName);
+		var stringMaster = MasterManager.Instance.stringMaster;
+		var title = string.Format(stringMaster.GetStringByStringKey("TXT_D_MESSAGE"), senderUserName);
 		var newsData = new NewsData(id, NewsType.MESSAGE, title);
         newsData.senderUserId = senderUserId;
         newsData.senderUserName = senderUserName;
@@ -60,8 +60,8 @@ public class NewsData {
     }
 
     public static NewsData NewFriendRequest(long id, int senderUserId, string senderUserName, string photoUrl) {
-		var str = MasterManager.Instance.stringMaster;
-		var title = string.Format(str.GetStringByStringKey("TXT_D_APPLICANT"), senderUserName);
+		var stringMaster = MasterManager.Instance.stringMaster;
+		var title = string.Format(stringMaster.GetStringByStringKey("TXT_D_APPLICANT"), senderUserName);
 		var newsData = new NewsData(id, NewsType.FRIEND_REQUEST, title);
         newsData.senderUserId = senderUserId;
         newsData.senderUserName = senderUserName;
@@ -79,8 +79,8 @@ public class NewsData {
     }
 
     public static NewsData NewFriendLevelUp(long id, int senderUserId, string senderUserName) {
-		var str = MasterManager.Instance.stringMaster;
-		var title = string.Format(str.GetStringByStringKey("TXT_D_FRIENDLY_UP"), senderUserName);
+		var stringMaster = MasterManager.Instance.stringMaster;
+		var title = string.Format(stringMaster.GetStringByStringKey("TXT_D_FRIENDLY_UP"), senderUserName);
 
 		var newsData = new NewsData(id, NewsType.FRIEND_LEVEL_UP, title);
         newsData.senderUserId = senderUserId;
@@ -89,8 +89,8 @@ public class NewsData {
     }
 
     public static NewsData NewSatogoGet(long id, int senderUserId, string senderUserName, MonsterSpecies monsterId) {
-		var str = MasterManager.Instance.stringMaster;
-		var title = string.Format(str.GetStringByStringKey("TXT_D_FOSTER_MONS"), senderUserName);
+		var stringMaster = MasterManager.Instance.stringMaster;
+		var title = string.Format(stringMaster.GetStringByStringKey("TXT_D_FOSTER_MONS"), senderUserName);
 
         var newsData = new NewsData(id, NewsType.SATOGO_GET, title);
         newsData.senderUserId = senderUserId;
@@ -100,8 +100,8 @@ public class NewsData {
     }
 
     public static NewsData NewCandySent(long id, int senderUserId, string senderUserName, int candyCount) {
-        var str = MasterManager.Instance.stringMaster;
-        var title = string.Format(str.GetStringByStringKey("TXT_D_CANDY_SENT_TITLE"), senderUserName);
+        var stringMaster = MasterManager.Instance.stringMaster;
+        var title = string.Format(stringMaster.GetStringByStringKey("TXT_D_CANDY_SENT_TITLE"), senderUserName);
         var newsData = new NewsData(id, NewsType.CANDY_SENT, title);
         newsData.senderUserId = senderUserId;
         newsData.senderUserName = senderUserName;
@@ -120,9 +120,9 @@ public class NewsData {
         System.DateTime from = fromUtc + offset;
         System.DateTime to = toUtc + offset;
 
-        var str = MasterManager.Instance.stringMaster;
-        var title = str.GetStringByStringKey("TXT_D_MAINTENANCE_TITLE");
-        var message = string.Format(str.GetStringByStringKey("TXT_D_MAINTENANCE_FORMAT"),from, to);
+        var stringMaster = MasterManager.Instance.stringMaster;
+        var title = stringMaster.GetStringByStringKey("TXT_D_MAINTENANCE_TITLE");
+        var message = string.Format(stringMaster.GetStringByStringKey("TXT_D_MAINTENANCE_FORMAT"),from, to);
 
         var newsData = new NewsData(id, NewsType.MAINTENANCE, title);
         newsData.message = message;

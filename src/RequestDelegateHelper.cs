@@ -9,9 +9,9 @@ public class RequestDelegateHelper {
 	/// Asks whether to send the request again: OK sends it again, cancel gives up and calls back.
 	/// </summary>
 	public static void OnNetworkError(AbstractRequest request, string errorMessage, System.Action onGiveUp) {
-		StringMaster stm = MasterManager.Instance.stringMaster;
+		StringMaster stringMaster = MasterManager.Instance.stringMaster;
 		ConfirmWindowManager manager = ConfirmWindowManager.Create();
-		manager.SetOptions(stm.GetStringByStringKey("Network error"), errorMessage, true);
+		manager.SetOptions(stringMaster.GetStringByStringKey("Network error"), errorMessage, true);
 		manager.Open(delegate(bool ok) {
 			if(ok) {
 				request.Load();

@@ -258,9 +258,9 @@ public class SoundDataManager : MonoBehaviour
 			string[] table = kGoNormalSoundTable[species];
 			// Familiarity is 1-based; 1 gives index 0, 0 or below also gives 0, 5 gives the last
 			// index 2.
-			int num = familiarity - 1;
-			string s = table[num >= 0 ? (num > table.Length - 1 ? table.Length - 1:num ) : 0];
-			playSound (source, s, true);
+			int index = familiarity - 1;
+			string key = table[index >= 0 ? (index > table.Length - 1 ? table.Length - 1:index ) : 0];
+			playSound (source, key, true);
 			return;
 		}
 		
