@@ -75,10 +75,10 @@ public class MasterDataLoader : MonoBehaviour {
 
       //304: 変更が無い 400クライアント側の間違い 500：サーバー側の問題
 
-      if (statusCode == 304 || www.bytes.Length == 0)
+      if (statusCode == (int)WWWHelper.StatusCode.NOT_MODIFIED || www.bytes.Length == 0)
         continue;
 
-      if (statusCode != 200) {
+      if (statusCode != (int)WWWHelper.StatusCode.OK) {
         if (string.IsNullOrEmpty(www.error) == false) {
           Debug.LogError("WWW error=" + www.error);
           yield return StartCoroutine(ErrorDialog(LocalError.ErrorType.DOWNLOAD_FAILED));
@@ -228,7 +228,7 @@ public class MasterDataLoader : MonoBehaviour {
 
   private bool IsInvalidAppliVersion() {
     MasterData masterData = DataManager.Instance.masterData;
-    return masterData.required_appli_version > 8;
+    return masterData.required_appli_version > Const.MASTER_DATA_APPLI_VERSION;
   }
 
   private void ShowUpgrade() {

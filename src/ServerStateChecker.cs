@@ -66,6 +66,6 @@ public class ServerStateChecker : MonoBehaviour {
 
 	static bool IsInvalidAppliVersion() {
 		MasterData masterData = DataManager.Instance.masterData;
-		return masterData.required_appli_version > 8;
+		return masterData.required_appli_version > Const.MASTER_DATA_APPLI_VERSION;
 	}
 }
