@@ -3,8 +3,6 @@ using UnityEngine;
 
 public class InputHelper
 {
-    private static System.Func<char, bool> my;
-
     public static string Normalize(string str)
     {
         // Drops every UTF-16 surrogate code unit, which removes emoji and all other characters

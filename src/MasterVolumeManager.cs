@@ -35,7 +35,6 @@ public class MasterVolumeManager {
 
 	static void SetMasterVolume(bool isMuted) {
 		// Muting sets listener volume to 0, unmuting restores full volume 1.
-		var vol = isMuted ? 0 : 1;
-		AudioListener.volume = vol;
+		AudioListener.volume = isMuted ? 0 : 1;
 	}
 }
