@@ -55,9 +55,9 @@ public class GameClearResultWindowSceneController : AbstractWindowController
 		this.inputBlocker.SetActive(false);
 		this.screenshot = null;
 		TextureLoader.LoadAndSetToUITexture(this.shareLogoTexture, "Textures/logo_carryover.png", 232, 124);
-		DataManager instance = DataManager.Instance;
-		User myUser = instance.myUserData.user;
-		User user = instance.game.target_user;
+		DataManager dataManager = DataManager.Instance;
+		User myUser = dataManager.myUserData.user;
+		User user = dataManager.game.target_user;
 		this.matchingMonsterView.type = MonsterViewType.UISPRITE;
 		this.matchingMonsterView.anchor = MonsterViewAnchor.UNDER;
 		this.matchingMonsterView.SetMonsterId(user.EquippedMonsterId);
@@ -71,29 +71,28 @@ public class GameClearResultWindowSceneController : AbstractWindowController
 		int stage_id = GameSceneDataManager.Instance.selectedUserMission.stage_id;
 		// Thirty stages share one cover image: stage 1..30 gives 0, 31..60 gives 1, and stage 240
 		// gives 7. Outside 0..7 the sprite is left as it was.
-		int num = (stage_id - 1) / 30;
-		if (0 <= num && num < 8)
+		int coverIndex = (stage_id - 1) / 30;
+		if (0 <= coverIndex && coverIndex < 8)
 		{
-			this.stageImage.spriteName = "cover_stage" + (num + 1);
+			this.stageImage.spriteName = "cover_stage" + (coverIndex + 1);
 		}
-		GameSceneDataManager instance2 = GameSceneDataManager.Instance;
-		this.stageNameLabel.text = StageHelper.GetStageName(instance2.selectedUserMission.stage_id);
+		GameSceneDataManager gameSceneData = GameSceneDataManager.Instance;
+		this.stageNameLabel.text = StageHelper.GetStageName(gameSceneData.selectedUserMission.stage_id);
 		this.scoreLabel.text = GameSceneDataManager.Instance.totalScore.ToString();
-		int totalScore = instance2.totalScore;
-		int best_score = instance2.selectedUserMission.best_score;
+		int totalScore = gameSceneData.totalScore;
+		int best_score = gameSceneData.selectedUserMission.best_score;
 		// The best score shown includes this run, so a new record appears before the server
 		// reports it.
-		int value = Math.Max(best_score, totalScore);
-		this.bestScoreLabel.text = value.ToString();
+		this.bestScoreLabel.text = Math.Max(best_score, totalScore).ToString();
 		CommonButton.SetEnable(this.friendBtn, true);
 		// Next stage is enabled only while the current index is below the highest enabled stage.
-		bool flag = instance2.selectedStageIndex < DataManager.Instance.masterData.EnableStage;
-		CommonButton.SetEnable(this.nextStageBtn, flag);
+		bool hasNextStage = gameSceneData.selectedStageIndex < DataManager.Instance.masterData.EnableStage;
+		CommonButton.SetEnable(this.nextStageBtn, hasNextStage);
 		for (int i = 0; i < this.starIcons.Length; i++)
 		{
 			// Stars from index 0 up to rank-1 are filled; rank 0 leaves all empty, and a rank
 			// above the array length fills all.
-			if (i < instance.gameScore.rank)
+			if (i < dataManager.gameScore.rank)
 			{
 				this.starIcons[i].spriteName = "star_fill";
 			}
@@ -210,9 +209,9 @@ public class GameClearResultWindowSceneController : AbstractWindowController
 					this.inputBlocker.SetActive(false);
 					return;
 				}
-				GameStartRequest gameStartRequest = new GameStartRequest(false, false, false, delegate(AbstractRequest.Response response2)
+				GameStartRequest gameStartRequest = new GameStartRequest(false, false, false, delegate(AbstractRequest.Response gameStartResponse)
 				{
-					if (!response2.IsOk)
+					if (!gameStartResponse.IsOk)
 					{
 						this.inputBlocker.SetActive(false);
 						return;
@@ -245,11 +244,10 @@ public class GameClearResultWindowSceneController : AbstractWindowController
 		{
 			AdDisplayer adDisplayer = AdDisplayer.Create();
 			adDisplayer.ShowInterstitial();
-			AdDisplayer adDisplayer2 = adDisplayer;
-			adDisplayer2.OnAdClosed = (AdDisplayer.OnAdClosedDelegate)Delegate.Combine(adDisplayer2.OnAdClosed, new AdDisplayer.OnAdClosedDelegate(delegate
+			adDisplayer.OnAdClosed += delegate
 			{
 				UnityEngine.Object.Destroy(adDisplayer.gameObject);
-			}));
+			};
 		}
 	}
 	
@@ -320,8 +318,7 @@ public class GameClearResultWindowSceneController : AbstractWindowController
 		this.screenshot.ReadPixels(new Rect(0f, 0f, (float)this.renderTextureTarget.width, (float)this.renderTextureTarget.height), 0, 0);
 		this.screenshot.Apply();
 		StringMaster stringMaster = MasterManager.Instance.stringMaster;
-		string shareKey = "TXT_SNS_SHARE";
-		MMSocialPlugin.share(this.screenshot, stringMaster.GetStringByStringKey(shareKey));
+		MMSocialPlugin.share(this.screenshot, stringMaster.GetStringByStringKey("TXT_SNS_SHARE"));
 		this.inputBlocker.SetActive(false);
 		// The texture is released straight after share returns, so the share call has to finish
 		// using it synchronously.
@@ -348,19 +345,19 @@ public class GameClearResultWindowSceneController : AbstractWindowController
 	
 	private void DisableRecoverStaminaButton()
 	{
-		BoxCollider[] componentsInChildren = this.recoverStaminaBtn.GetComponentsInChildren<BoxCollider>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		BoxCollider[] colliders = this.recoverStaminaBtn.GetComponentsInChildren<BoxCollider>();
+		for (int i = 0; i < colliders.Length; i++)
 		{
-			BoxCollider boxCollider = componentsInChildren[i];
+			BoxCollider boxCollider = colliders[i];
 			boxCollider.enabled = false;
 		}
-		UISprite[] componentsInChildren2 = this.recoverStaminaBtn.GetComponentsInChildren<UISprite>();
-		for (int j = 0; j < componentsInChildren2.Length; j++)
+		UISprite[] sprites = this.recoverStaminaBtn.GetComponentsInChildren<UISprite>();
+		for (int j = 0; j < sprites.Length; j++)
 		{
-			UISprite uISprite = componentsInChildren2[j];
+			UISprite sprite = sprites[j];
 			// Greyed out at half brightness together with removing the colliders, because recovery
 			// can be claimed once per result screen.
-			uISprite.color = new Color(0.5f, 0.5f, 0.5f, 1f);
+			sprite.color = new Color(0.5f, 0.5f, 0.5f, 1f);
 		}
 	}
 	

@@ -23,12 +23,12 @@ public class GameClearSceneController : AbstractController
 					}
 					case GameClearResultWindowSceneController.NextSceneType.NEXT_STAGE:
 					{
-						NoEffectTransition nextSceneEffect2 = NoEffectTransition.Create(0.1f, 0.1f);
+						NoEffectTransition nextSceneEffect = NoEffectTransition.Create(0.1f, 0.1f);
 						// An existing stage info scene in the stack is reused; one is pushed only
 						// if none is found.
-						if (!SceneManager.Instance.PopToTargetSceneController("1602_StageInfoScene", nextSceneEffect2, null))
+						if (!SceneManager.Instance.PopToTargetSceneController("1602_StageInfoScene", nextSceneEffect, null))
 						{
-							SceneManager.Instance.PushSceneController("1602_StageInfoScene", nextSceneEffect2, null);
+							SceneManager.Instance.PushSceneController("1602_StageInfoScene", nextSceneEffect, null);
 						}
 						break;
 					}

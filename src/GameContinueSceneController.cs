@@ -41,8 +41,7 @@ public class GameContinueSceneController : AbstractController
 			}
 		};
 		FacebookUtil.Instance.AddOnConnectedCallback(this.onConnectedCallback);
-		DataManager instance = DataManager.Instance;
-		User target_user = instance.game.target_user;
+		User target_user = DataManager.Instance.game.target_user;
 		this.friendListCell.SetData(target_user, 0);
 		GetUserDataRequest getUserDataRequest = new GetUserDataRequest(delegate(AbstractRequest.Response response)
 		{
@@ -118,10 +117,10 @@ public class GameContinueSceneController : AbstractController
 		}
 		else
 		{
-			ConfirmWindowManager confirmWindowManager2 = ConfirmWindowManager.Create();
-			StringMaster stringMaster2 = MasterManager.Instance.stringMaster;
-			confirmWindowManager2.SetOptions(stringMaster2.GetStringByStringKey("TXT_F504A_NO_MIRACLE"), stringMaster2.GetStringByStringKey("TXT_F504A_BUY_MIRACLE"), true);
-			confirmWindowManager2.Open(delegate(bool ok)
+			ConfirmWindowManager confirmWindowManager = ConfirmWindowManager.Create();
+			StringMaster stringMaster = MasterManager.Instance.stringMaster;
+			confirmWindowManager.SetOptions(stringMaster.GetStringByStringKey("TXT_F504A_NO_MIRACLE"), stringMaster.GetStringByStringKey("TXT_F504A_BUY_MIRACLE"), true);
+			confirmWindowManager.Open(delegate(bool ok)
 			{
 				if (ok)
 				{
@@ -158,11 +157,10 @@ public class GameContinueSceneController : AbstractController
 		{
 			AdDisplayer adDisplayer = AdDisplayer.Create();
 			adDisplayer.ShowInterstitial();
-			AdDisplayer adDisplayer2 = adDisplayer;
-			adDisplayer2.OnAdClosed = (AdDisplayer.OnAdClosedDelegate)Delegate.Combine(adDisplayer2.OnAdClosed, new AdDisplayer.OnAdClosedDelegate(delegate
+			adDisplayer.OnAdClosed += delegate
 			{
 				UnityEngine.Object.Destroy(adDisplayer.gameObject);
-			}));
+			};
 		}
 	}
 	
@@ -192,9 +190,9 @@ public class GameContinueSceneController : AbstractController
 			this.cover.SetActive(false);
 		};
 		StringMaster stringMaster = MasterManager.Instance.stringMaster;
-		string message = stringMaster.GetStringByStringKey("TXT_J1F_INVITE_TITLE");
-		string message2 = stringMaster.GetStringByStringKey("TXT_J1F_INVITE_MESSAGE");
-		FacebookUtil.Instance.SendInvitation(message, message2, null, delegate(string error, bool cancelled, JsonNode result)
+		string title = stringMaster.GetStringByStringKey("TXT_J1F_INVITE_TITLE");
+		string message = stringMaster.GetStringByStringKey("TXT_J1F_INVITE_MESSAGE");
+		FacebookUtil.Instance.SendInvitation(title, message, null, delegate(string error, bool cancelled, JsonNode result)
 		{
 			// A cancelled or empty invitation gives no reward; stamina is sent only if at least
 			// one friend was invited.
@@ -226,9 +224,9 @@ public class GameContinueSceneController : AbstractController
 		SceneManager.Instance.SwitchSceneController("1500_TopScene", this, nextSceneEffect, null);
 	}
 	
-	private void ShowBannerAd(bool flag)
+	private void ShowBannerAd(bool show)
 	{
-		if (flag)
+		if (show)
 		{
 			if (this.adDisplayer == null)
 			{
