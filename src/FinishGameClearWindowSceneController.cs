@@ -164,7 +164,7 @@ public class FinishGameClearWindowSceneController : AbstractWindowController {
 		// モンスター表示
 		var userData = DataManager.Instance.myUserData.user;
 		monsterView.type = MonsterViewType.UISPRITE;
-		monsterView.SetMonsterId( (MonsterSpecies)(userData.monster_id) );
+		monsterView.SetMonsterId( userData.monster_id );
 		monsterView.SetUIDepth(440);
 		monsterView.SetScale( 0.09f );
 		

@@ -39,12 +39,12 @@ public class FinishGameOverWindowSceneController : AbstractWindowController {
 		container.gameObject.transform.localPosition = new Vector3( 0f, initPosY, 0f );
 		// Next button shows only after the slide-in ends; the lines after this call run first and
 		// hide it meanwhile.
-		Go.to(container.gameObject.transform, 0.4f, new GoTweenConfig().localPosition(new Vector3( 0f, 0f, 0f )).setEaseType(GoEaseType.ExpoOut).onComplete(onGoTweenComp1 => {
+		Go.to(container.gameObject.transform, 0.4f, new GoTweenConfig().localPosition(new Vector3( 0f, 0f, 0f )).setEaseType(GoEaseType.ExpoOut).onComplete(slideTween => {
 			
 			// ボタンのアニメーション必要
 			nextBtn.SetActive( true );
 			// fade in
-			Go.to (nextBtn.GetComponent<UISprite>(), 0.1f, new GoTweenConfig ().colorProp ("color", Color.white).onComplete(onGoTweenComp2 => {
+			Go.to (nextBtn.GetComponent<UISprite>(), 0.1f, new GoTweenConfig ().colorProp ("color", Color.white).onComplete(fadeTween => {
 				nextBtn.GetComponent<UIButton>().defaultColor = Color.white;
 			}));
 			nextBtn.GetComponent<UIButton>().enabled = true;
@@ -59,7 +59,7 @@ public class FinishGameOverWindowSceneController : AbstractWindowController {
 	}
 
 	public override void Hide() {
-		Go.to(container.gameObject.transform, 0.4f, new GoTweenConfig().localPosition(new Vector3( 0f, initPosY, 0f )).setEaseType(GoEaseType.QuartIn).onComplete(onGoTweenComp2 => {
+		Go.to(container.gameObject.transform, 0.4f, new GoTweenConfig().localPosition(new Vector3( 0f, initPosY, 0f )).setEaseType(GoEaseType.QuartIn).onComplete(slideTween => {
 			gameObject.SetActive( false );
 			nextBtn.SetActive( false );
 			nextBtn.GetComponent<UIButton>().defaultColor = Color.clear;

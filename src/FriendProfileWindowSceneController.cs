@@ -140,8 +140,7 @@ public class FriendProfileWindowSceneController : AbstractWindowController {
 
     private void UpdateUi() {
 
-        MasterManager masterManager = MasterManager.Instance;
-        StringMaster stringMaster = masterManager.stringMaster;
+        StringMaster stringMaster = MasterManager.Instance.stringMaster;
 
         nicknameLabel.text = friendDetail.user.nick_name;
         sexLabel.text = stringMaster.GetStringByStringKey(Const.STR_KEY_SEX_NAME_ + (int)friendDetail.user.sex);
@@ -169,7 +168,7 @@ public class FriendProfileWindowSceneController : AbstractWindowController {
 		texture.LoadImage( friendDetail.user.photo_url );
         // The flag sprite is a child named "flagSprite" of the photo texture; renaming it in the
         // prefab breaks this lookup.
-        CountryIdUtils.SetFlagSprite(((Component)texture.transform.Find("flagSprite")).GetComponent<UISprite>(), friendDetail.user.country);
+        CountryIdUtils.SetFlagSprite(texture.transform.Find("flagSprite").GetComponent<UISprite>(), friendDetail.user.country);
         levelLabel.text = string.Format(stringMaster.GetStringByStringKey("TXT_G5_FRIEND_LEVEL_2"), friendDetail.level);
 
         UpdateFavoriteBtn();
@@ -230,12 +229,12 @@ public class FriendProfileWindowSceneController : AbstractWindowController {
     private void ConfirmSendCandy() {
         // いごこちあっぷ確認
         StringMaster stringMaster = MasterManager.Instance.stringMaster;
-        string tmpMessage = stringMaster.GetStringByStringKey("TXT_G202_ABOUT_SWEET_SEND");
+        string messageFormat = stringMaster.GetStringByStringKey("TXT_G202_ABOUT_SWEET_SEND");
 
         ConfirmWindowManager confirmWindowManager = ConfirmWindowManager.Create ();
         confirmWindowManager.SetOptions(
             stringMaster.GetStringByStringKey("TXT_G202_SWEET_SEND"),
-            string.Format(tmpMessage, DataUtils.GetItemCount(ItemId.CANDY)),
+            string.Format(messageFormat, DataUtils.GetItemCount(ItemId.CANDY)),
             true
             );
         confirmWindowManager.Open(ok => {
@@ -249,7 +248,7 @@ public class FriendProfileWindowSceneController : AbstractWindowController {
 
                             // After a successful send, the detail is fetched again because sending
                             // can change level and hearts, which control the message button.
-                            RequestfriendDetail();
+                            RequestFriendDetail();
                         }
                     });
                 request.Load(true);                
@@ -299,8 +298,8 @@ public class FriendProfileWindowSceneController : AbstractWindowController {
                             // After unfriending, the friend list is loaded again before the window
                             // closes, so the list behind it no longer shows this player.
                             FriendRequest friendRequest = new FriendRequest(
-                                response2 => {
-                                    if (response2.IsOk) {
+                                friendListResponse => {
+                                    if (friendListResponse.IsOk) {
                                         windowManager.CloseWindowScene();
                                     }
                                 });
@@ -328,15 +327,15 @@ public class FriendProfileWindowSceneController : AbstractWindowController {
 
                     StringMaster stringMaster = MasterManager.Instance.stringMaster;
                     ConfirmWindowManager confirmWindowManager = ConfirmWindowManager.Create ();
-                    string text = "TXT_G20ID_FAVORITE_ENTRY";
-                    string subButtonText = "TXT_G20ID_ABOUT_FAVORITE";
+                    string titleKey = "TXT_G20ID_FAVORITE_ENTRY";
+                    string messageKey = "TXT_G20ID_ABOUT_FAVORITE";
                     if (!friendDetail.user.favorite) {
-                        text = "TXT_G20ID_FAVORITE_RELEASE";
-                        subButtonText = "TXT_G20ID_ABOUT_RELEASE";
+                        titleKey = "TXT_G20ID_FAVORITE_RELEASE";
+                        messageKey = "TXT_G20ID_ABOUT_RELEASE";
                     }
                     confirmWindowManager.SetOptions(
-                        stringMaster.GetStringByStringKey(text),
-                        stringMaster.GetStringByStringKey(subButtonText),
+                        stringMaster.GetStringByStringKey(titleKey),
+                        stringMaster.GetStringByStringKey(messageKey),
                         false
                         );
                     confirmWindowManager.Open(null);
@@ -348,9 +347,9 @@ public class FriendProfileWindowSceneController : AbstractWindowController {
     // ---------------------------------------
 
     public void OnClickReportBtn() {
-		WindowManager windowManager = WindowManager.Create();
+		WindowManager reportWindowManager = WindowManager.Create();
 
-        windowManager.OpenWindowScene(
+        reportWindowManager.OpenWindowScene(
             "1702_1_2_ChooseReportReasonWindowScene",
             () => {
                 // The report window passes back its result through static fields, read here once
@@ -397,12 +396,12 @@ public class FriendProfileWindowSceneController : AbstractWindowController {
     // ---------------------------------------
 
     public void OnClickFamiliarityBtn() {
-		WindowManager windowManager = WindowManager.Create();
+		WindowManager familiarityWindowManager = WindowManager.Create();
         if (this.windowManager != null) {
             // Only hands the detail on when this window was opened through a manager.
-            windowManager.selectedData = friendDetail;
+            familiarityWindowManager.selectedData = friendDetail;
         }
-        windowManager.OpenWindowScene("1702_1_1_FriendFamiliarityWindowScene", null);
+        familiarityWindowManager.OpenWindowScene("1702_1_1_FriendFamiliarityWindowScene", null);
     }
     
     // ---------------------------------------
@@ -433,8 +432,8 @@ public class FriendProfileWindowSceneController : AbstractWindowController {
         } else {
             messageBtn.normalSprite = "icon_mail_lock";
         }
-        ((Component)messageBtn.transform.Find("label")).gameObject.SetActive(enable);
-        ((Component)messageBtn.transform.Find("icon")).gameObject.SetActive(enable);
+        messageBtn.transform.Find("label").gameObject.SetActive(enable);
+        messageBtn.transform.Find("icon").gameObject.SetActive(enable);
         EnableButton(messageBtn, enable);
     }
 
@@ -452,7 +451,7 @@ public class FriendProfileWindowSceneController : AbstractWindowController {
     }
 
     // ---------------------------------------
-    private void RequestfriendDetail() {
+    private void RequestFriendDetail() {
         DetailFriendRequest request = new DetailFriendRequest(
                 friendDetail.user.user_id,
                 response => {
