@@ -54,16 +54,16 @@ public class CommonUserStatus : MonoBehaviour {
         this.backlight.GetComponent<UISprite>().alpha = 1.0f;
         UISpriteAnimation animation = this.backlight.GetComponent<UISpriteAnimation>();
         animation.Play();
-        Hashtable arg2 = new Hashtable();
-        arg2.Add("delay", 1.0f);
-        arg2.Add("from", 1.0f);
-        arg2.Add("to", 0.0f);
-        arg2.Add("time", 1.0f);
-        arg2.Add("onupdate", "onHashUpdate");
+        Hashtable args = new Hashtable();
+        args.Add("delay", 1.0f);
+        args.Add("from", 1.0f);
+        args.Add("to", 0.0f);
+        args.Add("time", 1.0f);
+        args.Add("onupdate", "onHashUpdate");
         // Keeps the full glow for one second, then fades alpha from 1 to 0 over one second. iTween
         // calls onHashUpdate by its name string, so renaming that method stops the fade without a
         // compile error.
-        iTween.ValueTo(this.gameObject, arg2);
+        iTween.ValueTo(this.gameObject, args);
     
     }
 

@@ -115,14 +115,14 @@ public class EquipmentAcquireSceneController : AbstractController
     }
     
     public void OnClickOkBtn() {
-        NoEffectTransition t = NoEffectTransition.Create(0.1F, 0.1F);
-        SceneManager.Instance.PopSceneController(t, null);
+        NoEffectTransition transition = NoEffectTransition.Create(0.1F, 0.1F);
+        SceneManager.Instance.PopSceneController(transition, null);
     }
     
     private IEnumerator Roulette() {
         for (float time = 0; time < ROULETTE_TIME; time += Time.deltaTime) {
-            int r = UnityEngine.Random.Range(0, kSpriteNameTable.Length);
-            equipmentSprite.spriteName = kSpriteNameTable[r];
+            int randomIndex = UnityEngine.Random.Range(0, kSpriteNameTable.Length);
+            equipmentSprite.spriteName = kSpriteNameTable[randomIndex];
             yield return null;
         }
         

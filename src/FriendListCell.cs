@@ -22,9 +22,9 @@ public class FriendListCell : AbstractListCell {
     {
         // Added once per cell in Start; cells are reused through SetData, so it is not repeated
         // there.
-        var btn = cell_bg.gameObject.AddComponent<UIPlaySound>();
-        btn.audioClip = AudioManager.Instance.Btn01;
-        btn.trigger = UIPlaySound.Trigger.OnPress;
+        var sound = cell_bg.gameObject.AddComponent<UIPlaySound>();
+        sound.audioClip = AudioManager.Instance.Btn01;
+        sound.trigger = UIPlaySound.Trigger.OnPress;
     }
 	public override void SetData(object data, int index) {
 		var user = (User)data;

@@ -61,10 +61,10 @@ public class ItemShopWindowController : AbstractWindowController {
 	}
 
 	private void UpdateItem() {
-		var str = MasterManager.Instance.stringMaster;
+		var stringMaster = MasterManager.Instance.stringMaster;
 		var itemId = itemIds[selectedIndex];
-		itemNameLabel.text = Item.GetItemName(itemId, str);
-		itemPriceLabel.text = string.Format(str.GetStringByStringKey("TXT_E_NUMBER"), MasterManager.Instance.itemMaster.GetItemById(itemId).jewel);
+		itemNameLabel.text = Item.GetItemName(itemId, stringMaster);
+		itemPriceLabel.text = string.Format(stringMaster.GetStringByStringKey("TXT_E_NUMBER"), MasterManager.Instance.itemMaster.GetItemById(itemId).jewel);
 		itemCountLabel.text = DataUtils.GetItemCount(itemId).ToString();
 	}
 }

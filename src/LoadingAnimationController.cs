@@ -15,20 +15,20 @@ public class LoadingAnimationController : MonoBehaviour
 		
 		// instantiate
 		if (animSprite == null) {
-			GameObject obj = new GameObject ();
+			GameObject animObject = new GameObject ();
 			
-			animSprite = obj.AddComponent<SsSprite> ();
+			animSprite = animObject.AddComponent<SsSprite> ();
 			// SpriteStudio sprites are built at a very large unit size, so 0.0024 brings them down
 			// to scene scale.
 			animSprite.transform.localScale = new Vector3 (scale, scale, scale);
-			obj.transform.parent = this.gameObject.transform;
+			animObject.transform.parent = this.gameObject.transform;
 			
-			sortingLayer = obj.AddComponent<SortingLayer> ();
+			sortingLayer = animObject.AddComponent<SortingLayer> ();
 			sortingLayer.OrderInLayer = 12;
 			
 			// Placed far off at about -10000 so it renders apart from the normal scene content.
-			obj.transform.position = new Vector3 (-9998.8f, -10000.6f, -10000);
-			obj.name = "loadingAnimation";
+			animObject.transform.position = new Vector3 (-9998.8f, -10000.6f, -10000);
+			animObject.name = "loadingAnimation";
 		}
 
 		playAnim();

@@ -36,8 +36,8 @@ public class LoadingIndicatorController : AbstractWindowController
         _time += Time.deltaTime;
         // The wheel steps _count times per second and rotates in whole steps of 360/_count degrees
         // rather than smoothly.
-        int i = (int)(_time * _count) % _count;
-        ballCenter.eulerAngles = new Vector3(0f, 0f, -i * (360f / _count));
+        int step = (int)(_time * _count) % _count;
+        ballCenter.eulerAngles = new Vector3(0f, 0f, -step * (360f / _count));
     }
 
     /// <summary>

@@ -38,14 +38,14 @@ public class LoginBonusWindowSceneController : NewsDetailWindowSceneBase
 
     protected override void SetUi(NewsData newsData)
     {
-        var str = MasterManager.Instance.stringMaster;
+        var stringMaster = MasterManager.Instance.stringMaster;
         // The consecutive type chooses its own title and message keys. Every other type uses the
         // plain login bonus text.
         var consecutive = (newsData.type == NewsType.CONSEQUTIVE_LOGIN_BONUS);
         var messageKey = consecutive ? "TXT_D_LOGIN_CONTINUE_BONUS" : "TXT_D_LOGIN_BONUS";
 
-        titleLabel.text = str.GetStringByStringKey(consecutive ? "TXT_D_LOGIN_CONTINUE_BONUS_TITLE" : "TXT_D_LOGIN_BONUS_TITLE");
-        messageLabel.text = string.Format(str.GetStringByStringKey(messageKey), newsData.candyCount);
+        titleLabel.text = stringMaster.GetStringByStringKey(consecutive ? "TXT_D_LOGIN_CONTINUE_BONUS_TITLE" : "TXT_D_LOGIN_BONUS_TITLE");
+        messageLabel.text = string.Format(stringMaster.GetStringByStringKey(messageKey), newsData.candyCount);
         bonusCountLabel.text = string.Format("+{0}", newsData.candyCount);
     }
 
