@@ -184,7 +184,7 @@ public class FriendMessageWindowSceneController : AbstractWindowController {
     // ---------------------------------------
 
     public void OnMessageChange(GameObject inputObject) {
-        InputHelper.LimitInput(inputObject, 20);
+        InputHelper.LimitInput(inputObject, Const.MAX_MESSAGE_LENGTH);
     }
     
     public void OnClickSendBtn() {
@@ -193,7 +193,7 @@ public class FriendMessageWindowSceneController : AbstractWindowController {
         }
 
         // Cut to 20 characters, the same limit applied while typing.
-        string message = InputHelper.LimitInput(InputHelper.GetInputText(messageLabel), 20);
+        string message = InputHelper.LimitInput(InputHelper.GetInputText(messageLabel), Const.MAX_MESSAGE_LENGTH);
 
         // Whitespace-only messages are not sent.
         if (string.IsNullOrEmpty(message.Trim())) {

@@ -71,7 +71,7 @@ public class GameClearResultWindowSceneController : AbstractWindowController
 		int stage_id = GameSceneDataManager.Instance.selectedUserMission.stage_id;
 		// Thirty stages share one cover image: stage 1..30 gives 0, 31..60 gives 1, and stage 240
 		// gives 7. Outside 0..7 the sprite is left as it was.
-		int coverIndex = (stage_id - 1) / 30;
+		int coverIndex = (stage_id - 1) / Const.AREA_STAGE_COUNT;
 		if (0 <= coverIndex && coverIndex < 8)
 		{
 			this.stageImage.spriteName = "cover_stage" + (coverIndex + 1);
