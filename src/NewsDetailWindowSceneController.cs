@@ -28,8 +28,8 @@ public class NewsDetailWindowSceneController : NewsDetailWindowSceneBase
                 message.text = newsData.title;
                 break;
             case NewsType.CANDY_SENT:
-                var str = MasterManager.Instance.stringMaster;
-                message.text = string.Format(str.GetStringByStringKey("TXT_D_CANDY_SENT"), newsData.senderUserName);
+                var stringMaster = MasterManager.Instance.stringMaster;
+                message.text = string.Format(stringMaster.GetStringByStringKey("TXT_D_CANDY_SENT"), newsData.senderUserName);
                 break;
             default:
                 Debug.LogError("Illegal NewsType, " + newsData);

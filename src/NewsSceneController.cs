@@ -60,11 +60,11 @@ public class NewsSceneController : AbstractWindowController {
     /// Stretches each cell horizontally to the scroll view's full width; anchors resolve once, at
     /// start.
     /// </summary>
-    private void Hook(GameObject obj) {
-        UIRect comp = obj.GetComponent<UIRect>();
-        comp.updateAnchors = UIRect.AnchorUpdate.OnStart;
-        comp.leftAnchor.Set(scroll.transform, 0f, 0f);
-        comp.rightAnchor.Set(scroll.transform, 1f, 0f);
+    private void Hook(GameObject cell) {
+        UIRect rect = cell.GetComponent<UIRect>();
+        rect.updateAnchors = UIRect.AnchorUpdate.OnStart;
+        rect.leftAnchor.Set(scroll.transform, 0f, 0f);
+        rect.rightAnchor.Set(scroll.transform, 1f, 0f);
     }
 
     public void OnSelectedData(long newsDataId) {

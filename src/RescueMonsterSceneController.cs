@@ -120,7 +120,7 @@ public class RescueMonsterSceneController : AbstractWindowController
 		bool itemReloadFlag = type == GameStartRequestType.RELOAD_BY_ITEM;
 		bool adReloadFlag = type == GameStartRequestType.RELOAD_BY_AD;
 		bool monsterOnlyFlag = type == GameStartRequestType.MONSTER_ONLY;
-		GameStartRequest r = new GameStartRequest (itemReloadFlag, adReloadFlag, monsterOnlyFlag,
+		GameStartRequest request = new GameStartRequest (itemReloadFlag, adReloadFlag, monsterOnlyFlag,
 			delegate(AbstractRequest.Response response) {
 			if (response.IsOk) {
 				
@@ -141,7 +141,7 @@ public class RescueMonsterSceneController : AbstractWindowController
 				ShowHelpMons (true);
 			}
 		});
-		r.Load (true);
+		request.Load (true);
 	}
 
 	/// <summary>
@@ -149,8 +149,8 @@ public class RescueMonsterSceneController : AbstractWindowController
 	/// list.
 	/// </summary>
 	private void SetUpUi(){
-		DataManager hub = DataManager.Instance;
-		User user = hub.game.target_user;
+		DataManager dataManager = DataManager.Instance;
+		User user = dataManager.game.target_user;
 
 		helpNameLabel.text = user.nick_name;
 		helpMonsterView.type = MonsterViewType.SSANIMATION;
@@ -163,7 +163,7 @@ public class RescueMonsterSceneController : AbstractWindowController
 		photo.Reset ();
 		photo.LoadImage (user.photo_url);
 		
-		rescueMap.GetComponent<RescueMap>().SetRescueTarget (hub.game.target_user);
+		rescueMap.GetComponent<RescueMap>().SetRescueTarget (dataManager.game.target_user);
 		ShowHelpMons (true);
 		SetReloadButtonState ();
 		GameSceneDataManager.Instance.UpdateListSelectedMonsters ();
@@ -202,8 +202,8 @@ public class RescueMonsterSceneController : AbstractWindowController
 		}
 	}
 
-	private void ShowHelpMons (bool flag){
-		helpMonsterView.gameObject.SetActive (flag);
+	private void ShowHelpMons (bool visible){
+		helpMonsterView.gameObject.SetActive (visible);
 	}
 
 	/// <summary>

@@ -16,8 +16,8 @@ public class SatogoGetWindowSceneController : NewsDetailWindowSceneBase
     /// </summary>
     protected override void SetUi(NewsData newsData)
     {
-        var str = MasterManager.Instance.stringMaster;
-        messageLabel.text = string.Format(str.GetStringByStringKey("TXT_D_FOSTER_MONS"), newsData.senderUserName);
+        var stringMaster = MasterManager.Instance.stringMaster;
+        messageLabel.text = string.Format(stringMaster.GetStringByStringKey("TXT_D_FOSTER_MONS"), newsData.senderUserName);
         monsterViewController.type = MonsterViewType.UISPRITE;
         monsterViewController.SetMonsterId(newsData.monsterId);
 

@@ -10,8 +10,8 @@ public class SelectMonsListController : AbstractListController {
 	/// </summary>
 	public override void OnSelectedData(object data)
 	{
-		User des = (User)data;
-		controller.OnSelectedFriend (des);
+		User user = (User)data;
+		controller.OnSelectedFriend (user);
 	}
 
 }

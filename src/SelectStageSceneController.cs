@@ -71,15 +71,15 @@ public class SelectStageSceneController : AbstractController {
             this.lockedStageObjectTable[i].SetActive(enableStage >= this.lockedStageIndexTable[i]);
         }
         
-        GameObject[] objs = GameObject.FindGameObjectsWithTag(Const.TAG_AREA_MAP_BG);
+        GameObject[] backgrounds = GameObject.FindGameObjectsWithTag(Const.TAG_AREA_MAP_BG);
 
         // With no tagged background found, the height becomes negative infinity before the int
         // cast.
         float minY = float.PositiveInfinity;
         float maxY = float.NegativeInfinity;
-        foreach (var obj in objs)
+        foreach (var background in backgrounds)
         {
-            var sprite = obj.GetComponent<UISprite>();
+            var sprite = background.GetComponent<UISprite>();
             var rect = GetWorldRect(sprite);
 
             minY = Math.Min(minY, rect.y);
@@ -182,8 +182,8 @@ public class SelectStageSceneController : AbstractController {
 
             case DepatrurePopup.POPUP_LACKPOINT_BUY: {
                 if (LackPointBuyWindowSceneController.btnType == LackPointBuyWindowSceneController.BtnType.SHOP) {
-                    NoEffectTransition t = NoEffectTransition.Create(0.1F, 0.1F);
-                    SceneManager.Instance.PushSceneController("1801_ShopScene", t, null);
+                    NoEffectTransition transition = NoEffectTransition.Create(0.1F, 0.1F);
+                    SceneManager.Instance.PushSceneController("1801_ShopScene", transition, null);
                 }
                 break;
             }
@@ -200,8 +200,8 @@ public class SelectStageSceneController : AbstractController {
     }
 
     public void OnClickBackBtn() {
-        NoEffectTransition t = NoEffectTransition.Create(0.1F, 0.1F);
-        SceneManager.Instance.PopSceneController(t, null);
+        NoEffectTransition transition = NoEffectTransition.Create(0.1F, 0.1F);
+        SceneManager.Instance.PopSceneController(transition, null);
     }
 
     public void OnClickSelectStageBtn() {
@@ -213,11 +213,11 @@ public class SelectStageSceneController : AbstractController {
 
     private void GoRescueMonsterScene() {
         // Passed as a named constant so the third argument's meaning is readable at the call site.
-        const bool PLAY_TUTORIAL_SKIPPED = false;
-        GameStartRequest request = new GameStartRequest(false, false, PLAY_TUTORIAL_SKIPPED, delegate(AbstractRequest.Response response) {
+        const bool UPDATE_MONSTER_ONLY = false;
+        GameStartRequest request = new GameStartRequest(false, false, UPDATE_MONSTER_ONLY, delegate(AbstractRequest.Response response) {
             if (response.IsOk) {
-                NoEffectTransition t = NoEffectTransition.Create(0.1F, 0.1F);
-                SceneManager.Instance.PushSceneController("1602_StageInfoScene", t, null);
+                NoEffectTransition transition = NoEffectTransition.Create(0.1F, 0.1F);
+                SceneManager.Instance.PushSceneController("1602_StageInfoScene", transition, null);
             }
         });
         request.Load(true);

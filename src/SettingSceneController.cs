@@ -94,7 +94,7 @@ public class SettingSceneController : AbstractController {
 	}
 
 	private void UpdateMuteLabel() {
-		var str = MasterManager.Instance.stringMaster;
-		muteLabel.text = str.GetStringByStringKey(MasterVolumeManager.IsMuted ? "TXT_SOUND_OFF" : "TXT_SOUND_ON");
+		var stringMaster = MasterManager.Instance.stringMaster;
+		muteLabel.text = stringMaster.GetStringByStringKey(MasterVolumeManager.IsMuted ? "TXT_SOUND_OFF" : "TXT_SOUND_ON");
 	}
 }

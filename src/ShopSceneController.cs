@@ -58,14 +58,14 @@ public class ShopSceneController : AbstractController {
 	/// The store's answer for a purchase that was not paid.
 	/// </summary>
 	public void onMMPurchaseFailed(string productIDAndStatusCode) {
-		var str = MasterManager.Instance.stringMaster;
+		var stringMaster = MasterManager.Instance.stringMaster;
 		var confirmWindow = ConfirmWindowManager.Create();
-		confirmWindow.SetOptions(str.GetStringByStringKey("TXT_PURCHASE_FAILED_TITLE"), str.GetStringByStringKey("TXT_PURCHASE_FAILED"), false);
+		confirmWindow.SetOptions(stringMaster.GetStringByStringKey("TXT_PURCHASE_FAILED_TITLE"), stringMaster.GetStringByStringKey("TXT_PURCHASE_FAILED"), false);
 		confirmWindow.Open(null);
 	}
 
 	private void UpdateJewelCount() {
-		var str = MasterManager.Instance.stringMaster;
-		jewelCountLabel.text = string.Format(str.GetStringByStringKey("TXT_E_NUMBER"), DataUtils.GetItemCount(ItemId.JEWEL));
+		var stringMaster = MasterManager.Instance.stringMaster;
+		jewelCountLabel.text = string.Format(stringMaster.GetStringByStringKey("TXT_E_NUMBER"), DataUtils.GetItemCount(ItemId.JEWEL));
 	}
 }

@@ -33,32 +33,32 @@ public class StageInfoComponentController : MonoBehaviour {
 	private void DragTarget()
 	{
 		// Only the dragged object's x is read; the drag itself moves the transform elsewhere.
-		float diff_x = dragTarget.transform.position.x;
-		if (diff_x == dragBaseX) {
+		float dragX = dragTarget.transform.position.x;
+		if (dragX == dragBaseX) {
 			return;
 		}
 
 		//是方向
-		int dir = (diff_x < dragBaseX) ? 1 : -1;
+		int dir = (dragX < dragBaseX) ? 1 : -1;
 
 		// 左端右端判定
-		int num = dragIndex + dir;
+		int neighborIndex = dragIndex + dir;
 		// Loops so a fast drag that passes several neighbours swaps with each in turn, one slot
 		// per pass.
-		while (0 <= num && num < listSelectors.Count) {
-			float targetPos = listSelectors[num].GetComponent<MonsterSelectorController> ().targetPos.x;
+		while (0 <= neighborIndex && neighborIndex < listSelectors.Count) {
+			float targetPos = listSelectors[neighborIndex].GetComponent<MonsterSelectorController> ().targetPos.x;
 
 			// オブジェクト更新判定　0.1以下にならないと発動しない
-			if ((diff_x - targetPos) * dir > .1f) {
+			if ((dragX - targetPos) * dir > .1f) {
 				break;
 			}
 
-			listSelectors [dragIndex] = listSelectors [num];
-			listSelectors [num] = dragTarget;
+			listSelectors [dragIndex] = listSelectors [neighborIndex];
+			listSelectors [neighborIndex] = dragTarget;
 
 			// 実データ更新
-			SwapSelectedMonster(dragIndex, num);
-			dragIndex = num;
+			SwapSelectedMonster(dragIndex, neighborIndex);
+			dragIndex = neighborIndex;
 			// The neighbour's slot becomes the new baseline, so the next pass compares from there.
 			dragBaseX = targetPos;
 
@@ -66,7 +66,7 @@ public class StageInfoComponentController : MonoBehaviour {
 			SetTargetPosX();
 
 			//まだ動かす必要がある場合はここまで来る
-			num = num + dir;
+			neighborIndex = neighborIndex + dir;
 		}
 	}
 
@@ -119,13 +119,13 @@ public class StageInfoComponentController : MonoBehaviour {
 
 		for (int i = 0; i < listSelectedMonsters.Count; i++) {
 			User user = listSelectedMonsters [i];
-			GameObject obj = Instantiate(selector, start, Quaternion.identity) as GameObject;
-			MonsterSelectorController controller = obj.GetComponent<MonsterSelectorController>();
+			GameObject selectorObject = Instantiate(selector, start, Quaternion.identity) as GameObject;
+			MonsterSelectorController controller = selectorObject.GetComponent<MonsterSelectorController>();
 
 			controller.stageInfoComponentController = this;
 			controller.cam = cam;
 			controller.SetData(user.user_id,user.EquippedMonsterId);
-			obj.transform.parent = gameObject.transform;
+			selectorObject.transform.parent = gameObject.transform;
 
 			listSelectors.Add(controller);
 		}

@@ -154,20 +154,20 @@ public class StageInfoSceneController : AbstractController
 			if (ReloadIdontHaveWindowSceneController.okSelected) {
 				ShopSceneController.navigateTo = ShopSceneController.NavigateTo.ITEM_SHOP;
 				ItemShopWindowController.initialSelectedItemId = ItemId.RELOAD;
-				var t = NoEffectTransition.Create (0.1f, 0.1f);
-				SceneManager.Instance.PushSceneController ("1801_ShopScene", t);
+				var transition = NoEffectTransition.Create (0.1f, 0.1f);
+				SceneManager.Instance.PushSceneController ("1801_ShopScene", transition);
 			}
 			break;
 		case DepatrurePopup.POPUP_LACK_ITEM_BUY:
 			if (LackItemBuyWindowSceneController.goToShop) {
-				var t = NoEffectTransition.Create (0.1f, 0.1f);
-				SceneManager.Instance.PushSceneController ("1801_ShopScene", t);
+				var transition = NoEffectTransition.Create (0.1f, 0.1f);
+				SceneManager.Instance.PushSceneController ("1801_ShopScene", transition);
 			}
 			break;
 		case DepatrurePopup.POPUP_LACKPOINT_BUY:
 			if (LackPointBuyWindowSceneController.btnType == LackPointBuyWindowSceneController.BtnType.SHOP) {
-				var t = NoEffectTransition.Create (0.1f, 0.1f);
-				SceneManager.Instance.PushSceneController ("1801_ShopScene", t);
+				var transition = NoEffectTransition.Create (0.1f, 0.1f);
+				SceneManager.Instance.PushSceneController ("1801_ShopScene", transition);
 			}
 			break;
 		case DepatrurePopup.POPUP_LACKPOINT_USE:
@@ -195,8 +195,8 @@ public class StageInfoSceneController : AbstractController
 	{
 		SelectedMonsterListRestorer.Save();
 		cover.SetActive(true);
-		var t = NoEffectTransition.Create (0.1f, 0.1f);
-		SceneManager.Instance.PopSceneController (t);
+		var transition = NoEffectTransition.Create (0.1f, 0.1f);
+		SceneManager.Instance.PopSceneController (transition);
 	}
 		
 	public void OnClickLoadStagePreviewSceneBtn()
@@ -206,15 +206,15 @@ public class StageInfoSceneController : AbstractController
 		int stageId = manager.selectedUserMission.stage_id;
 		// Preview needs a server-side start first; on failure the cover is lifted so the screen is
 		// usable again.
-		GameStartJson myRequest = new GameStartJson (stageId, (AbstractRequest.Response response) => {
+		GameStartJson request = new GameStartJson (stageId, (AbstractRequest.Response response) => {
 			if (response.IsOk) {
-				var t = NoEffectTransition.Create (0.1f, 0.1f);
-				SceneManager.Instance.PushSceneController ("1606_StagePreviewScene", t);
+				var transition = NoEffectTransition.Create (0.1f, 0.1f);
+				SceneManager.Instance.PushSceneController ("1606_StagePreviewScene", transition);
 			} else {
 				cover.SetActive(false);
 			}
 		});
-		myRequest.Load (true);
+		request.Load (true);
 
 		stat = Stat.PREVIEW_STAGE;
 	}
@@ -228,7 +228,7 @@ public class StageInfoSceneController : AbstractController
 		if (userData.point_count > 0) {
 			Depart ();
 		} else {
-			GetUserDataRequest myRequest = new GetUserDataRequest ((AbstractRequest.Response response) => {
+			GetUserDataRequest request = new GetUserDataRequest ((AbstractRequest.Response response) => {
 				if (response.IsOk && DataManager.Instance.myUserData.point_count > 0) {
 					StartCoroutine (DepartAfterWait (0.5f));
 				} else {
@@ -248,7 +248,7 @@ public class StageInfoSceneController : AbstractController
 					}
 				}
 			});
-			myRequest.Load (true);
+			request.Load (true);
 		}
 	}
 
@@ -298,8 +298,8 @@ public class StageInfoSceneController : AbstractController
 	private IEnumerator WaitFlashAnimation()
 	{
 		yield return new WaitForSeconds(1.5f);
-		var t = NoEffectTransition.Create (0.1f, 0.1f);
-		SceneManager.Instance.PushSceneController ("1605_GameScene", t);
+		var transition = NoEffectTransition.Create (0.1f, 0.1f);
+		SceneManager.Instance.PushSceneController ("1605_GameScene", transition);
 	}
 
 	#region リクエスト
@@ -314,7 +314,7 @@ public class StageInfoSceneController : AbstractController
 			
 		int stageId = GameSceneDataManager.Instance.selectedUserMission.stage_id;
 		List<User> users = GameSceneDataManager.Instance.ListSelectedMonsters;
-		GameStartWithStageRequest myRequest = new GameStartWithStageRequest(stageId, users, items, (AbstractRequest.Response response) =>
+		GameStartWithStageRequest request = new GameStartWithStageRequest(stageId, users, items, (AbstractRequest.Response response) =>
 			{
 				if (response.IsOk)
 				{
@@ -324,7 +324,7 @@ public class StageInfoSceneController : AbstractController
 					cover.SetActive(false);
 				}
 			});
-		myRequest.Load(true);
+		request.Load(true);
 
 		//イン数計測用イベントタグを送信
 		IGAWorksManager.Instance.AdbrixTrackForStartStage(stageId);

@@ -108,10 +108,10 @@ public class StageItemController : MonoBehaviour {
             col.enabled = false;
             this.gameObject.renderer.enabled = false;
 
-            Vector3 derectionLoc = this.gameObject.transform.position;
+            Vector3 particlePosition = this.gameObject.transform.position;
             // z is set to 1 so the particles render at a fixed depth, not the item's.
-            derectionLoc.z = 1f;
-            this.particleGO = Instantiate(this.particlePrefab, derectionLoc, Quaternion.identity) as GameObject;
+            particlePosition.z = 1f;
+            this.particleGO = Instantiate(this.particlePrefab, particlePosition, Quaternion.identity) as GameObject;
             this.particleGO.GetComponent<ParticleSystem>().Play();
 
             switch(this.type){

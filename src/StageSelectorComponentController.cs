@@ -26,10 +26,10 @@ public class StageSelectorComponentController : MonoBehaviour {
         }
         // Each holder covers ten missions; 25 missions give 3 unlocked holders and the rest are
         // locked.
-        int num = (int)Mathf.Ceil((float)missions.Count / 10f);
+        int unlockedHolderCount = (int)Mathf.Ceil((float)missions.Count / 10f);
         for (int i = 0; i < listHolders.Length; i++) {
             StageSelectorHolderController stageSelectorHolderController = listHolders[i];
-            if (i < num) {
+            if (i < unlockedHolderCount) {
                 stageSelectorHolderController.SetUp(missions);
             }
             else {
@@ -54,19 +54,19 @@ public class StageSelectorComponentController : MonoBehaviour {
         if (stageSelectorController != null) {
             // Scrolls the target stage to the view's origin, never past zero, then moves it up by
             // half the view height, limited by the current offset.
-            float num = stageSelectorController.transform.position.y - scrollView.transform.position.y;
-            float num2 = -num;
-            if (num2 > 0f) {
-                num2 = 0f;
+            float stageOffsetY = stageSelectorController.transform.position.y - scrollView.transform.position.y;
+            float scrollY = -stageOffsetY;
+            if (scrollY > 0f) {
+                scrollY = 0f;
             }
-            scrollView.MoveAbsolute(new Vector3(0f, num2, 0f));
+            scrollView.MoveAbsolute(new Vector3(0f, scrollY, 0f));
             Vector2 viewSize = scrollView.GetComponent<UIPanel>().GetViewSize();
             Vector3 localPosition = scrollView.transform.localPosition;
-            float num3 = viewSize.y / 2f;
-            if (num3 > -localPosition.y) {
-                num3 = -localPosition.y;
+            float shiftY = viewSize.y / 2f;
+            if (shiftY > -localPosition.y) {
+                shiftY = -localPosition.y;
             }
-            scrollView.MoveRelative(new Vector3(0f, num3, 0f));
+            scrollView.MoveRelative(new Vector3(0f, shiftY, 0f));
         }
         else {
             Debug.Log("stage object not found... " + mostMissionStageId);
@@ -83,12 +83,12 @@ public class StageSelectorComponentController : MonoBehaviour {
 
     public GameObject GetStageObject(int stageId)
     {
-        StageSelectorController obj = StageSelectorComponentController.FindStageSelectorControllerByStageId(this.listHolders, stageId);
-        if (obj == null)
+        StageSelectorController stageSelectorController = StageSelectorComponentController.FindStageSelectorControllerByStageId(this.listHolders, stageId);
+        if (stageSelectorController == null)
         {
             return null;
         }
-        return obj.gameObject;
+        return stageSelectorController.gameObject;
     }
 
     /// <summary>
@@ -96,16 +96,16 @@ public class StageSelectorComponentController : MonoBehaviour {
     /// when there are none.
     /// </summary>
     private static int GetMostMissionStageId() {
-        int num = -1;
+        int lastStageId = -1;
         if (DataManager.Instance.userMissions != null) {
             foreach (var userMission in DataManager.Instance.userMissions) {
-                num = userMission.stage_id;
+                lastStageId = userMission.stage_id;
                 if (userMission.result <= 0) {
                     return userMission.stage_id;
                 }
             }
         }
-        return num;
+        return lastStageId;
     }
 
     /// <summary>

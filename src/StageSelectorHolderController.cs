@@ -24,12 +24,12 @@ public class StageSelectorHolderController : MonoBehaviour {
 			// on.
 			index++;
 
-			GameObject selectorPref = Instantiate(Resources.Load(STAGE_SELECTOR_PREFAB), selectorTransform.position, Quaternion.identity) as GameObject;
+			GameObject selectorObject = Instantiate(Resources.Load(STAGE_SELECTOR_PREFAB), selectorTransform.position, Quaternion.identity) as GameObject;
 			// Parent after spawning at the slot's world position, then reset local scale so the
 			// parent's scale does not change the prefab size.
-			selectorPref.transform.SetParent(selectorTransform);
-			selectorPref.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-			StageSelectorController selector = selectorPref.GetComponent<StageSelectorController>();
+			selectorObject.transform.SetParent(selectorTransform);
+			selectorObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+			StageSelectorController selector = selectorObject.GetComponent<StageSelectorController>();
 			selector.stageIndex=holderId*10+index;
 		}
 	}

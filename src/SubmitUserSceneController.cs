@@ -271,13 +271,13 @@ public class SubmitUserSceneController : AbstractController
 	{
 		var transitionObject = new GameObject("Transition");
 		var transition = transitionObject.AddComponent<SetProfileRequestTransition>();
-		var nick_name = nicknameLabel.text;
+		var nickName = nicknameLabel.text;
 		// Nicknames are cut to 10 characters, the same limit OnNameChange applies while typing.
-		if (10 < nick_name.Length)
+		if (10 < nickName.Length)
 		{
-			nick_name = nick_name.Substring(0, 10);
+			nickName = nickName.Substring(0, 10);
 		}
-		transition.nick_name = nick_name;
+		transition.nick_name = nickName;
 		transition.sex = GetSexIdFromIndex(selectedSexIndex);
 		if (IsBirthdayFilled())
 		{

@@ -11,9 +11,9 @@ public class TabButton : MonoBehaviour {
 
     public void Start()
     {
-        var btn = gameObject.AddComponent<UIPlaySound>();
-        btn.audioClip = AudioManager.Instance.Btn01;
-        btn.trigger = UIPlaySound.Trigger.OnPress;
+        var buttonSound = gameObject.AddComponent<UIPlaySound>();
+        buttonSound.audioClip = AudioManager.Instance.Btn01;
+        buttonSound.trigger = UIPlaySound.Trigger.OnPress;
     }
 
 	/** ボタンの状態を設定する(選択中画面ならDisableにする) */

@@ -43,10 +43,10 @@ public class TestSceneController : AbstractController
 
 		public void OnClickLoadConfirmWindowSceneBtn()
 		{
-			ConfirmWindowManager cwManager = ConfirmWindowManager.Create();
+			ConfirmWindowManager confirmWindow = ConfirmWindowManager.Create();
 			// The "\n" splits the description into two lines.
-			cwManager.SetOptions("確認ウィンドウタイトル","確認ウィンドウの説明文1\n確認ウィンドウの説明文2", true);
-			cwManager.Open(delegate(bool ok) {
+			confirmWindow.SetOptions("確認ウィンドウタイトル","確認ウィンドウの説明文1\n確認ウィンドウの説明文2", true);
+			confirmWindow.Open(delegate(bool ok) {
 				Debug.Log ("TestScene#OnConfirmed, ok=" + ok);
 			});
 		}
@@ -59,10 +59,10 @@ public class TestSceneController : AbstractController
 			{
 				if (response.IsOk)
 				{
-					DataManager dManager = DataManager.Instance;
+					DataManager dataManager = DataManager.Instance;
 					Debug.Log("GameStartRequest is success!!");
-					Debug.Log(dManager.game.game_key);
-					Debug.Log(dManager.game.target_user.user_id);
+					Debug.Log(dataManager.game.game_key);
+					Debug.Log(dataManager.game.target_user.user_id);
 				}
 				else
 				{

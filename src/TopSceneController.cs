@@ -69,8 +69,8 @@ public class TopSceneController : AbstractController {
             UpdateInfos();
             ModifyGameCenter();
             
-            GameCenterManager.onAuthenticated = (flag) => {
-                ModifyGameCenterForAndroid(flag);
+            GameCenterManager.onAuthenticated = (authenticated) => {
+                ModifyGameCenterForAndroid(authenticated);
             };
 
             var request = new GetUserDataRequest((response) => {
@@ -117,8 +117,8 @@ public class TopSceneController : AbstractController {
         
         cover.SetActive(true);
 
-        var obj = new GameObject("Transition");
-        var transition = obj.AddComponent<FriendRequestTransition>();
+        var transitionObject = new GameObject("Transition");
+        var transition = transitionObject.AddComponent<FriendRequestTransition>();
         
         SceneManager.Instance.PushSceneController("1701_FriendScene", transition, 
                 () => {
@@ -136,8 +136,8 @@ public class TopSceneController : AbstractController {
         
         cover.SetActive(true);
 
-        var obj = new GameObject("Transition");
-        var transition = obj.AddComponent<GetUserMissionRequestTransition>();
+        var transitionObject = new GameObject("Transition");
+        var transition = transitionObject.AddComponent<GetUserMissionRequestTransition>();
 
         SceneManager.Instance.PushSceneController("1601_SelectStageScene", transition, () => {
                 locked = false;
@@ -260,10 +260,10 @@ public class TopSceneController : AbstractController {
         friendCountLabel.text = userData.friend_count.ToString();
         stageCountLabel.text = userData.stage_count.ToString();
         
-        var str = MasterManager.Instance.stringMaster;
+        var stringMaster = MasterManager.Instance.stringMaster;
         
-		jewelCountLabel.text = string.Format ( str.GetStringByStringKey("TXT_E_NUMBER"), DataUtils.GetItemCount(ItemId.JEWEL)); 
-		pieceCountLabel.text = string.Format(str.GetStringByStringKey("TXT_E_NUMBER3"), DataUtils.GetItemCount(ItemId.PIECE_MONSTER));
+		jewelCountLabel.text = string.Format ( stringMaster.GetStringByStringKey("TXT_E_NUMBER"), DataUtils.GetItemCount(ItemId.JEWEL)); 
+		pieceCountLabel.text = string.Format(stringMaster.GetStringByStringKey("TXT_E_NUMBER3"), DataUtils.GetItemCount(ItemId.PIECE_MONSTER));
 		pointCountLabel.text = userData.point_count.ToString() + " / " + userData.point_max.ToString();
 
         monsterViewController.type = MonsterViewType.UISPRITE ;
@@ -294,12 +294,12 @@ public class TopSceneController : AbstractController {
     /// When signed in, the button shows the leaderboard label and the achievement button. Otherwise
     /// it shows a sign-in prompt.
     /// </summary>
-    private void ModifyGameCenterForAndroid(bool flag) {
+    private void ModifyGameCenterForAndroid(bool authenticated) {
          playGamesRoot.SetActive(true);
    
-         var str = MasterManager.Instance.stringMaster;
-         playGamesLabel.text = str.GetStringByStringKey(flag ? "BTN_E_LEADERBOARD" : "BTN_E_GOOGLEPLAYGAMES_SIGN_IN");
-         achievementBtnRoot.SetActive(flag);
+         var stringMaster = MasterManager.Instance.stringMaster;
+         playGamesLabel.text = stringMaster.GetStringByStringKey(authenticated ? "BTN_E_LEADERBOARD" : "BTN_E_GOOGLEPLAYGAMES_SIGN_IN");
+         achievementBtnRoot.SetActive(authenticated);
     }
 
     /// <summary>
@@ -355,12 +355,12 @@ public class TopSceneController : AbstractController {
     }
 
     private void UpdateEquipmentButtons() {
-        var user = DataManager.Instance.myUserData;
+        var userData = DataManager.Instance.myUserData;
 
         // The button index must match the Equipment.Type value. A count of 0 or less means the
         // item is locked.
         for (int i = 0; i < equipmentButtons.Length; i++) {
-            equipmentButtons[i].SetState((user.equipment.Get((Equipment.Type)i) <= 0), i == (int)user.user.equip);
+            equipmentButtons[i].SetState((userData.equipment.Get((Equipment.Type)i) <= 0), i == (int)userData.user.equip);
             equipmentButtons[i].ShowNewBadge(EquipmentManager.IsNew(i));
         }
     }
