@@ -47,8 +47,7 @@ public class OpeningAnimationSceneController : AbstractController
 				
 				AudioManager.Instance.StopMenuBGM();
 
-				SoundDataManager sound = SoundDataManager.Instance;
-				sound.PlayOpeningAnimationSound(this.audioSource);
+				SoundDataManager.Instance.PlayOpeningAnimationSound(this.audioSource);
 				this.gameObject.SetActive(true);
 				// Taps are ignored until the bundle is loaded and the animation is playing.
 				this.coverButton.enabled = true;

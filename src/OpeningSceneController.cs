@@ -17,8 +17,7 @@ public class OpeningSceneController : AbstractController, MasterDataLoader.Event
 	{
 		if (GameObject.Find("/0106_ConfirmQuitWindowScene") == null)
 		{
-			var manager = WindowManager.Create();
-			manager.OpenWindowScene("0106_ConfirmQuitWindowScene", null);
+			WindowManager.Create().OpenWindowScene("0106_ConfirmQuitWindowScene", null);
 		}
 	};
 	public UIWidget devLogo;
@@ -70,8 +69,7 @@ public class OpeningSceneController : AbstractController, MasterDataLoader.Event
 		MasterVolumeManager.SetUp();
 		GameCenterManager.BootLogin();
 
-		IGAWorksManager igaWorksManager;
-		igaWorksManager = IGAWorksManager.Instance;
+		IGAWorksManager igaWorksManager = IGAWorksManager.Instance;
 		
 		BackKeyManager.Push(backKeyHandler);
 	}
@@ -115,8 +113,7 @@ public class OpeningSceneController : AbstractController, MasterDataLoader.Event
 			this.devLogo.alpha = 0;
 			this.appLogo.alpha = 0;
 			this.tapToStartLabel.alpha = 0;
-			SoundDataManager sound = SoundDataManager.Instance;
-			sound.PlayLogoSE(this.audioSource);
+			SoundDataManager.Instance.PlayLogoSE(this.audioSource);
 			iTween.ValueTo(
 					this.gameObject,
 					iTween.Hash(

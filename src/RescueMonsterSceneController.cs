@@ -280,9 +280,7 @@ public class RescueMonsterSceneController : AbstractWindowController
 	}
 	
 	public void OnClickOkBtn () {
-		GameSceneDataManager gameSceneDataManager = GameSceneDataManager.Instance;
-		
-		gameSceneDataManager.departurePopup = DepatrurePopup.POPUP_SHOW_RESCUE_MONSTER;
+		GameSceneDataManager.Instance.departurePopup = DepatrurePopup.POPUP_SHOW_RESCUE_MONSTER;
 		cover.SetActive (true);
 		
 		GameSceneDataManager.Instance.departureScene = DepatrureScene.SCENE_RESCUE_MONS;

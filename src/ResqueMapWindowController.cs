@@ -15,9 +15,7 @@ public class ResqueMapWindowController : AbstractWindowController
 	
 	public override void Show()
 	{
-		DataManager instance = DataManager.Instance;
-		User targetUser = instance.game.target_user;
-		this.rescueMap.SetRescueTarget(targetUser);
+		this.rescueMap.SetRescueTarget(DataManager.Instance.game.target_user);
 		// Reset before tweening so a second Show slides in from the same start even if an earlier
 		// tween left it elsewhere.
 		this.container.transform.localPosition = new Vector3(0f, -1000f, 0f);

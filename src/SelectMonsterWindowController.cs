@@ -55,8 +55,7 @@ public class SelectMonsterWindowController : AbstractWindowController {
 			this.adapter.list = testMonsters;
 		}
 		
-		var masterManager = MasterManager.Instance;
-		var stringMaster = masterManager.stringMaster;
+		var stringMaster = MasterManager.Instance.stringMaster;
 
 		this.messageLabel.text = stringMaster.GetStringByStringKey("TXT_0_INFO");
 		this.listController.controller = this;

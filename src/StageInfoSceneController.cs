@@ -236,13 +236,11 @@ public class StageInfoSceneController : AbstractController
 					// window.
 					bool hasAnyPointCountItem = DataUtils.GetItemCount (ItemId.LARGE_SNACK) > 0 || DataUtils.GetItemCount (ItemId.SMALL_SNACK) > 0;
 					if (hasAnyPointCountItem) {
-						WindowManager manager = WindowManager.Create ();
-						manager.OpenWindowScene ("1601_2_1_LackPointUseWindowScene", () => {
+						WindowManager.Create ().OpenWindowScene ("1601_2_1_LackPointUseWindowScene", () => {
 							OnWindowManagerComplete ();
 						});
 					} else {
-						WindowManager manager = WindowManager.Create ();
-						manager.OpenWindowScene ("1601_2_2_LackPointBuyWindowScene", () => {
+						WindowManager.Create ().OpenWindowScene ("1601_2_2_LackPointBuyWindowScene", () => {
 							OnWindowManagerComplete ();
 						});
 					}
@@ -336,24 +334,21 @@ public class StageInfoSceneController : AbstractController
 	#region ウィンドウシーンを開くボタンイベント
 	public void onClickSelectMonsterBtn()
 	{
-		WindowManager manager = WindowManager.Create();
-		manager.OpenWindowScene("1603_SelectFriendMonsterWindowScene", () =>
+		WindowManager.Create().OpenWindowScene("1603_SelectFriendMonsterWindowScene", () =>
 			{
 				OnWindowManagerComplete();
 			});
 	}
 	public void onClickItemBtn()
 	{
-		WindowManager manager = WindowManager.Create();
-		manager.OpenWindowScene("1604_GameItemSelectWindowScene", () =>
+		WindowManager.Create().OpenWindowScene("1604_GameItemSelectWindowScene", () =>
 			{
 				OnWindowManagerComplete();
 			});
 	}
 	public void onClickRescueFriendBtn()
 	{
-		WindowManager manager = WindowManager.Create();
-		manager.OpenWindowScene("1602_2_1_RescueMonsterWindowScene", () =>
+		WindowManager.Create().OpenWindowScene("1602_2_1_RescueMonsterWindowScene", () =>
 			{
 				OnWindowManagerComplete();
 			});

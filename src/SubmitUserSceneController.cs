@@ -255,8 +255,7 @@ public class SubmitUserSceneController : AbstractController
 		GetStartMonsterRequest request = new GetStartMonsterRequest(response => {
 				if (response.IsOk)
 				{
-					var r = (GetStartMonsterRequest)response.request;
-					this.startMonsters = r.StartMonsters;
+					this.startMonsters = ((GetStartMonsterRequest)response.request).StartMonsters;
 					this.ModifyStartMonstersRecommendation();
 					this.OpenSelectMonsterWindowScene();
 				}

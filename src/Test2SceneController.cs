@@ -30,8 +30,7 @@ public class Test2SceneController : AbstractController
 
 		public void OnClickOpenWindowBtn()
 		{
-			WindowManager wManager = WindowManager.Create();
-			wManager.OpenWindowScene("0003_TestWindowScene", null);
+			WindowManager.Create().OpenWindowScene("0003_TestWindowScene", null);
 		}
 
 		public void OnClickSceneBtn()

@@ -29,8 +29,7 @@ public class TestSceneController : AbstractController
 
 		public void OnClickLoadSelectMonsterWindowSceneBtn()
 		{
-			WindowManager wManager = WindowManager.Create();
-			wManager.OpenWindowScene("1302_SelectMonsterWindowScene", null);
+			WindowManager.Create().OpenWindowScene("1302_SelectMonsterWindowScene", null);
 		}
 
 		public void OnClickLoadFriendSceneBtn()
