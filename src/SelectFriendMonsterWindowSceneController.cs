@@ -93,7 +93,7 @@ public class SelectFriendMonsterWindowSceneController : AbstractWindowController
 		}
 		if (alreadySelected) {
 			manager.ListSelectedMonsters.Remove (user);
-		} else if (manager.ListSelectedMonsters.Count < 8) {
+		} else if (manager.ListSelectedMonsters.Count < Const.MAX_DEPARTURE_MONSTER) {
 			manager.ListSelectedMonsters.Add (user);
 		}
 

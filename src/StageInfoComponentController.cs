@@ -180,7 +180,7 @@ public class StageInfoComponentController : MonoBehaviour {
 	{
 		foreach(MonsterSelectorController selector in listSelectors)
 		{
-			selector.transform.position = (Vector3)selector.targetPos;
+			selector.transform.position = selector.targetPos;
 		}
 	}
 

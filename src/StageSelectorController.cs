@@ -100,7 +100,7 @@ public class StageSelectorController : MonoBehaviour {
     /// Numbers restart every 30 stages: stage 31 shows "1" and stage 60 shows "30".
     /// </summary>
     public static string makeStageString(int stageId) {
-        return ((stageId - 1) % 30 + 1).ToString();
+        return ((stageId - 1) % Const.AREA_STAGE_COUNT + 1).ToString();
     }
 
     /// <summary>

@@ -272,9 +272,9 @@ public class SubmitUserSceneController : AbstractController
 		var transition = transitionObject.AddComponent<SetProfileRequestTransition>();
 		var nickName = nicknameLabel.text;
 		// Nicknames are cut to 10 characters, the same limit OnNameChange applies while typing.
-		if (10 < nickName.Length)
+		if (Const.MAX_NAME_LENGTH < nickName.Length)
 		{
-			nickName = nickName.Substring(0, 10);
+			nickName = nickName.Substring(0, Const.MAX_NAME_LENGTH);
 		}
 		transition.nick_name = nickName;
 		transition.sex = GetSexIdFromIndex(selectedSexIndex);
@@ -369,9 +369,9 @@ public class SubmitUserSceneController : AbstractController
 			return;	
 		}
 		var value = InputHelper.Normalize(input.value);
-		if (10 < value.Length)
+		if (Const.MAX_NAME_LENGTH < value.Length)
 		{
-			value = value.Substring(0, 10);
+			value = value.Substring(0, Const.MAX_NAME_LENGTH);
 		}
 		input.value = value;
 	}
