@@ -46,15 +46,15 @@ public class BackgroundCacheManager : MonoBehaviour {
     {
         // An id outside BackgroundName throws KeyNotFoundException; a failed load stays null and
         // is retried next call.
-        var effect = this.dicBackgroundPrefab[bg_id];
-        if (effect == null)
+        var prefab = this.dicBackgroundPrefab[bg_id];
+        if (prefab == null)
         {
             var path = this.dicBackgroundPath[bg_id];
-            effect = Resources.Load(path, typeof(GameObject)) as GameObject;
+            prefab = Resources.Load(path, typeof(GameObject)) as GameObject;
             this.dicBackgroundPrefab.Remove(bg_id);
-            this.dicBackgroundPrefab.Add(bg_id, effect);
+            this.dicBackgroundPrefab.Add(bg_id, prefab);
         }
-        return effect;
+        return prefab;
     }
 
 }

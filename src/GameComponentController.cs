@@ -221,8 +221,8 @@ public class GameComponentController : MonoBehaviour {
 
 		numReachedMonsters++;
 		listReachedMonsters.Add(targetMonsGO);
-		MonsterController componentController = targetMonsGO.GetComponent<MonsterController>();
-		componentController.animController.StopHumming ();	//ゴールしたら煌めきアニメーションを止める
+		MonsterController monsCon = targetMonsGO.GetComponent<MonsterController>();
+		monsCon.animController.StopHumming ();	//ゴールしたら煌めきアニメーションを止める
 
 		//マーチングしたモンスターのうち、ゴールしたモンスターが母数に達したら
 		if (numReachedMonsters >= listMarchingMonsters.Count) {

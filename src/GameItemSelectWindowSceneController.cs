@@ -170,9 +170,9 @@ public class GameItemSelectWindowSceneController : AbstractWindowController
 		// before owned counts are applied.
 		for ( var i = 0; i < listToggles.Count; i++ )
 		{
-			var item = listToggles[i];
-			item.GetComponent<ItemToggleController>().num = 0;
-			item.GetComponent<ItemToggleController>().SetUp(listItemIds[i]);
+			var toggleGO = listToggles[i];
+			toggleGO.GetComponent<ItemToggleController>().num = 0;
+			toggleGO.GetComponent<ItemToggleController>().SetUp(listItemIds[i]);
 			if (listItemPriceLabels[i] != null) listItemPriceLabels[i].text = "0";
 			Item itemMasterData = MasterManager.Instance.itemMaster.GetItemById(listItemIds[i]);
 			if(itemMasterData != null){
@@ -191,9 +191,9 @@ public class GameItemSelectWindowSceneController : AbstractWindowController
 			// the no-item choice.
 			for ( var i = 1; i < listToggles.Count; i++ )
 			{
-				var item = listToggles[i];
+				var toggleGO = listToggles[i];
 				
-				CommonButton.SetEnable(item, false);
+				CommonButton.SetEnable(toggleGO, false);
 			}
 		}
 		for ( var i = 0; i < listToggles.Count; i++ )
@@ -203,10 +203,10 @@ public class GameItemSelectWindowSceneController : AbstractWindowController
 				var matchedItem = FindItem(DataManager.Instance.item, listItemIds[i]);
 				// An item missing from the user's list keeps the zero count set above.
 				if (matchedItem == null) continue;
-				var item = listToggles[i];
+				var toggleGO = listToggles[i];
 				
-				CommonButton.SetEnable(item, matchedItem.count > 0);
-				item.GetComponent<ItemToggleController>().num = matchedItem.count;
+				CommonButton.SetEnable(toggleGO, matchedItem.count > 0);
+				toggleGO.GetComponent<ItemToggleController>().num = matchedItem.count;
 				if (listItemPriceLabels[i] != null) listItemPriceLabels[i].text = matchedItem.count.ToString();
 			}
 		}

@@ -147,13 +147,13 @@ public class MonsterAnimController : MonoBehaviour
 			// Handlers are added on every successful clip change; a part that survives across
 			// clips would get the handler added again, firing the sound callback more than once
 			// per key.
-			var part = animSprite.GetPart("sound_userdata");
-			if (part != null)
-				part.OnUserDataKey += OnSoundUserDataKey;
+			var soundPart = animSprite.GetPart("sound_userdata");
+			if (soundPart != null)
+				soundPart.OnUserDataKey += OnSoundUserDataKey;
 
-			var part2 = animSprite.GetPart("userdata");
-			if (part2 != null)
-				part2.OnUserDataKey += OnUserDataKey;
+			var userDataPart = animSprite.GetPart("userdata");
+			if (userDataPart != null)
+				userDataPart.OnUserDataKey += OnUserDataKey;
 		}
 
 		return true;

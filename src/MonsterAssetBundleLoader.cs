@@ -36,8 +36,7 @@ public class MonsterAssetBundleLoader : AssetBundleLoader
 
 		this.LoadAssetBundle(infos, () =>
 		{
-			AssetBundleInfo info = infos[0];
-			AssetBundle assetBundle = info.assetBundle;
+			AssetBundle assetBundle = infos[0].assetBundle;
 
 			
             string assetName = targetMonsId + "_AnimDatabase";
@@ -52,9 +51,9 @@ public class MonsterAssetBundleLoader : AssetBundleLoader
                 var soundDataManager = SoundDataManager.Instance;
                 // Every audio clip in the bundle is registered by clip name, so clips with the
                 // same name replace earlier ones.
-                foreach (var obj in assetBundle.LoadAll(typeof(AudioClip)))
+                foreach (var asset in assetBundle.LoadAll(typeof(AudioClip)))
                 {
-                    AudioClip clip = obj as AudioClip;
+                    AudioClip clip = asset as AudioClip;
                     soundDataManager.AddAudioClip(clip.name, clip);
                 }
             }

@@ -157,25 +157,25 @@ public class MonsterController: CharaBaseController
 		        if(hit) {
 		            // The overlap test only confirms that something is under the click. The
 		            // downward ray picks the collider whose name decides the branch.
-		            RaycastHit2D hit2 = Physics2D.Raycast(mousePos2D, -Vector2.up);
-		            if(hit2) {
-		                switch (hit2.collider.gameObject.name) {
+		            RaycastHit2D rayHit = Physics2D.Raycast(mousePos2D, -Vector2.up);
+		            if(rayHit) {
+		                switch (rayHit.collider.gameObject.name) {
 		                 	case "TapHitArea": {
 		                 		// TapHitArea is a child object, so the controller is looked up on
 		                 		// its parent.
-		                 		MonsterController mc0 = hit2.collider.gameObject.transform.parent.GetComponent<MonsterController>();
-		                 		if (mc0 != null && mc0.tapId == tapId) {
-									if (mc0.IsLeaderMonster) {
-										mc0.Weather();
+		                 		MonsterController tappedMonster = rayHit.collider.gameObject.transform.parent.GetComponent<MonsterController>();
+		                 		if (tappedMonster != null && tappedMonster.tapId == tapId) {
+									if (tappedMonster.IsLeaderMonster) {
+										tappedMonster.Weather();
 									}
 		                 		}
 								break;
 							}
 		                 	case "MonsterPrefab(Clone)": {
-		                 		MonsterController mc1 = hit2.collider.gameObject.GetComponent<MonsterController>();
-		                 		if (mc1 != null && mc1.tapId == tapId) {
-									if (mc1.IsLeaderMonster) {
-										mc1.Weather();
+		                 		MonsterController tappedMonster = rayHit.collider.gameObject.GetComponent<MonsterController>();
+		                 		if (tappedMonster != null && tappedMonster.tapId == tapId) {
+									if (tappedMonster.IsLeaderMonster) {
+										tappedMonster.Weather();
 									}
 		                 		}
 								break;
@@ -349,8 +349,7 @@ public class MonsterController: CharaBaseController
 									// The rock is airborne while it is being pushed, so marching
 									// pauses until it lands.
 									isWaitMarch = true;
-									float time = 0.12f;
-									StartCoroutine(WaitFallingRocks(time));
+									StartCoroutine(WaitFallingRocks(0.12f));
 								}
 								isPushing = false;
 							}
@@ -938,9 +937,9 @@ public class MonsterController: CharaBaseController
 		//汎用エフェクト生成
 		Vector3 pos = gameObject.transform.position;
 		// Weather effects spawn at the centre of the main camera's view, keeping the monster's z.
-		Vector2 rate = Camera.main.ViewportToWorldPoint(new Vector2(0.5f, 0.5f));
-		pos.x = rate.x;
-		pos.y = rate.y;
+		Vector2 viewCenter = Camera.main.ViewportToWorldPoint(new Vector2(0.5f, 0.5f));
+		pos.x = viewCenter.x;
+		pos.y = viewCenter.y;
 
 		if (MonsterSpeciesExt.IsSnail(monsterId)) {
 			// 雨

@@ -42,8 +42,7 @@ public class MonsterTestComponentController : MonoBehaviour
 						monsterCtrl.SetUp (monsterSpecies [i], 1);
 
 						//まずは移動開始
-						var wk = monsters [i].GetComponent<MonsterController> ();
-						wk.March_Start ();
+						monsters [i].GetComponent<MonsterController> ().March_Start ();
 				}
 
 				// 背景のスクロール

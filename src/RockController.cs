@@ -71,8 +71,8 @@ public class RockController : MonoBehaviour {
 
         // Horizontal and spin motion is cancelled every frame; rocks move only vertically under
         // physics.
-        Vector3 loc = new Vector3(0, this.gameObject.rigidbody2D.velocity.y, 0);
-        this.gameObject.rigidbody2D.velocity = loc;
+        Vector3 velocity = new Vector3(0, this.gameObject.rigidbody2D.velocity.y, 0);
+        this.gameObject.rigidbody2D.velocity = velocity;
         this.gameObject.rigidbody2D.angularVelocity = 0f;
         var mask = (1 << LayerMask.NameToLayer("Floor")) + (1 << LayerMask.NameToLayer("Rock"));
         var cols = Physics2D.OverlapPointAll(this.slopeCheck.position, mask);

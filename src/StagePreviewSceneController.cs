@@ -73,7 +73,7 @@ public class StagePreviewSceneController : AbstractController {
       backBtn.isEnabled = false; //連打防止
 
       //前の画面に戻る
-      var nextScene = NoEffectTransition.Create (0.1f, 0.1f);
-      SceneManager.Instance.PopSceneController (nextScene, null);
+      var transition = NoEffectTransition.Create (0.1f, 0.1f);
+      SceneManager.Instance.PopSceneController (transition, null);
   }
 }
