@@ -102,7 +102,6 @@ public class AnimationCacheManager : MonoBehaviour {
     public SsAssetDatabase GetCommonAnimDatabase(string str)
     {
         // Only the six ANIM_ keys exist; any other string throws KeyNotFoundException.
-        var animData = this.dicCommonAnimDatabase[str];
-        return animData;
+        return this.dicCommonAnimDatabase[str];
     }
 }

@@ -33,8 +33,7 @@ public class GameItemConfirmWindowSceneController : AbstractWindowController
 			itemImage.spriteName = Item.GetSpriteName(selectedItem.itemId);
 			itemNumLabel.text = selectedItem.num.ToString();
 
-			MasterManager masterManager = MasterManager.Instance;
-			Item item = masterManager.itemMaster.GetItemById(selectedItem.itemId);
+			Item item = MasterManager.Instance.itemMaster.GetItemById(selectedItem.itemId);
 			if (item != null)
 			{
 				StringMaster stringMaster = MasterManager.Instance.stringMaster;
@@ -59,8 +58,7 @@ public class GameItemConfirmWindowSceneController : AbstractWindowController
 	{
 		BackKeyManager.Pop ();
 
-		float y = -1000f;
-		iTween.MoveTo( container, iTween.Hash( "y", y, "time",0.3f, "islocal",true, 
+		iTween.MoveTo( container, iTween.Hash( "y", -1000f, "time",0.3f, "islocal",true, 
 			"oncompletetarget", gameObject, "oncomplete","OnHideComplete", "easetype", iTween.EaseType.easeInQuart ));
 	}
 

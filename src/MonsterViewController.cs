@@ -171,8 +171,7 @@ public class MonsterViewController : MonoBehaviour {
 	}
 	
 	private bool equalsAnim (string name) {
-		bool result = animSprite.Animation && animSprite.Animation.name == name;
-		return result;
+		return animSprite.Animation && animSprite.Animation.name == name;
 				
 	}
 

@@ -7,7 +7,6 @@ public class StageHelper {
 		int stage = ((idx - 1) % 30) + 1;
 		
 		StringMaster stringMaster = MasterManager.Instance.stringMaster;
-		string name = stringMaster.GetStringByStringKey(string.Format("STG_{0:d2}", episode + 1)) + string.Format(" - {0}", stage);
-		return name;
+		return stringMaster.GetStringByStringKey(string.Format("STG_{0:d2}", episode + 1)) + string.Format(" - {0}", stage);
 	}
 }

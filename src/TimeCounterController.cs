@@ -64,8 +64,7 @@ public class TimeCounterController : MonoBehaviour
 	
 		private string getTimeString(int time)
 		{
-				string str = time.ToString ();
-				return str.PadLeft (3, '0');
+				return time.ToString ().PadLeft (3, '0');
 		}
 	
 		public void TickTack()
@@ -123,8 +122,7 @@ public class TimeCounterController : MonoBehaviour
 				get
 				{
 						// Truncates toward zero: 12.9 reads as 12.
-						int curTime = (int)_lastTime;
-						return curTime;
+						return (int)_lastTime;
 				}
 				set
 				{
