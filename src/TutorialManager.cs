@@ -64,16 +64,16 @@ public class TutorialManager {
     // progress
 
     public static void ResetProgress() {
-        // Touches categories 0, 1 and 2 only (values 0, 1000, 2000); a category above 2 must raise
-        // this bound.
-        for(var i = 0; i <= 20002; i += CATEGORY) {
+        // Touches categories 0 to 20 (values 0, 1000, ..., 20000), up to MAX's; a category above
+        // MAX's must raise MAX.
+        for(var i = 0; i <= (int)TutorialStep.MAX; i += CATEGORY) {
             PlayerPrefs.DeleteKey(GetKey((TutorialStep)i));
         }
         PlayerPrefs.Save();
     }
 
     public static void FinishAllProgress() {
-        for(var i = 0; i <= 20002; i += CATEGORY) {
+        for(var i = 0; i <= (int)TutorialStep.MAX; i += CATEGORY) {
             SaveCategoryDone((TutorialStep)i);
         }
     }
