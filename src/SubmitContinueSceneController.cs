@@ -40,8 +40,8 @@ public class SubmitContinueSceneController : AbstractController {
             if (response.IsOk) {
                 RequestHelper.SendPushSetDeviceRequest(NCMBExtention.deviceToken(), null);
 
-                var request2 = new GetUserDataRequest((response2) => {
-                    if (response2.IsOk) {
+                var userDataRequest = new GetUserDataRequest((userDataResponse) => {
+                    if (userDataResponse.IsOk) {
                         // A carried-over account skips the tutorial and starts with no equipment
                         // marked as new.
                         TutorialManager.FinishAllProgress();
@@ -53,7 +53,7 @@ public class SubmitContinueSceneController : AbstractController {
                         });
                     }
                 });
-                request2.Load();
+                userDataRequest.Load();
             }
         });
         request.Load();
