@@ -113,7 +113,7 @@ public class GameCameraController : MonoBehaviour {
     bool IsNightStage() {
         // Stages come in blocks of 30 starting at index 1: indices 91 to 120 give stageID 4, the
         // night block.
-        int stageID = ((GameSceneDataManager.Instance.selectedStageIndex - 1) / 30) + 1;
+        int stageID = ((GameSceneDataManager.Instance.selectedStageIndex - 1) / Const.AREA_STAGE_COUNT) + 1;
         return stageID == 4;
     }
 

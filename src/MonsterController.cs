@@ -544,7 +544,7 @@ public class MonsterController: CharaBaseController
 					if (holeCon.status == HoleStatus.DEFAULT) {
 						// まだ開けてない穴
 						Vector3 monsterPos = transform.position;
-						// 0.79499996f is the float nearest to 0.795.
+						// 0.79499996f is one float step below 0.795f.
 						if (monsterPos.x <= holeCon.transform.position.x + 0.79499996f) {
 							targetHoleController = holeCon;
 							targetHoleController.DigHole();

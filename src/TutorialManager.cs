@@ -64,8 +64,7 @@ public class TutorialManager {
     // progress
 
     public static void ResetProgress() {
-        // Touches categories 0 to 20 (values 0, 1000, ..., 20000), up to MAX's; a category above
-        // MAX's must raise MAX.
+        // Touches every category up to MAX's (values 0, 1000, ..., 20000).
         for(var i = 0; i <= (int)TutorialStep.MAX; i += CATEGORY) {
             PlayerPrefs.DeleteKey(GetKey((TutorialStep)i));
         }
