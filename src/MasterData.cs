@@ -24,7 +24,7 @@ public class MasterData {
 		this.message_interstitial_ratio = message_interstitial_ratio;
 		// Enabled stages are capped at 240; a server value of 300 becomes 240, while lower values
 		// pass through unchanged.
-		this.enable_stage = Math.Min(enable_stage, 240);
+		this.enable_stage = Math.Min(enable_stage, Const.MAX_STAGE_INDEX);
 	}
 
 	public int EnableStage {
