@@ -228,7 +228,7 @@ public class GameComponentController : MonoBehaviour {
 		if (numReachedMonsters >= listMarchingMonsters.Count) {
 
 			//E数が足りているならゲームクリア
-			if (numGetEnergyBalls >= 5) {
+			if (numGetEnergyBalls >= Const.MAX_ENERGY_BALL) {
 				// Example: 3 reached, 4 coins and 20 s left give 4500 + 1200 + 2000 = 7700,
 				// doubled to 15400 with the DOUBLE item.
 				int scoreForReached = numReachedMonsters * 1500;
@@ -399,7 +399,7 @@ public class GameComponentController : MonoBehaviour {
 
 		// Caps the count at five, matching the five-orb clear condition and presumably the sprite
 		// array.
-		if( numGetEnergyBalls >= 5 ) { return; }
+		if( numGetEnergyBalls >= Const.MAX_ENERGY_BALL ) { return; }
 
 		listEnegyBallSprites[numGetEnergyBalls++].Fill();
 	}
