@@ -90,8 +90,7 @@ public class FriendSearchWindowController : AbstractWindowController {
                         cellContainer.alpha = 1;
 
 						// The ID that was searched for, whatever the box holds now.
-						int friendUserId = user_id;
-                        CommonButton.SetEnable(friendBtn, UserHelper.CanSendFriendRequest(friendUserId));
+                        CommonButton.SetEnable(friendBtn, UserHelper.CanSendFriendRequest(user_id));
 						
                     } else {
 						// An unknown ID puts the preview back in its empty state.
