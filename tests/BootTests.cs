@@ -65,9 +65,14 @@ public class BootTests : ServerTest
         {
             GameRunner.Tap(Opening, "OnClickStartBtn");
             Assert.True(GameRunner.RunUntil(() => ConfirmWindow() != null && ConfirmWindow().titleLabel.text != ""));
-            GameRunner.Run(0.5f);
-            ConfirmWindow().OnClickOkBtn();
-            Assert.True(GameRunner.RunUntil(() => ConfirmWindow() == null || ConfirmWindow().titleLabel.text == ""));
+            // The device token request fails on the same key, so its window may follow the user data's.
+            for (int window = 0; window < 2 && ConfirmWindow() != null && ConfirmWindow().titleLabel.text != ""; window++)
+            {
+                GameRunner.Run(0.5f);
+                ConfirmWindow().OnClickOkBtn();
+                GameRunner.Run(1f);
+            }
+            Assert.True(ConfirmWindow() == null || ConfirmWindow().titleLabel.text == "");
             Assert.True(GameRunner.RunUntil(GameRunner.StartEnabled, 20f));
         }
     }
